@@ -1,0 +1,13 @@
+using System.Data.SqlClient;
+using System.Web.Hosting;
+using Dalvodor.Common;
+using Dalvodor.Data;
+using Dalvodor.Entity;
+using Dalvodor.Identity;
+
+namespace Dalvodor.AnalysisTemplate
+{
+	public sealed class LoopBodyAction
+	{
+	}
+}

@@ -1,0 +1,22 @@
+namespace DalvoDor.Web.User.Info
+{
+    public partial class Pwd_Modi
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm Form1;
+        protected userhead head;
+        protected userLift lefts;
+        protected global::System.Web.UI.WebControls.Label msg;
+        protected global::System.Web.UI.WebControls.TextBox oldpwd;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator6;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
+        protected global::System.Web.UI.WebControls.TextBox newpwd;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator5;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator2;
+        protected global::System.Web.UI.WebControls.TextBox newcpwd;
+        protected global::System.Web.UI.WebControls.CompareValidator CompareValidator1;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator4;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator3;
+        protected global::System.Web.UI.WebControls.Button modiBtn;
+        protected global::DalvoDor.Web.controls.allBottom allBottom1;
+    }
+}

@@ -1,0 +1,21 @@
+namespace DalvoDor.Web.User.Info
+{
+    public partial class addReceiving
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm Form1;
+        protected userhead head;
+        protected userLift lefts;
+        protected global::System.Web.UI.WebControls.Label msg;
+        protected global::System.Web.UI.WebControls.TextBox txtname;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
+        protected global::System.Web.UI.WebControls.TextBox email;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
+        protected global::System.Web.UI.WebControls.TextBox tel;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator3;
+        protected global::System.Web.UI.WebControls.TextBox addr;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator4;
+        protected global::System.Web.UI.WebControls.CheckBox chudess;
+        protected global::System.Web.UI.WebControls.Button modiBtn;
+        protected global::DalvoDor.Web.controls.allBottom allBottom1;
+    }
+}

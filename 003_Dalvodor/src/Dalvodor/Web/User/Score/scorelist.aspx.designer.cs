@@ -1,0 +1,11 @@
+namespace DalvoDor.Web.User.Score
+{
+    public partial class scorelist
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm Form1;
+        protected userhead head;
+        protected userLift lefts;
+        protected global::System.Web.UI.WebControls.Repeater prolist;
+        protected global::DalvoDor.Web.controls.allBottom allBottom1;
+    }
+}

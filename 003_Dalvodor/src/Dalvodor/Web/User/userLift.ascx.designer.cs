@@ -1,0 +1,7 @@
+namespace DalvoDor.Web.User
+{
+    public partial class userLift
+    {
+        protected global::System.Web.UI.WebControls.LinkButton linkbin;
+    }
+}

@@ -1,0 +1,15 @@
+namespace DalvoDor.Web.admin.Counter
+{
+    public partial class Counterspro
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox createDate;
+
+        protected global::System.Web.UI.WebControls.TextBox createDate_text;
+
+        protected global::System.Web.UI.WebControls.Button addArtBtn;
+
+        protected global::System.Web.UI.WebControls.Repeater articles;
+    }
+}

@@ -1,0 +1,15 @@
+namespace DalvoDor.Web.admin.Database
+{
+    public partial class BackUpDB
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox txtBackFileName;
+
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
+
+        protected global::System.Web.UI.WebControls.Button Button2;
+
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+    }
+}

@@ -1,0 +1,12 @@
+namespace DalvoDor.Web.admin.Score
+{
+    public partial class prokeyseach
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label msg;
+        protected global::System.Web.UI.WebControls.TextBox vipprice;
+        protected global::System.Web.UI.WebControls.TextBox price;
+        protected global::System.Web.UI.WebControls.Button modiBtn;
+    }
+}

@@ -1,0 +1,10 @@
+namespace DalvoDor.Web.admin.Templates
+{
+    public partial class Mo_Add
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox ProgrammeName;
+        protected global::System.Web.UI.WebControls.TextBox ProgrammeDes;
+        protected global::System.Web.UI.WebControls.Button addBtn;
+    }
+}
