@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text;
 
 namespace DalvoDor.Common
@@ -25,5 +26,45 @@ namespace DalvoDor.Common
             WriteTextFile(filepath, fileConetent,false, appFile, textEncoding);
         }
 
+        /// <summary>
+        /// Writes fileContent to filepath in textEncoding: appended to the file when appFile is true,
+        /// else in place of what it held; the file is left read-only when readOnly is true.
+        /// </summary>
+        public static void WriteTextFile(string filepath, string fileContent, bool readOnly, bool appFile,
+            Encoding textEncoding)
+        {
+            if (File.Exists(filepath))
+            {
+                File.SetAttributes(filepath, FileAttributes.Normal);
+            }
+            using (StreamWriter writer = new StreamWriter(filepath, appFile, textEncoding ?? defaultEncoding))
+            {
+                writer.Write(fileContent);
+            }
+            if (readOnly)
+            {
+                File.SetAttributes(filepath, FileAttributes.ReadOnly);
+            }
+        }
+
+        /// <summary>
+        /// Copies the file sourceFile to destFile; an existing destFile is replaced only when overwrite is true.
+        /// </summary>
+        public void CopyTo(string sourceFile, string destFile, bool overwrite)
+        {
+            File.Copy(sourceFile, destFile, overwrite);
+        }
+
+        /// <summary>
+        /// Deletes the file at filepath, read-only or not; nothing happens when there is none.
+        /// </summary>
+        public void Delete(string filepath)
+        {
+            if (File.Exists(filepath))
+            {
+                File.SetAttributes(filepath, FileAttributes.Normal);
+                File.Delete(filepath);
+            }
+        }
     }
 }

@@ -11,7 +11,7 @@ using DalvoDor.DBUtility;
 using DalvoDor;
 namespace DalvoDor.Web.User
 {
-    public class Index : DalvoDor.TemplateAction.PageBases
+    public partial class Index : DalvoDor.TemplateAction.PageBases
     {
         protected HtmlForm Form1;
         protected userhead head;

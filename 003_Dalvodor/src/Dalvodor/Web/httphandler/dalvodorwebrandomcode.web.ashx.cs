@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.SessionState;
 using Dalvodor.Common;
-using LitJSON;
 namespace Dalvodor.Web.httphandler
 {
     [WebService(Namespace = "http://tempuri.org/")]

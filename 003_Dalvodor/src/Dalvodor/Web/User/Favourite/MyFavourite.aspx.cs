@@ -11,7 +11,7 @@ using DalvoDor.DBUtility;
 
 namespace DalvoDor.Web.User.Favourite
 {
-    public class MyFavourite : PageBases
+    public partial class MyFavourite : PageBases
     {
         protected HtmlForm Form1;
         protected userhead head;

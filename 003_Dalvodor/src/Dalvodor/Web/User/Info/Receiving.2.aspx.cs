@@ -11,7 +11,7 @@ using DalvoDor;
 using System.Data.SqlClient;
 namespace DalvoDor.Web.User.Info
 {
-    public class Receiving : DalvoDor.TemplateAction.PageBases
+    public partial class Receiving : DalvoDor.TemplateAction.PageBases
     {
         protected HtmlForm Form1;
         protected userhead head;

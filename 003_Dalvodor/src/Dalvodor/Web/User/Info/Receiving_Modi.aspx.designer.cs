@@ -3,8 +3,8 @@ namespace DalvoDor.Web.User.Info
     public partial class Receiving_Modi
     {
         protected global::System.Web.UI.HtmlControls.HtmlForm Form1;
-        protected global::userhead head;
-        protected global::userLift lefts;
+        protected userhead head;
+        protected userLift lefts;
         protected global::System.Web.UI.WebControls.Label msg;
         protected global::System.Web.UI.WebControls.TextBox txtname;
         protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;

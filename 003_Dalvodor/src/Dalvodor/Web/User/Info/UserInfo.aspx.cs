@@ -13,7 +13,7 @@ using DalvoDor.Common;
 
 namespace DalvoDor.Web.User.Info
 {
-    public class UserInfo : PageBases
+    public partial class UserInfo : PageBases
     {
         protected HtmlForm Form1;
         protected userhead head;

@@ -14,7 +14,7 @@ using DalvoDor.Common;
 
 namespace DalvoDor.Web.User.Msg
 {
-    public class addMsg : PageBases
+    public partial class addMsg : PageBases
     {
         protected HtmlForm Form1;
         protected userhead head;

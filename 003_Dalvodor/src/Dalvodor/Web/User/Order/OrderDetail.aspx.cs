@@ -6,7 +6,7 @@ using DalvoDor.TemplateAction;
 
 namespace DalvoDor.Web.User.Order
 {
-    public class OrderDetail : PageBases
+    public partial class OrderDetail : PageBases
     {
         protected System.Web.UI.HtmlControls.HtmlForm Form1;
         protected userhead head;

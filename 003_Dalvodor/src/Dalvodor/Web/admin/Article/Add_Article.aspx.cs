@@ -40,7 +40,7 @@ namespace DalvoDor.Web.admin.Article
         protected System.Web.UI.WebControls.Button addArtBtn;
 
         //获得当前配置信息
-        DalvoDor.Model.Config _InitObj = new Config().GetConfig(1);
+        DalvoDor.Model.Config _InitObj = new DalvoDor.BLL.Config().GetConfig(1);
         public string channelId_temp = string.Empty;
         public string classId_temp = string.Empty;
         public string caseName = string.Empty;

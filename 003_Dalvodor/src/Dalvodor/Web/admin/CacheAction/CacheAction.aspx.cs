@@ -23,7 +23,7 @@ namespace DalvoDor.Web.admin.CacheAction
         protected void cacheIndexBtn_Click(object sender, EventArgs e)
         {
             Cache.Remove("keyIndex");
-            fileHelper.WriteTextFile(Server.MapPath("~/CacheTxt/WebIndex.txt"), "My Home cache!", false, false, Encoding.Default);
+            DalvoDor.Common.FileAccessHelper.WriteTextFile(Server.MapPath("~/CacheTxt/WebIndex.txt"), "My Home cache!", false, false, Encoding.Default);
             msg.Text = "清除首页缓存成功！";
         }
         /// <summary>
@@ -35,7 +35,7 @@ namespace DalvoDor.Web.admin.CacheAction
         {
             try
             {
-                fileHelper.WriteTextFile(Server.MapPath("~/CacheTxt/MsgIndex.txt"), "My Msg cache!", false, false, Encoding.Default);
+                DalvoDor.Common.FileAccessHelper.WriteTextFile(Server.MapPath("~/CacheTxt/MsgIndex.txt"), "My Msg cache!", false, false, Encoding.Default);
                 msg.Text = "清除在线留言缓存成功！";
             }
             catch {

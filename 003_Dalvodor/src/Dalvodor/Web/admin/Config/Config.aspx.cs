@@ -116,7 +116,7 @@ namespace DalvoDor.Web.admin.Config
 
                         if (new DalvoDor.BLL.Config().UpdateConfig(conModel) > 0)
                         {
-                            fileHelper.WriteTextFile(Server.MapPath("~/CacheTxt/webconfig.txt"), "", false, false, Encoding.Default);
+                            FileAccessHelper.WriteTextFile(Server.MapPath("~/CacheTxt/webconfig.txt"), "", false, false, Encoding.Default);
                             notice.Visible = true;
                             alert.showAndGoClientScript("温馨提示：网站配置信息更新成功！", "Config.aspx", Page);
                         }

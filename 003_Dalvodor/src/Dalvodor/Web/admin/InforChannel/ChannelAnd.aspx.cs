@@ -128,7 +128,7 @@ namespace DalvoDor.Web.admin.InforChannel
                         String newDir = System.Web.HttpContext.Current.Server.MapPath("~/Channel/" + folder) + "\\";
                         System.IO.Directory.CreateDirectory(newDir);
 
-                        fileHelper m_Copy = new fileHelper();
+                        DalvoDor.Common.FileAccessHelper m_Copy = new DalvoDor.Common.FileAccessHelper();
                         m_Copy.CopyTo(modelDir + "\\Index.aspx", newDir + "Index.aspx", false);
                         m_Copy.CopyTo(modelDir + "\\info.aspx", newDir + "info.aspx", false);
                         m_Copy.CopyTo(modelDir + "\\list.aspx", newDir + "list.aspx", false);

@@ -63,7 +63,7 @@ namespace RalreVan.Web.admin.Templates
                         if (!flag)
                         {
                             //以覆盖的方式保存文件
-                            fileHelper.WriteTextFile(Server.MapPath("~/Skins/Css/" + cssFileName.Text + ".css"), cssContent.Text, false, false, System.Text.Encoding.Default);
+                            DalvoDor.Common.FileAccessHelper.WriteTextFile(Server.MapPath("~/Skins/Css/" + cssFileName.Text + ".css"), cssContent.Text, false, false, System.Text.Encoding.Default);
                             string _cmdtext = "insert into MT_Css(Css_TP,Css_Name,Css_FileName,Css_IsDefault) values(@Css_TP,@Css_Name,@Css_FileName,0)";
                             SqlParameter[] para =
                             {

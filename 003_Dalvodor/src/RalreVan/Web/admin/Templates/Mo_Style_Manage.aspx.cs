@@ -32,7 +32,7 @@ namespace RalreVan.Web.admin.Templates
              try
              {
                  SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction,CommandType.Text,"delete from MT_Css where Css_ID="+DalvoDor.TemplateAction.Util.GetStringToInt32(_id), null);
-                 fileHelper fh = new fileHelper();
+                 DalvoDor.Common.FileAccessHelper fh = new DalvoDor.Common.FileAccessHelper();
                  fh.Delete(Server.MapPath("~/Skins/Css/" + _cssName + ".css"));
              }
              catch{}

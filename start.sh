@@ -1,0 +1,89 @@
+#!/usr/bin/env bash
+# Builds the site (when needed), starts the SQL Server stand-in, fastcgi-mono-server4 and nginx, all on
+# 127.0.0.1, and prints the site's address.   ./start.sh        start
+#                                              ./start.sh stop   stop what it started
+# Settings, from the environment: SITE_PORT (8080), FASTCGI_PORT (9000), SQL_PORT (14330), RUN_DIR (./run: the
+# database, logs and pid files; a new RUN_DIR means a fresh database).
+set -euo pipefail
+ROOT=$(cd "$(dirname "$0")" && pwd)
+WEB=$ROOT/003_Dalvodor/src/Dalvodor/Web
+SITE_PORT=${SITE_PORT:-8080}
+FASTCGI_PORT=${FASTCGI_PORT:-9000}
+SQL_PORT=${SQL_PORT:-14330}
+RUN=${RUN_DIR:-$ROOT/run}
+mkdir -p "$RUN"
+RUN=$(cd "$RUN" && pwd)
+
+stop() {
+    for name in nginx fastcgi sql; do
+        if [ -f "$RUN/$name.pid" ]; then
+            kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true
+            rm -f "$RUN/$name.pid"
+        fi
+    done
+}
+
+if [ "${1:-}" = "stop" ]; then
+    stop
+    exit 0
+fi
+stop
+
+wait_port() {  # wait_port PORT NAME LOG
+    for _ in $(seq 1 150); do
+        if (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; then return 0; fi
+        sleep 0.2
+    done
+    echo "$2 did not start on 127.0.0.1:$1; see $3" >&2
+    tail -n 20 "$3" >&2
+    exit 1
+}
+
+dotnet build "$ROOT/DalvoDor.slnx" -nologo -v q > "$RUN/build.log" 2>&1 || { tail -n 30 "$RUN/build.log" >&2; exit 1; }
+
+dotnet "$ROOT/stubs/SqlServerStandIn/bin/Debug/net10.0/SqlServerStandIn.dll" --port "$SQL_PORT" --database "$RUN/shop.db" \
+    --schema "$WEB/App_Data/schema.sql" --schema "$WEB/App_Data/seed.sql" > "$RUN/sql.log" 2>&1 &
+echo $! > "$RUN/sql.pid"
+wait_port "$SQL_PORT" "The SQL Server stand-in" "$RUN/sql.log"
+
+cat > "$WEB/App_Data/connections.config" <<CONF
+<connectionStrings>
+  <add name="DalvoDor" connectionString="Data Source=127.0.0.1,$SQL_PORT;Initial Catalog=DalvoDor;User ID=sa;Password=sa;" providerName="System.Data.SqlClient" />
+</connectionStrings>
+CONF
+
+MONO_IOMAP=all fastcgi-mono-server4 --applications=/:"$WEB" --socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
+    --printlog --loglevels=Standard > "$RUN/fastcgi.log" 2>&1 &
+echo $! > "$RUN/fastcgi.pid"
+wait_port "$FASTCGI_PORT" "fastcgi-mono-server4" "$RUN/fastcgi.log"
+
+mkdir -p "$RUN/nginx"
+cat > "$RUN/nginx.conf" <<CONF
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 64; }
+http {
+    access_log $RUN/nginx-access.log;
+    client_body_temp_path $RUN/nginx;
+    fastcgi_temp_path $RUN/nginx;
+    proxy_temp_path $RUN/nginx;
+    uwsgi_temp_path $RUN/nginx;
+    scgi_temp_path $RUN/nginx;
+    client_max_body_size 20m;
+    server {
+        listen 127.0.0.1:$SITE_PORT;
+        root $WEB;
+        location / {
+            include /etc/nginx/fastcgi_params;
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_param PATH_INFO "";
+            fastcgi_index index.html;
+            fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+        }
+    }
+}
+CONF
+nginx -c "$RUN/nginx.conf" -p "$RUN/nginx" -e "$RUN/nginx-error.log"
+wait_port "$SITE_PORT" "nginx" "$RUN/nginx-error.log"
+echo "The site is at http://127.0.0.1:$SITE_PORT/ (admin: http://127.0.0.1:$SITE_PORT/admin/Index.aspx)"

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace DalvoDor.Tests
+{
+    /// <summary>
+    /// The site started by start.sh on free loopback ports with a fresh database, shared by all tests, and stopped at the end.
+    /// </summary>
+    public sealed class Site : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public readonly string RunDir = Path.Combine(Path.GetTempPath(), "dalvodor-test-" + Guid.NewGuid().ToString("N"));
+        public readonly Uri BaseAddress;
+        public readonly int SqlPort;
+
+        public Site()
+        {
+            int sitePort = FreePort(), fastcgiPort = FreePort();
+            SqlPort = FreePort();
+            BaseAddress = new Uri($"http://127.0.0.1:{sitePort}/");
+            string output = Run("start", ("SITE_PORT", sitePort), ("FASTCGI_PORT", fastcgiPort), ("SQL_PORT", SqlPort));
+            Assert.Contains(BaseAddress.ToString(), output);
+        }
+
+        public Browser NewBrowser() => new Browser(BaseAddress);
+
+        public void Dispose() => Run("stop");
+
+        private string Run(string verb, params (string, int)[] settings)
+        {
+            var psi = new ProcessStartInfo("bash", $"\"{Path.Combine(Root, "start.sh")}\" {(verb == "stop" ? "stop" : "")}")
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            psi.Environment["RUN_DIR"] = RunDir;
+            foreach (var (name, value) in settings)
+            {
+                psi.Environment[name] = value.ToString();
+            }
+            using var process = Process.Start(psi);
+            Task<string> error = process.StandardError.ReadToEndAsync();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            Assert.True(process.ExitCode == 0, $"start.sh {verb} failed: {output}{error.Result}");
+            return output;
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static string FindRoot()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "start.sh")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<Site>
+    {
+    }
+
+    /// <summary>
+    /// One visitor: keeps cookies, does not follow redirects, and posts Web Forms back with their hidden fields.
+    /// </summary>
+    public sealed class Browser
+    {
+        public readonly CookieContainer Cookies = new CookieContainer();
+        private readonly HttpClient client;
+        private readonly Uri baseAddress;
+
+        public Browser(Uri baseAddress)
+        {
+            this.baseAddress = baseAddress;
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false })
+            {
+                BaseAddress = baseAddress,
+                Timeout = TimeSpan.FromMinutes(3),
+            };
+        }
+
+        public string Cookie(string name) => Cookies.GetCookies(baseAddress)[name]?.Value;
+
+        public HttpResponseMessage Get(string path) => client.GetAsync(path).Result;
+
+        public string GetText(string path)
+        {
+            HttpResponseMessage response = Get(path);
+            string text = response.Content.ReadAsStringAsync().Result;
+            Assert.True(response.StatusCode == HttpStatusCode.OK, $"GET {path}: {(int)response.StatusCode} {text}");
+            return text;
+        }
+
+        /// <summary>Posts the page's form back: its hidden and filled fields, the given fields, and the button's name.</summary>
+        public HttpResponseMessage PostBack(string path, string page, string button, IDictionary<string, string> fields)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string name = Attribute(m.Value, "name"), type = Attribute(m.Value, "type") ?? "text";
+                if (name != null && type != "submit" && type != "checkbox" && type != "radio" && type != "image")
+                {
+                    form[name] = WebUtility.HtmlDecode(Attribute(m.Value, "value") ?? "");
+                }
+            }
+            foreach (var field in fields)
+            {
+                form[field.Key] = field.Value;
+            }
+            if (button != null)
+            {
+                form[button] = "x";
+            }
+            return client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+        }
+
+        private static string Attribute(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+    }
+}
