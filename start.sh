@@ -4,6 +4,8 @@
 #                                              ./start.sh stop   stop what it started
 # Settings, from the environment: SITE_PORT (8080), FASTCGI_PORT (9000), SQL_PORT (14330), RUN_DIR (./run: the
 # database, logs and pid files; a new RUN_DIR means a fresh database).
+# The site is served from RUN_DIR/web: links to the web root's files and folders, but an App_Data of its own
+# (its connection string, backups), so that several sites can run side by side.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")" && pwd)
 WEB=$ROOT/003_Dalvodor/src/Dalvodor/Web
@@ -46,13 +48,17 @@ dotnet "$ROOT/stubs/SqlServerStandIn/bin/Debug/net10.0/SqlServerStandIn.dll" --p
 echo $! > "$RUN/sql.pid"
 wait_port "$SQL_PORT" "The SQL Server stand-in" "$RUN/sql.log"
 
-cat > "$WEB/App_Data/connections.config" <<CONF
+mkdir -p "$RUN/web/App_Data"
+for entry in "$WEB"/*; do
+    [ "$(basename "$entry")" = App_Data ] || ln -sfn "$entry" "$RUN/web/"
+done
+cat > "$RUN/web/App_Data/connections.config" <<CONF
 <connectionStrings>
   <add name="DalvoDor" connectionString="Data Source=127.0.0.1,$SQL_PORT;Initial Catalog=DalvoDor;User ID=sa;Password=sa;" providerName="System.Data.SqlClient" />
 </connectionStrings>
 CONF
 
-MONO_IOMAP=all fastcgi-mono-server4 --applications=/:"$WEB" --socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
+MONO_IOMAP=all fastcgi-mono-server4 --applications=/:"$RUN/web" --socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
     --printlog --loglevels=Standard > "$RUN/fastcgi.log" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 wait_port "$FASTCGI_PORT" "fastcgi-mono-server4" "$RUN/fastcgi.log"
@@ -73,7 +79,7 @@ http {
     client_max_body_size 20m;
     server {
         listen 127.0.0.1:$SITE_PORT;
-        root $WEB;
+        root $RUN/web;
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
