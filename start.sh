@@ -41,7 +41,8 @@ wait_port() {  # wait_port PORT NAME LOG
     exit 1
 }
 
-dotnet build "$ROOT/DalvoDor.slnx" -nologo -v q > "$RUN/build.log" 2>&1 || { tail -n 30 "$RUN/build.log" >&2; exit 1; }
+# (one build at a time, when several sites start side by side)
+flock /tmp/dalvodor-build.lock dotnet build "$ROOT/DalvoDor.slnx" -nologo -v q > "$RUN/build.log" 2>&1 || { tail -n 30 "$RUN/build.log" >&2; exit 1; }
 
 dotnet "$ROOT/stubs/SqlServerStandIn/bin/Debug/net10.0/SqlServerStandIn.dll" --port "$SQL_PORT" --database "$RUN/shop.db" \
     --schema "$WEB/App_Data/schema.sql" --schema "$WEB/App_Data/seed.sql" > "$RUN/sql.log" 2>&1 &

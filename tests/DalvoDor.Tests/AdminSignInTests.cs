@@ -58,6 +58,7 @@ namespace DalvoDor.Tests
             string log = admin.GetText("admin/Loginlog/loginLog.aspx");
             Assert.Contains("失败", log);
             Assert.Contains("*********", log);
+            Assert.True((int)site.Sql("select count(*) from MT_loginLog where loginResult=@r and userName='admin'", ("@r", "失败")).Rows[0][0] >= 1);
         }
 
         [Fact]

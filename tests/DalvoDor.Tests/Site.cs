@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -31,6 +33,24 @@ namespace DalvoDor.Tests
         }
 
         public Browser NewBrowser() => new Browser(BaseAddress);
+
+        /// <summary>Runs SQL on the site's database (through the SQL Server stand-in) and gives back its first result set.</summary>
+        public DataTable Sql(string sql, params (string, object)[] parameters)
+        {
+            using var conn = new SqlConnection($"Data Source=127.0.0.1,{SqlPort};Initial Catalog=DalvoDor;User ID=sa;Password=sa;Pooling=false");
+            using var cmd = new SqlCommand(sql, conn);
+            foreach (var (name, value) in parameters)
+            {
+                cmd.Parameters.AddWithValue(name, value);
+            }
+            var table = new DataTable();
+            conn.Open();
+            using (var reader = cmd.ExecuteReader())
+            {
+                table.Load(reader);
+            }
+            return table;
+        }
 
         public void Dispose() => Run("stop");
 
