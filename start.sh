@@ -1,9 +1,12 @@
 #!/usr/bin/env bash
-# Builds the site (when needed), starts the SQL Server stand-in, fastcgi-mono-server4 and nginx, all on
+# Builds the site (when needed), starts the SQL Server and SMTP stand-ins, fastcgi-mono-server4 and nginx, all on
 # 127.0.0.1, and prints the site's address.   ./start.sh        start
 #                                              ./start.sh stop   stop what it started
 # Settings, from the environment: SITE_PORT (8080), FASTCGI_PORT (9000), SQL_PORT (14330), RUN_DIR (./run: the
-# database, logs and pid files; a new RUN_DIR means a fresh database).
+# database, logs and pid files; a new RUN_DIR means a fresh database), SMTP_PORT (2525, or the next free port: the
+# SMTP stand-in, which stores the site's mail in RUN_DIR/mail), GATEWAY_PORT (a free port: the site's outgoing web
+# requests, such as Alipay's notify check, go through an HTTP proxy at 127.0.0.1:GATEWAY_PORT, written to
+# RUN_DIR/gateway.port; the gateways are not rebuilt, so nothing answers there unless a test or a try plays one).
 # The site is served from RUN_DIR/web: links to the web root's files and folders, but an App_Data of its own
 # (its connection string, backups), so that several sites can run side by side.
 set -euo pipefail
@@ -17,7 +20,7 @@ mkdir -p "$RUN"
 RUN=$(cd "$RUN" && pwd)
 
 stop() {
-    for name in nginx fastcgi sql; do
+    for name in nginx fastcgi smtp sql; do
         if [ -f "$RUN/$name.pid" ]; then
             kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true
             rm -f "$RUN/$name.pid"
@@ -49,6 +52,18 @@ dotnet "$ROOT/stubs/SqlServerStandIn/bin/Debug/net10.0/SqlServerStandIn.dll" --p
 echo $! > "$RUN/sql.pid"
 wait_port "$SQL_PORT" "The SQL Server stand-in" "$RUN/sql.log"
 
+free_port() {  # free_port PORT: PORT, or the next port up that nothing listens on
+    local port=$1
+    while (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; do port=$((port + 1)); done
+    echo "$port"
+}
+SMTP_PORT=${SMTP_PORT:-$(free_port 2525)}
+GATEWAY_PORT=${GATEWAY_PORT:-$(free_port $((20000 + RANDOM % 12000)))}
+echo "$GATEWAY_PORT" > "$RUN/gateway.port"
+dotnet "$ROOT/stubs/SmtpStandIn/bin/Debug/net10.0/SmtpStandIn.dll" --port "$SMTP_PORT" --folder "$RUN/mail" > "$RUN/smtp.log" 2>&1 &
+echo $! > "$RUN/smtp.pid"
+wait_port "$SMTP_PORT" "The SMTP stand-in" "$RUN/smtp.log"
+
 mkdir -p "$RUN/web/App_Data"
 for entry in "$WEB"/*; do
     [ "$(basename "$entry")" = App_Data ] || ln -sfn "$entry" "$RUN/web/"
@@ -58,8 +73,11 @@ cat > "$RUN/web/App_Data/connections.config" <<CONF
   <add name="DalvoDor" connectionString="Data Source=127.0.0.1,$SQL_PORT;Initial Catalog=DalvoDor;User ID=sa;Password=sa;" providerName="System.Data.SqlClient" />
 </connectionStrings>
 CONF
+cat > "$RUN/web/App_Data/smtp.config" <<CONF
+<smtp deliveryMethod="Network"><network host="127.0.0.1" port="$SMTP_PORT" /></smtp>
+CONF
 
-MONO_IOMAP=all fastcgi-mono-server4 --applications=/:"$RUN/web" --socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
+MONO_IOMAP=all http_proxy=http://127.0.0.1:$GATEWAY_PORT no_proxy=127.0.0.1,localhost fastcgi-mono-server4 --applications=/:"$RUN/web" --socket=tcp:127.0.0.1:"$FASTCGI_PORT" \
     --printlog --loglevels=Standard > "$RUN/fastcgi.log" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 wait_port "$FASTCGI_PORT" "fastcgi-mono-server4" "$RUN/fastcgi.log"
@@ -81,6 +99,9 @@ http {
     server {
         listen 127.0.0.1:$SITE_PORT;
         root $RUN/web;
+        # the shop's pages link the cart as Shopping/Cart.aspx (add, delete, clear, the cart form, CheckBuy's way
+        # back): it is User/UserCart (Mono's urlMappings would drop the query string)
+        location = /Shopping/Cart.aspx { rewrite ^ /User/UserCart.aspx last; }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

@@ -300,7 +300,8 @@ sealed class Engine
         c.CreateFunction<object>("getdate", () => Dates.Fmt(DateTime.Now), false);
         c.CreateFunction<object>("getutcdate", () => Dates.Fmt(DateTime.UtcNow), false);
         c.CreateFunction<object>("newid", () => Guid.NewGuid().ToString().ToUpperInvariant(), false);
-        c.CreateFunction<object, object>("t_normdt", v => v is string s && Dates.TryParse(s, out var d) ? Dates.Fmt(d) : v is long or double ? Dates.Fmt(Dates.Get(v).Value) : v, true);
+        // (an empty string stored in a datetime column is 1900-01-01, as SQL Server converts it)
+        c.CreateFunction<object, object>("t_normdt", v => v is string s && Dates.TryParse(s, out var d) ? Dates.Fmt(d) : v is string e && e.Trim().Length == 0 ? Dates.Fmt(Dates.Base) : v is long or double ? Dates.Fmt(Dates.Get(v).Value) : v, true);
         c.CreateFunction<object, object>("len", v => Conv.IsNull(v) ? DBNull.Value : (long)Conv.Str(v).TrimEnd(' ').Length, true);
         c.CreateFunction<object, object>("datalength", v => v switch
         {
@@ -400,6 +401,8 @@ sealed class Engine
                 return null;
             case "create":
                 if (t.Count > 2 && t[1].Is("table")) { CreateTable(t); return null; }
+                if (t.Count > 4 && t[1].Is("view") && t[3].Is("as"))
+                { Exec("CREATE VIEW " + new Tok(TT.Quoted, t[2].V).Text + " AS " + tr.Dml(t.GetRange(4, t.Count - 4), null, NoParams)); return null; }
                 if (t.Any(x => x.Is("index"))) { Exec(Translator.CreateIndex(t)); return null; }
                 break;
             case "begin": case "commit": case "rollback":

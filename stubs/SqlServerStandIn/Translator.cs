@@ -148,6 +148,7 @@ static class Lexer
             case "set": return first != "update";
             case "select":
                 if (first == "select") return !(prev.Is("union") || prev.Is("all") || prev.Is("except") || prev.Is("intersect"));
+                if (first == "create" && cur.Count > 1 && cur[1].Is("view")) return false;
                 return first != "insert" || cur.Any(x => x.Is("values"));
             default: return false;
         }
@@ -265,7 +266,7 @@ sealed class Translator
         }
         Top(t);
         Concat(t, tables, prms);
-        DateLiterals(t, tables);
+        DateLiterals(t, tables, prms);
         if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from")) t.Insert(1, Tok.W("from"));
         if (t.Count > 1 && t[0].Is("insert") && !t[1].Is("into")) t.Insert(1, Tok.W("into"));
         return Lexer.Emit(t);
@@ -364,16 +365,37 @@ sealed class Translator
 
     static Tok NormDate(Tok k) => k.T == TT.Str && Dates.TryParse(k.StrValue, out var d) ? new Tok(TT.Str, Dates.Fmt(d), k.Ws) : k;
 
-    /// <summary>A string literal compared with a datetime column is written in the stored form.</summary>
-    void DateLiterals(List<Tok> t, List<string> tables)
+    /// <summary>dateadd(...) or getdate() ends at t[j] (back) or starts there (forward).</summary>
+    static bool IsDateCall(List<Tok> t, int j, bool back)
+    {
+        if (back) { if (j < 0 || t[j].T != TT.RP) return false; j = Lexer.MatchBack(t, j) - 1; }
+        return j >= 0 && j + 1 < t.Count && (t[j].Is("dateadd") || t[j].Is("getdate")) && t[j + 1].T == TT.LP;
+    }
+
+    /// <summary>A string parameter compared with a date becomes t_normdt(@p): the stored form.</summary>
+    static bool NormDateParam(List<Tok> t, int j, IDictionary<string, object> prms)
+    {
+        if (t[j].T != TT.Param || !ParamIsString(t[j], prms)) return false;
+        var p = t[j];
+        t.RemoveAt(j);
+        t.InsertRange(j, new[] { new Tok(TT.Word, "t_normdt", p.Ws), new Tok(TT.LP, "(", false), new Tok(TT.Param, p.V, false), new Tok(TT.RP, ")", false) });
+        return true;
+    }
+
+    /// <summary>A string literal or string parameter compared with a datetime column, dateadd or getdate is written in the stored form.</summary>
+    void DateLiterals(List<Tok> t, List<string> tables, IDictionary<string, object> prms)
     {
         for (int i = 1; i + 1 < t.Count; i++)
         {
             var k = t[i];
             if (k.T == TT.Op && Cmp.Contains(k.V))
             {
-                if (t[i + 1].T == TT.Str && IsDateCol(t, i - 1, tables)) t[i + 1] = NormDate(t[i + 1]);
-                else if (t[i - 1].T == TT.Str && IsDateCol(t, i + 1, tables)) t[i - 1] = NormDate(t[i - 1]);
+                bool dateLeft = IsDateCol(t, i - 1, tables) || IsDateCall(t, i - 1, true);
+                bool dateRight = IsDateCol(t, i + 1, tables) || IsDateCall(t, i + 1, false);
+                if (t[i + 1].T == TT.Str && dateLeft) t[i + 1] = NormDate(t[i + 1]);
+                else if (t[i - 1].T == TT.Str && dateRight) t[i - 1] = NormDate(t[i - 1]);
+                else if (dateLeft && NormDateParam(t, i + 1, prms)) i += 3;
+                else if (dateRight && NormDateParam(t, i - 1, prms)) i += 3;
             }
             else if (k.Is("between") && i + 3 < t.Count && IsDateCol(t, i - 1, tables) && t[i + 2].Is("and"))
             { t[i + 1] = NormDate(t[i + 1]); t[i + 3] = NormDate(t[i + 3]); }

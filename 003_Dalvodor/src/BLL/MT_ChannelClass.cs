@@ -156,7 +156,7 @@ namespace DalvoDor.BLL
         }
 
         /// <summary>
-        /// 删除商品类别（MT_Proclass）。成功返回 0；有子类别时不删除，返回 1；其他失败返回 2
+        /// 删除商品类别（MT_Proclass：商品频道 5 在 Class 表中的类别）。成功返回 0；有子类别时不删除，返回 1；其他失败返回 2
         /// </summary>
         public int DeleteProClass(string classId)
         {
@@ -165,7 +165,7 @@ namespace DalvoDor.BLL
             {
                 return 1;
             }
-            return SqlHelper.ExecuteNonQuery("delete from MT_Proclass where Class_ID=@Class_ID", Copy(id)) > 0 ? 0 : 2;
+            return SqlHelper.ExecuteNonQuery("delete from Class where Class_ID=@Class_ID and Channel_ID=5", Copy(id)) > 0 ? 0 : 2;
         }
 
         /// <summary>类别所在的频道，类别不存在时为 -1</summary>

@@ -27,7 +27,9 @@ namespace DalvoDor.DBUtility
             using (SqlConnection conn = new SqlConnection(connectionString))
             using (SqlCommand cmd = PrepareCommand(conn, cmdType, cmdText, commandParameters))
             {
-                return cmd.ExecuteNonQuery();
+                int val = cmd.ExecuteNonQuery();
+                cmd.Parameters.Clear();
+                return val;
             }
         }
 
@@ -74,7 +76,9 @@ namespace DalvoDor.DBUtility
             using (SqlConnection conn = new SqlConnection(connectionString))
             using (SqlCommand cmd = PrepareCommand(conn, cmdType, cmdText, commandParameters))
             {
-                return cmd.ExecuteScalar();
+                object val = cmd.ExecuteScalar();
+                cmd.Parameters.Clear();
+                return val;
             }
         }
 
@@ -91,6 +95,7 @@ namespace DalvoDor.DBUtility
             {
                 DataSet ds = new DataSet();
                 adapter.Fill(ds);
+                cmd.Parameters.Clear();
                 return ds;
             }
         }

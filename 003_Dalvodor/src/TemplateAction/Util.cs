@@ -28,6 +28,13 @@ namespace DalvoDor.TemplateAction
             return int.TryParse(str, out value) ? value : 0;
         }
 
+        /// <summary>The number in the text, or defaultValue when it holds none.</summary>
+        public static int GetStringToInt32(string str, int defaultValue)
+        {
+            int value;
+            return int.TryParse(str, out value) ? value : defaultValue;
+        }
+
         public static decimal GetStringToDecimal(string str)
         {
             decimal value;
@@ -184,9 +191,14 @@ namespace DalvoDor.TemplateAction
             }
         }
 
-        /// <summary>The text encrypted (DES), as hex, which GetDecryptString turns back.</summary>
+        /// <summary>The text encrypted (DES), as hex, which GetDecryptString turns back; empty text stays empty
+        /// (an emptied cart leaves an empty cookie, which the pages take as no cart).</summary>
         public static string GetEncryptString(string str)
         {
+            if (string.IsNullOrEmpty(str))
+            {
+                return string.Empty;
+            }
             using (DES des = DES.Create())
             using (ICryptoTransform encryptor = des.CreateEncryptor(desKey, desKey))
             {
@@ -248,14 +260,17 @@ namespace DalvoDor.TemplateAction
             }
         }
 
-        /// <summary>Deletes the files in the folder, when it exists.</summary>
+        /// <summary>Deletes the files in the folder, when it exists (not its hidden .gitkeep-like placeholders).</summary>
         public static void DelFilesByDirectory(string path)
         {
             if (Directory.Exists(path))
             {
                 foreach (string file in Directory.GetFiles(path))
                 {
-                    File.Delete(file);
+                    if (!Path.GetFileName(file).StartsWith("."))
+                    {
+                        File.Delete(file);
+                    }
                 }
             }
         }

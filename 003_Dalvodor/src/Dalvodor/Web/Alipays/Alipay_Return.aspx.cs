@@ -75,7 +75,7 @@ namespace DalvoDor.Web.Alipays
             string orderno = Util.ClearUnSafeString(Request["out_trade_no"]);
             if (mysign == sign && verify_result == "true")//验证成功
             {
-                if (Request.Form["trade_status"] == "WAIT_SELLER_SEND_GOODS" || Request.Form["trade_status"] == "TRADE_FINISHED" || Request.Form["trade_status"] == "TRADE_SUCCESS")
+                if (Request.QueryString["trade_status"] == "WAIT_SELLER_SEND_GOODS" || Request.QueryString["trade_status"] == "TRADE_FINISHED" || Request.QueryString["trade_status"] == "TRADE_SUCCESS")
                 {
                     string sql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo=@cart_OrderNo and isfa=0";
                     DBUtility.SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sql, new SqlParameter[] { new SqlParameter("@cart_OrderNo", orderno ?? string.Empty) });

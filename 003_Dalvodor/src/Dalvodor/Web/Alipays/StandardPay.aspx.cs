@@ -31,7 +31,7 @@ namespace DalvoDor.Web.Alipays
                     {
                         body = body + "<a title='" + sdr[2].ToString()
                             + "' href='" + model.WebUrl + "/Product/ProInfo.aspx?id=" + sdr[1].ToString() + "&classid="
-                            + Convert.ToInt32(SqlHelper.ExecuteScalar("select top 1 classID from MT_Pro where id=" + sdr[1].ToString()))
+                            + Convert.ToInt32(SqlHelper.ExecuteScalar("select top 1 classID from MT_Pro where pro_id=" + sdr[1].ToString()))
                             + "'>" + TemplateAction.Util.GetSomeString(sdr[2].ToString(), 8) + "</a>|";
                     }
                 }
@@ -84,7 +84,7 @@ namespace DalvoDor.Web.Alipays
             string outTradeNo = Order;
             string subject1 = subject + Order;
             string bodyStr = body + Order;
-            string totalFee = "1";
+            string totalFee = price;
             string feeStr = "订单总计" + Request["proPrice"];
             string paymentType = "directPay";
             string method = "POST";

@@ -9,7 +9,8 @@ CREATE TABLE [Class] (
     [Class_Depth] int NULL DEFAULT (1),
     [Class_Order] int NULL DEFAULT (0),
     [Channel_ID] int NULL DEFAULT (0),
-    [mt_order] int NULL DEFAULT (0)
+    [mt_order] int NULL DEFAULT (0),
+    [Class_typeid] int NULL DEFAULT (0)
 )
 GO
 
@@ -56,7 +57,7 @@ CREATE TABLE [MT_admin] (
     [lastLoginIP] nvarchar(50) NULL,
     [lastLoginTime] datetime NULL,
     [CX_Stat] int NULL DEFAULT (1),
-    [CX_Diction] nvarchar(500) NULL,
+    [CX_Diction] nvarchar(500) NULL DEFAULT (N''),
     [AddDate] datetime NULL DEFAULT (getdate())
 )
 GO
@@ -386,17 +387,10 @@ CREATE TABLE [MT_Pro] (
 )
 GO
 
-CREATE TABLE [MT_Proclass] (
-    [Class_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Class_Name] nvarchar(100) NULL,
-    [Class_Des] nvarchar(1000) NULL,
-    [Parent_ID] int NULL DEFAULT (0),
-    [Class_Path] nvarchar(500) NULL,
-    [Class_Depth] int NULL DEFAULT (1),
-    [Class_Order] int NULL DEFAULT (0),
-    [mt_order] int NULL DEFAULT (0),
-    [Class_typeid] int NULL DEFAULT (0)
-)
+-- The product classes are the classes of the product channel (MT_InforChannel 5, "商品"): admin/Class/Channel_Class_Add
+-- adds them (channelID=5, where admin/Pro/Pro_Add sends), dragClassUpdate.ashx moves them, the pages read them here.
+CREATE VIEW [MT_Proclass] AS
+SELECT [Class_ID], [Class_Name], [Class_Des], [Parent_ID], [Class_Path], [Class_Depth], [Class_Order], [mt_order], [Class_typeid] FROM [Class] WHERE [Channel_ID] = 5
 GO
 
 CREATE TABLE [MT_ProCommen] (
@@ -508,44 +502,24 @@ CREATE TABLE [MT_webscrolladlist] (
 )
 GO
 
-CREATE TABLE [sysmcartBody] (
-    [o_ID] int NULL,
-    [o_UID] int NULL,
-    [o_CartID] int NULL,
-    [o_PID] int NULL,
-    [o_PName] nvarchar(200) NULL,
-    [o_PSum] int NULL DEFAULT (0),
-    [o_PPrice] decimal(18,2) NULL DEFAULT (0),
-    [o_AddDate] datetime NULL,
-    [pro_kind] int NULL,
-    [bandID] int NULL,
-    [classID] int NULL
-)
+-- order lines with their product's kind, brand and class (the statistics pages read it)
+CREATE VIEW [sysmcartBody] AS
+SELECT o.o_ID, o.o_UID, o.o_CartID, o.o_PID, o.o_PName, o.o_PSum, o.o_PPrice, o.o_AddDate, p.pro_kind, p.bandID, p.classID
+FROM MT_Order AS o INNER JOIN MT_Pro AS p ON p.pro_id = o.o_PID
 GO
 
-CREATE TABLE [sysmtbang] (
-    [ID] int NULL,
-    [bandName] nvarchar(100) NULL,
-    [picUrl] nvarchar(255) NULL,
-    [banddes] ntext NULL,
-    [flag] int NULL DEFAULT (0),
-    [classID] int NULL
-)
+-- the brands of each top-level product class (MT_Pro.classID): a brand once for each class it has products in
+CREATE VIEW [sysmtbang] AS
+SELECT DISTINCT b.[ID], b.[bandName], b.[picUrl], b.[banddes], b.[flag], p.[classID]
+FROM [MT_band] b INNER JOIN [MT_Pro] p ON p.[bandID] = b.[ID]
 GO
 
-CREATE TABLE [systemcartuse] (
-    [cart_UID] int NULL
-)
+-- the members who placed orders, one row each
+CREATE VIEW [systemcartuse] AS
+SELECT DISTINCT cart_UID FROM MT_Cart
 GO
 
-CREATE TABLE [syswebconfig] (
-    [ID] int NULL,
-    [username] nvarchar(50) NULL,
-    [realName] nvarchar(50) NULL,
-    [Sex] int NULL DEFAULT (0),
-    [IsManyUserLogin] bit NULL DEFAULT (0),
-    [lastLoginIP] nvarchar(50) NULL,
-    [lastLoginTime] datetime NULL,
-    [CX_Stat] int NULL DEFAULT (1)
-)
+-- The administrators as admin/AdminUser/webconfiglist lists them (without their passwords).
+CREATE VIEW [syswebconfig] AS
+SELECT [ID], [username], [realName], [Sex], [IsManyUserLogin], [lastLoginIP], [lastLoginTime], [CX_Stat] FROM [MT_admin]
 GO

@@ -507,7 +507,7 @@ namespace DalvoDor.Web.Shopping
                 string paytype = string.Empty;
                 if (string.IsNullOrEmpty(Request["payid"]))
                 {
-                    paytype = (string)SqlHelper.ExecuteScalar("select top 1 pay_ID from MT_PayOnLine where  pay_Name='支付宝' and pay_IsOpen=1");
+                    paytype = Convert.ToString(SqlHelper.ExecuteScalar("select top 1 pay_ID from MT_PayOnLine where  pay_Name='支付宝' and pay_IsOpen=1"));
                 }
                 else
                 {

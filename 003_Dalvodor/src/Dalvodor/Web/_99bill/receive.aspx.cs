@@ -78,7 +78,7 @@ namespace DalvoDor.Web._99bill
                     if (v_pstatus.Equals("20"))
                     { 
                         //更改订单支付状态
-                        sql = "update MT_Cart set cart_IsPay=1 where cart_ID='" + (v_oid ?? string.Empty).Replace("'", "''") + "'";
+                        sql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo='" + (v_oid ?? string.Empty).Replace("'", "''") + "'";
                         SqlHelper.ExecuteNonQuery(sql);
                         Response.Write("success");
                     }

@@ -58,6 +58,7 @@
 <div class="menutitle">会员与管理员</div><ul class="submenu">
 <li><a href="User/User_RegRead.aspx" target="rightframe">User_RegRead</a></li>
 <li><a href="User/userlever.aspx" target="rightframe">userlever</a></li>
+<li><a href="User/Userleverlist.aspx" target="rightframe">Userleverlist</a></li>
 <li><a href="User/userlever_modi.aspx" target="rightframe">userlever_modi</a></li>
 <li><a href="AdminUser/Admin_Add.aspx" target="rightframe">Admin_Add</a></li>
 <li><a href="AdminUser/webconfiglist.aspx" target="rightframe">webconfiglist</a></li>

@@ -117,7 +117,7 @@ namespace DalvoDor.Web.chinabank
                 status_msg = "ok";
                 if (v_pstatus.Equals("20"))
                 {
-                    sql = "update MT_Cart set cart_IsPay=1 where cart_ID='" + v_oid.Replace("'", "''") + "'";
+                    sql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo='" + v_oid.Replace("'", "''") + "'";
                     SqlHelper.ExecuteNonQuery(sql);
                     Response.Write("success");
 

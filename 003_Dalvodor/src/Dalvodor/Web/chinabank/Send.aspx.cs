@@ -58,9 +58,6 @@ namespace DalvoDor.Web.chinabank
             v_amount = Request["v_amount"];
             v_moneytype = "CNY";
 
-            string text = v_amount + v_moneytype + v_oid + v_mid + v_url + key_value;
-           
-            v_md5info = cn.com.chinabank.CBSecurity.MD5Util.getMD5(text);
             try
             {
                 using (SqlDataReader reader = SqlHelper.ExecuteReader("select cart_OrderNo,suser,saddr,stel,spost,semail,stel2 from MT_Cart where cart_ID='" + Util.GetStringToInt32(Request["v_oid"]) + "'"))
@@ -80,6 +77,9 @@ namespace DalvoDor.Web.chinabank
             catch
             {
             }
+            string text = v_amount + v_moneytype + v_oid + v_mid + v_url + key_value;
+           
+            v_md5info = cn.com.chinabank.CBSecurity.MD5Util.getMD5(text);
             v_ordername = Request["v_ordername"];
             v_orderaddr = Request["v_orderaddr"];
             v_ordertel = Request["v_ordertel"];

@@ -53,7 +53,7 @@ namespace DalvoDor.Web.httphandler
                 foreach (DataRow rw in dt.Rows)
                 {
                     webStr.Append("<dl style='padding: 5px;'><dt></dt><dd class='lt5_d1' style='line-height:25px; vertical-align:middle; background-color:#fafafa;height:25px;' >&nbsp; &nbsp; 评论人："
-                     + Util.GetSomeString(tblNameList.getusername(Util.GetStringToInt32(rw["uid"].ToString())), 8) + "</a>" + "&nbsp; &nbsp; 评论时间： " + Util.GetDateDayWeekString(Convert.ToDateTime(rw["datatime"]).ToString("yyyy-MM-dd")) + "<span class='rt'></span></dd>"
+                     + Util.GetSomeString(UsuWebData.GetUsername(rw["uid"].ToString()), 8) + "</a>" + "&nbsp; &nbsp; 评论时间： " + Util.GetDateDayWeekString(Convert.ToDateTime(rw["datatime"]).ToString("yyyy-MM-dd")) + "<span class='rt'></span></dd>"
                      + "<dd  style='padding:15px;color:red' class='lt5_d2'>&nbsp; &nbsp; " + HttpUtility.HtmlEncode(rw["Commendes"].ToString()) + "</dd></dl>");
                 }
                 webStr.Append("<div class=\"foot_page\" style='text-align:center;'>" + pageBar + "</div><br/>");

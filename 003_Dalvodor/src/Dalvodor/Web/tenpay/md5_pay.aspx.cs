@@ -53,6 +53,7 @@ namespace DalvoDor.Web.tenpay
             if (id <= 0)
             {
                 webconfigpage.Show_Msg("参数无效！");
+                return;
             }
             string billNo = "";
             using (SqlDataReader sqlDataReader = SqlHelper.ExecuteReader("select cart_OrderNo from MT_Cart where cart_ID=" + Util.GetStringToInt32(Request["v_oid"])))
@@ -69,7 +70,7 @@ namespace DalvoDor.Web.tenpay
                 {
                     while (oReader.Read())
                     {
-                        attach = attach + "<a title='" + oReader[2].ToString() + "' href='" + model.WebUrl + "/Product/ProInfo.aspx?id=" + oReader[1].ToString() + "&classid=" + Convert.ToInt32(SqlHelper.ExecuteScalar("select top 1 classID from MT_Pro where id=" + oReader[1].ToString())) + "'>" + Util.GetSomeString(oReader[2].ToString(), 8) + "</a>|";
+                        attach = attach + "<a title='" + oReader[2].ToString() + "' href='" + model.WebUrl + "/Product/ProInfo.aspx?id=" + oReader[1].ToString() + "&classid=" + Convert.ToInt32(SqlHelper.ExecuteScalar("select top 1 classID from MT_Pro where pro_id=" + oReader[1].ToString())) + "'>" + Util.GetSomeString(oReader[2].ToString(), 8) + "</a>|";
                     }
                 }
             }
@@ -91,7 +92,7 @@ namespace DalvoDor.Web.tenpay
             reqHandler.setParameter("transaction_id", out_trade_no);      //交易号(商户号+8位日期+订单号)
             reqHandler.setParameter("return_url", strReturnUrl);			//支付返回地址
             reqHandler.setParameter("desc", "订单号：" + out_trade_no);      //商品名称
-            reqHandler.setParameter("sign", "订单商品:" + attach);      //商品说明
+            reqHandler.setParameter("attach", "订单商品:" + attach);      //商品说明
             reqHandler.setParameter("total_fee", Util.ClearUnSafeString(Request["v_amount"]));		    //商品价格
             //请求的URL
             string requestUrl = reqHandler.getRequestURL();

@@ -19,7 +19,7 @@ namespace DalvoDor.Web.tenpay
             Model.Config siteset = siteconfig.GetConfig(1);
 
             string tenpaykey = string.Empty;
-            string strSql = "SELECT pay_PrentID FROM MT_PayOnLine where pay_Name='财付通' ";
+            string strSql = "SELECT pay_PrentID,pay_ZhangHao FROM MT_PayOnLine where pay_Name='财付通' ";
             SqlDataReader rdr;
             try
             {

@@ -89,7 +89,7 @@ namespace DalvoDor.Web.User.Favourite
             string url = string.Empty;
             if (!String.IsNullOrEmpty(id))
             {
-                url = "ProInfo.aspx?id=" + id;
+                url = "/Product/ProInfo.aspx?id=" + id;
             }
             return url;
         }

@@ -29,6 +29,7 @@ namespace DalvoDor.Web.User.Msg
 
         public string username = string.Empty;
         public string typename = string.Empty;
+        public string types = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
 

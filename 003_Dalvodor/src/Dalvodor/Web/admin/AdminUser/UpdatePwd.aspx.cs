@@ -31,14 +31,14 @@ namespace DalvoDor.Web.admin.AdminUser
             string mysqlStr="";
             string oldpassWord=FormsAuthentication.HashPasswordForStoringInConfigFile(Util.ClearUnSafeString(this.OldPwd.Text), "MD5");
             mysqlStr = "Select count(0) from MT_admin where username=@username and Password=@password";
-            SqlParameter[] checkParms = { new SqlParameter("@username", Session["admin"].ToString()), new SqlParameter("@password", oldpassWord) };
+            SqlParameter[] checkParms = { new SqlParameter("@username", Util.GetCookie("admin")), new SqlParameter("@password", oldpassWord) };
 
             if (Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, mysqlStr, checkParms))>0)
             {
                 //密码正确，可以修改密码
                 string newPassword = FormsAuthentication.HashPasswordForStoringInConfigFile(NewPwd.Text, "MD5");
                 string sqlStr = "Update MT_admin set Password=@password where username=@username";
-                SqlParameter[] updateParms = { new SqlParameter("@password", newPassword), new SqlParameter("@username", Session["admin"].ToString()) };
+                SqlParameter[] updateParms = { new SqlParameter("@password", newPassword), new SqlParameter("@username", Util.GetCookie("admin")) };
                 if (SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sqlStr, updateParms) > 0)
                     lblError.Text = "密码修改成功!";
                 else lblError.Text = "密码修改失败!";
@@ -53,7 +53,7 @@ namespace DalvoDor.Web.admin.AdminUser
         {
             try
             {
-                adminName.Text = "<Font color='gray'>登录名：</Fomt><Font color='red'>" + Session["admin"].ToString() + "</Font>";
+                adminName.Text = "<Font color='gray'>登录名：</Fomt><Font color='red'>" + Util.GetCookie("admin") + "</Font>";
             }
             catch { }
         }

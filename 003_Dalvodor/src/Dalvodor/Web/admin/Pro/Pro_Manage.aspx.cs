@@ -67,7 +67,7 @@ namespace DalvoDor.Web.admin.Pro
                 // The filter matches the chosen class and its descendants. A class matches when
                 // "|id|" appears inside "|Class_Path|". With id 5 and Class_Path "1|5", "|5|" is
                 // found in "|1|5|".
-                this.strWhere += " and  (pro_kind=" + Util.GetStringToInt32(Request["classid"]) + " or pro_kind in(select Class_ID from Class where  CHARINDEX('|'+Ltrim(Str(" + Util.GetStringToInt32(Request["classid"]) + "))+'|','|'+Class_Path+'|',0)>0))";
+                this.strWhere += " and  (pro_kind=" + Util.GetStringToInt32(Request["classid"]) + " or pro_kind in(select Class_ID from MT_Proclass where  CHARINDEX('|'+Ltrim(Str(" + Util.GetStringToInt32(Request["classid"]) + "))+'|','|'+Class_Path+'|',0)>0))";
             }
             // The list is bound here only when keyword, brand or class filters were applied. Stock
             // and status filters are added further down, and only on first load.

@@ -468,7 +468,7 @@ namespace DalvoDor.Web.admin.Pro
                         {
                             para[18].Value = 0;
                         }
-                        para[19].Value = types.SelectedValue;
+                        para[19].Value = Util.GetStringToInt32(types.SelectedValue);
                         // Empty when no product type is chosen or every attribute is left at "n".
                         para[20].Value = stid;
 

@@ -77,7 +77,7 @@ namespace DalvoDor.Web.admin.Pro
                 while (dr.Read())
                 {
                     li.Append("<td style='border:solid 1px #DDDDDD; padding:5px'><table border=0 cellpadding=1 cellspacing=1 align=center width='130'   ><tr>");
-                    li.Append("<td height=120 width=85>图片：<a href=\"/" + dr[1].ToString() + "\" target=\"_blank\"><img src=\"../../" + dr[1].ToString() + "\"  height=80 width=80 border=\"0\" /></a></td>");
+                    li.Append("<td height=120 width=85>图片：<a href=\"../../" + dr[1].ToString() + "\" target=\"_blank\"><img src=\"../../" + dr[1].ToString() + "\"  height=80 width=80 border=\"0\" /></a></td>");
                     li.Append("</td> </tr>");
                     li.Append("<tr><td colspan=2><a href=\"?IID=" + dr[0].ToString() + "&proid=" + Request["proid"] + "&P=" + dr[1].ToString() + "\"  style=\"color:red\" onclick=\"return confirm('您确定要删除吗？')\">删除</a></td></tr></table>");
                     li.Append("</td>");
@@ -118,7 +118,7 @@ namespace DalvoDor.Web.admin.Pro
                 string upimgpath = string.Empty;
                 if (!string.IsNullOrEmpty(this.slupfile.FileName.ToString()))
                 {
-                    upimgpath = DBUtility.UploadFile.UploadPicFile(slupfile, "UpFile/propic", "sl", 500);//上传小图
+                    upimgpath = DBUtility.UploadFile.UploadPicFileLong(slupfile, "UpFile/propic", "sl", 500);//上传小图（"/UpFile/propic/..."，与 Pro_Add、Pro_Modi 和前台读的形式一致）
                     if (!(upimgpath.IndexOf("error") == -1))
                     {
                         flag = false;

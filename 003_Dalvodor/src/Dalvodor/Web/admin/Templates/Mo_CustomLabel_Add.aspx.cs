@@ -19,6 +19,7 @@ namespace DalvoDor.Web.admin.Templates
             if (!IsPostBack)
             {
                 WebUtility.WebControlOnblur(CusLabelName);
+                DataBindLabelKind();
             }
         }
 

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="Exit.cs" Class="DalvoDor.Web.User.Exit" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="Login.cs" Class="DalvoDor.Web.User.Login" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="loginShow.ashx.cs" Class="DalvoDor.Web.User.loginShow" %>

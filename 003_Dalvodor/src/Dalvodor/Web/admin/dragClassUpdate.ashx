@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="dragClassUpdate.ashx.cs" Class="DalvoDor.Web.admin.dragClassUpdate" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="Commentary.ashx.cs" Class="DalvoDor.Web.httphandler.Commentary" %>

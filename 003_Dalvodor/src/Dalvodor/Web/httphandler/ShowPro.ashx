@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ShowPro.cs" Class="DalvoDor.Web.httphandler.ShowPro" %>

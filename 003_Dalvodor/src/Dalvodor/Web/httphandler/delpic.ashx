@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="delpic.ashx.cs" Class="DalvoDor.Web.httphandler.delpic" %>

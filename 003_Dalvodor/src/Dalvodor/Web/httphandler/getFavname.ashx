@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="getFavname.ashx.cs" Class="DalvoDor.Web.httphandler.getFavname" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="getnewinfo.ashx.cs" Class="DalvoDor.Web.httphandler.getnewinfo" %>

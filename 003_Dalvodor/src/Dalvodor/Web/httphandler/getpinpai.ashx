@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="getpinpai.ashx.cs" Class="DalvoDor.Web.httphandler.getclasspinpai" %>

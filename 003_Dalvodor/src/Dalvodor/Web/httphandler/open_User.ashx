@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="open_User.cs" Class="DalvoDor.Web.httphandler.open_User" %>

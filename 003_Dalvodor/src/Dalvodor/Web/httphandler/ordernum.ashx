@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ordernum.cs" Class="DalvoDor.Web.httphandler.ordernum" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="prosounr.ashx.cs" Class="DalvoDor.Web.httphandler.prosounr" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="topName.ashx.cs" Class="DalvoDor.Web.httphandler.topName" %>

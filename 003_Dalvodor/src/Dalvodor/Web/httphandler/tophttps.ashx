@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="tophttps.ashx.cs" Class="DalvoDor.Web.httphandler.tophttps" %>

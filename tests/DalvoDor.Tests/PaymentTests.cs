@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
+using Xunit;
+
+namespace DalvoDor.Tests
+{
+    /// <summary>
+    /// The payment pages. The gateways are not rebuilt: each test plays the gateway, building and signing its
+    /// request with the merchant key of the settings (MT_PayOnLine), as the gateway would.
+    /// </summary>
+    [Collection("site")]
+    public class PaymentTests
+    {
+        private readonly Site site;
+
+        static PaymentTests() => Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+
+        public PaymentTests(Site site) => this.site = site;
+
+        private static Encoding Gb2312 => Encoding.GetEncoding("GB2312");
+
+        /// <summary>An unpaid order of a new member (name and e-mail "pay…", password "secret"), written as Shopping/CheckBuy
+        /// writes it: (cart_ID, cart_OrderNo, the member's u_ID, the member's e-mail).</summary>
+        private (int Id, string No, int Uid, string Email) PlaceOrder(decimal amount)
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 12);
+            string email = "pay" + tag + "@example.test";
+            int uid = Convert.ToInt32(site.Sql("insert into MT_User(u_Name,u_Pwd,u_Email,score,u_Flag) values(@n,@p,@e,0,1); select @@identity", ("@n", "pay" + tag), ("@e", email), ("@p", Md5("secret", Encoding.ASCII).ToUpperInvariant())).Rows[0][0]);
+            int id = Convert.ToInt32(site.Sql("insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)"
+                + " values(@u,@a,getdate(),0,'',0,0,1,'张三','123','','地址','100000',@e,0,@n); select @@identity", ("@u", uid), ("@a", amount), ("@e", email), ("@n", "pay" + tag)).Rows[0][0]);
+            string no = "P" + tag;
+            site.Sql("update MT_Cart set cart_OrderNo=@no where cart_ID=@id", ("@no", no), ("@id", id));
+            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice,o_AddDate,o_IsDeal,o_typestu) values(@u,@c,0,'测试商品',1,@a,getdate(),0,'')", ("@u", uid), ("@c", id), ("@a", amount));
+            return (id, no, uid, email);
+        }
+
+        /// <summary>The order's row in the member's order list (signed in as the member) and in the admin's: both say it is paid.</summary>
+        private void AssertListedAsPaid((int Id, string No, int Uid, string Email) order)
+        {
+            Browser member = site.NewBrowser();
+            member.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            var signIn = new Dictionary<string, string> { ["UserName"] = order.Email.Split('@')[0], ["Pwd"] = "secret", ["NS_Code_V"] = member.Cookie("ULVCode") };
+            Assert.Equal("1", new HttpResponseMessageAndText(member.PostBack("User/Login.ashx", "", null, signIn)).Text.Trim());
+            Browser admin = site.NewBrowser();
+            AdminSignInTests.SignIn(admin, "admin", "admin123");
+            foreach (string list in new[] { member.GetText("User/Order/Orders.aspx"), admin.GetText("admin/Order/Order_Manage.aspx?web=" + order.No) })
+            {
+                string row = Regex.Match(list, Regex.Escape(order.No) + ".*?</tr>", RegexOptions.Singleline).Value;
+                Assert.Contains("已付款", row);
+            }
+        }
+
+        private bool IsPaid(int cartId) => Convert.ToInt32(site.Sql("select cart_IsPay from MT_Cart where cart_ID=@id", ("@id", cartId)).Rows[0][0]) == 1;
+
+        private int Score(int uid) => Convert.ToInt32(site.Sql("select score from MT_User where u_ID=@id", ("@id", uid)).Rows[0][0]);
+
+        /// <summary>The points a payment earns: one for every MT_Config.moneyper yuan.</summary>
+        private int Points(decimal amount)
+        {
+            int moneyper = Convert.ToInt32(site.Sql("select moneyper from MT_Config where id=1").Rows[0][0]);
+            return moneyper > 0 ? (int)Math.Floor(amount / moneyper) : 0;
+        }
+
+        private string Setting(int payId, string column) => site.Sql("select " + column + " from MT_PayOnLine where pay_ID=@id", ("@id", payId)).Rows[0][0].ToString();
+
+        private static string Md5(string text, Encoding encoding) => Convert.ToHexStringLower(MD5.HashData(encoding.GetBytes(text)));
+
+        private static string Query(IDictionary<string, string> fields) => string.Join("&", fields.Select(f => f.Key + "=" + Uri.EscapeDataString(f.Value)));
+
+        /// <summary>Alipay's sign: the parameters but sign and sign_type sorted by name, as name=value joined by '&amp;', then the key.</summary>
+        private static string AlipaySign(IEnumerable<KeyValuePair<string, string>> fields, string key) =>
+            Md5(string.Join("&", fields.Where(f => f.Key != "sign" && f.Key != "sign_type").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value)) + key, Encoding.UTF8);
+
+        /// <summary>tenpay's sign: the non-empty parameters but sign sorted by name, as name=value&amp;, then key=the key; upper-case.</summary>
+        private static string TenpaySign(IEnumerable<KeyValuePair<string, string>> fields, string key) =>
+            Md5(string.Concat(fields.Where(f => f.Key != "sign" && f.Value != "").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value + "&")) + "key=" + key, Gb2312).ToUpperInvariant();
+
+        private Dictionary<string, string> AlipayAnswer((int Id, string No, int Uid, string Email) order, string notifyId, string amount)
+        {
+            var fields = new Dictionary<string, string>
+            {
+                ["notify_id"] = notifyId, ["notify_type"] = "trade_status_sync", ["out_trade_no"] = order.No, ["trade_no"] = "2088" + order.Id,
+                ["trade_status"] = "TRADE_FINISHED", ["total_fee"] = amount, ["subject"] = "订单号" + order.No, ["buyer_email"] = "buyer@example.test",
+            };
+            fields["sign"] = AlipaySign(fields, Setting(3, "pay_ZhangHao"));
+            fields["sign_type"] = "MD5";
+            return fields;
+        }
+
+        /// <summary>Plays Alipay's notify check (notify_query.do), which the site asks through its proxy at RUN_DIR/gateway.port:
+        /// "true" for the notify id Alipay sent, "false" for any other.</summary>
+        private Thread PlayAlipayCheck(string notifyId)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, int.Parse(File.ReadAllText(Path.Combine(site.RunDir, "gateway.port")).Trim()));
+            listener.Start();
+            var gateway = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    string request = new StreamReader(stream).ReadLine() ?? "";
+                    bool known = request.Contains("notify_query.do") && request.Contains("notify_id=" + notifyId + " ");
+                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\nConnection: close\r\n\r\n" + (known ? "true" : "false"));
+                    stream.Write(answer, 0, answer.Length);
+                    listener.Stop();
+                }
+            }) { IsBackground = true };
+            gateway.Start();
+            return gateway;
+        }
+
+        [Fact]
+        public void StandardPaySendsTheBuyerToAlipayWithTheOrderSigned()
+        {
+            var order = PlaceOrder(37.5m);
+            var response = site.NewBrowser().Get("Alipays/StandardPay.aspx?pay_ZhangHao=" + Setting(3, "pay_ZhangHao") + "&pay_PrentID=" + Setting(3, "pay_PrentID")
+                + "&pay_Email=" + Setting(3, "pay_Email") + "&proPrice=37.50&proName=" + order.Id + "&proPost=EXPRESS");
+            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+            string location = response.Headers.Location.OriginalString;
+            Assert.StartsWith("https://www.alipay.com/cooperate/gateway.do?", location);
+            NameValueCollection request = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')), Encoding.UTF8);
+            Assert.Equal(order.No, request["out_trade_no"]);
+            Assert.Equal("37.50", request["total_fee"]);
+            Assert.Equal(Setting(3, "pay_PrentID"), request["partner"]);
+            Assert.EndsWith("/Alipays/Alipay_Notify.aspx", request["notify_url"]);
+            Assert.Equal(AlipaySign(request.AllKeys.Select(k => new KeyValuePair<string, string>(k, request[k])), Setting(3, "pay_ZhangHao")), request["sign"]);
+        }
+
+        [Fact]
+        public void AlipayNotifyMarksTheOrderPaidAndMailsTheMember()
+        {
+            var order = PlaceOrder(52m);
+            string notifyId = Guid.NewGuid().ToString("N");
+            Thread gateway = PlayAlipayCheck(notifyId);
+            var answer = new HttpResponseMessageAndText(site.NewBrowser().PostBack("Alipays/Alipay_Notify.aspx", "", null, AlipayAnswer(order, notifyId, "52.00")));
+            Assert.True(gateway.Join(TimeSpan.FromSeconds(30)));
+            Assert.Equal("success", answer.Text.Trim());
+            Assert.True(IsPaid(order.Id));
+            AssertListedAsPaid(order);
+
+            string mail = Directory.GetFiles(Path.Combine(site.RunDir, "mail")).Select(File.ReadAllText).Single(m => m.Contains("To: " + order.Email));
+            string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(mail.Substring(mail.IndexOf("\r\n\r\n")), "\\s", "")));
+            Assert.Contains(order.No, body);
+            Assert.Contains("在线支付成功", body);
+        }
+
+        [Fact]
+        public void AlipayReturnMarksTheOrderPaid()
+        {
+            var order = PlaceOrder(18m);
+            string notifyId = Guid.NewGuid().ToString("N");
+            Thread gateway = PlayAlipayCheck(notifyId);
+            string page = site.NewBrowser().GetText("Alipays/Alipay_Return.aspx?" + Query(AlipayAnswer(order, notifyId, "18.00")));
+            Assert.True(gateway.Join(TimeSpan.FromSeconds(30)));
+            Assert.Contains("支付宝在线支付成功！", page);
+            Assert.True(IsPaid(order.Id));
+        }
+
+        [Fact]
+        public void AlipayAnswersThatAlipayDoesNotConfirmOrThatAreWronglySignedChangeNothing()
+        {
+            var order = PlaceOrder(20m);
+            // Signed right, but nobody plays Alipay: its notify check cannot confirm the notify id.
+            Assert.Equal("fail", new HttpResponseMessageAndText(site.NewBrowser().PostBack("Alipays/Alipay_Notify.aspx", "", null, AlipayAnswer(order, "n1", "20.00"))).Text.Trim());
+            // Confirmed by Alipay, but signed with another key (the amount changed after signing).
+            var forged = AlipayAnswer(order, "n2", "20.00");
+            forged["total_fee"] = "0.01";
+            Thread gateway = PlayAlipayCheck("n2");
+            Assert.Contains("支付宝在线支付失败！", site.NewBrowser().GetText("Alipays/Alipay_Return.aspx?" + Query(forged)));
+            Assert.True(gateway.Join(TimeSpan.FromSeconds(30)));
+            Assert.False(IsPaid(order.Id));
+            Assert.DoesNotContain(Directory.Exists(Path.Combine(site.RunDir, "mail")) ? Directory.GetFiles(Path.Combine(site.RunDir, "mail")) : new string[0], f => File.ReadAllText(f).Contains(order.Email));
+        }
+
+        [Fact]
+        public void ChinabankSendShowsTheFormForTheBankWithTheOrderSigned()
+        {
+            var order = PlaceOrder(99.9m);
+            string page = site.NewBrowser().GetText("chinabank/Send.aspx?v_amount=99.90&v_oid=" + order.Id);
+            string Field(string name) => WebUtility.HtmlDecode(Regex.Match(page, "name=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
+            Assert.Equal(order.No, Field("v_oid"));
+            Assert.Equal("99.90", Field("v_amount"));
+            Assert.Equal(Setting(1, "pay_ZhangHao"), Field("v_mid"));
+            Assert.EndsWith("/chinabank/Receive.aspx", Field("v_url"));
+            string signed = "99.90" + "CNY" + order.No + Field("v_mid") + Field("v_url") + Setting(1, "pay_MiYao");
+            Assert.Equal(Md5(signed, Encoding.UTF8).ToUpperInvariant(), Field("v_md5info"));
+        }
+
+        [Theory]
+        [InlineData("chinabank/Receive.aspx")]
+        [InlineData("_99bill/receive.aspx")]
+        public void BankAnswerMarksTheOrderPaidOnlyWhenSignedAndPaid(string path)
+        {
+            var order = PlaceOrder(64m);
+            string key = Setting(1, "pay_MiYao");
+            string Answer(string status, string sign) => path + "?v_oid=" + order.No + "&v_pstatus=" + status + "&v_pstring=x&v_pmode=CC&v_amount=64.00&v_moneytype=CNY&v_md5str="
+                + (sign ?? Md5(order.No + status + "64.00" + "CNY" + key, Encoding.UTF8).ToUpperInvariant());
+
+            string forged = site.NewBrowser().GetText(Answer("20", "0123456789ABCDEF0123456789ABCDEF"));
+            Assert.Contains("支付结果：error", forged);
+            Assert.DoesNotContain("success", forged);
+            Assert.StartsWith("fail", site.NewBrowser().GetText(Answer("30", null)));
+            Assert.False(IsPaid(order.Id));
+
+            Assert.StartsWith("success", site.NewBrowser().GetText(Answer("20", null)));
+            Assert.True(IsPaid(order.Id));
+        }
+
+        [Fact]
+        public void TenpayMd5PaySendsTheBuyerToTenpayWithTheOrderSigned()
+        {
+            var order = PlaceOrder(45m);
+            var response = site.NewBrowser().Get("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=" + order.Id);
+            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+            string location = response.Headers.Location.OriginalString;
+            Assert.StartsWith("https://www.tenpay.com/cgi-bin/v1.0/pay_gate.cgi?", location);
+            NameValueCollection request = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')), Gb2312);
+            Assert.Equal(order.No, request["sp_billno"]);
+            Assert.Equal("45.00", request["total_fee"]);
+            Assert.Equal(Setting(2, "pay_PrentID"), request["bargainor_id"]);
+            Assert.EndsWith("/tenpay/paynotify.aspx", request["return_url"]);
+            Assert.Equal(TenpaySign(request.AllKeys.Select(k => new KeyValuePair<string, string>(k, request[k])), Setting(2, "pay_ZhangHao")), request["sign"]);
+
+            string refused = site.NewBrowser().GetText("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=none");
+            Assert.Contains("alert('参数无效！')", refused);
+        }
+
+        [Fact]
+        public void TenpayAnswerMarksTheOrderPaidAndCreditsThePointsOnlyWhenSigned()
+        {
+            var order = PlaceOrder(45m);
+            var fields = new Dictionary<string, string>
+            {
+                ["cmdno"] = "1", ["pay_result"] = "0", ["date"] = DateTime.Now.ToString("yyyyMMdd"), ["bargainor_id"] = Setting(2, "pay_PrentID"),
+                ["transaction_id"] = Setting(2, "pay_PrentID") + DateTime.Now.ToString("yyyyMMdd") + order.No, ["sp_billno"] = order.No, ["total_fee"] = "4500", ["fee_type"] = "1",
+            };
+            fields["sign"] = TenpaySign(fields, Setting(2, "pay_ZhangHao"));
+            Assert.Contains("认证签名失败", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields).Replace("total_fee=4500", "total_fee=1")));
+            Assert.False(IsPaid(order.Id));
+            Assert.Equal(0, Score(order.Uid));
+
+            Assert.Contains("tenpay/show.aspx", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields)));
+            Assert.True(IsPaid(order.Id));
+            Assert.Equal(Points(45m), Score(order.Uid));
+        }
+
+        [Fact]
+        public void TenpayPayShowMarksTheOrderPaidAndCreditsThePointsOnlyWhenSignedAndPaid()
+        {
+            var order = PlaceOrder(30m);
+            string Answer(string status, string key)
+            {
+                var fields = new Dictionary<string, string> { ["retcode"] = "0", ["status"] = status, ["mch_vno"] = order.No, ["total_fee"] = "3000" };
+                fields["sign"] = TenpaySign(fields, key);
+                return "tenpay/payshow.aspx?" + Query(fields);
+            }
+            Assert.Contains("alert('认证签名失败')", site.NewBrowser().GetText(Answer("3", "notthekey")));
+            Assert.Contains("alert('异常错误')", site.NewBrowser().GetText(Answer("1", Setting(2, "pay_ZhangHao"))));
+            Assert.False(IsPaid(order.Id));
+
+            Assert.Contains("alert('支付成功')", site.NewBrowser().GetText(Answer("3", Setting(2, "pay_ZhangHao"))));
+            Assert.True(IsPaid(order.Id));
+            Assert.Equal(Points(30m), Score(order.Uid));
+        }
+    }
+}

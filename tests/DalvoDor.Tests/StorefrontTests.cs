@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace DalvoDor.Tests
+{
+    /// <summary>The shop's public pages: product lists and search, a product with its comments, the cart, checkout and points.</summary>
+    [Collection("site")]
+    public class StorefrontTests
+    {
+        private readonly Site site;
+
+        public StorefrontTests(Site site) => this.site = site;
+
+        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 10);
+
+        private int Id(string sql, params (string, object)[] parameters) => Convert.ToInt32(site.Sql(sql + ";select @@IDENTITY", parameters).Rows[0][0]);
+
+        /// <summary>A product class of the product channel (5) under parent (0: a top class), with its Class_Path.</summary>
+        private int AddClass(string name, int parent = 0, string parentPath = null)
+        {
+            int id = Id("insert into Class(Class_Name,Parent_ID,Channel_ID,Class_Depth) values(@n,@p,5,@d)", ("@n", name), ("@p", parent), ("@d", parent == 0 ? 1 : 2));
+            site.Sql("update Class set Class_Path=@path where Class_ID=@id", ("@path", parent == 0 ? id.ToString() : parentPath + "|" + id), ("@id", id));
+            return id;
+        }
+
+        /// <summary>A product on sale, as admin/Pro/Pro_Add stores it: classID the top class, pro_kind its own class.</summary>
+        private int AddProduct(string name, int topClass, int kind, int brand = 0, decimal price = 10m, int score = 0, int limit = 0) =>
+            Id("insert into MT_Pro(classID,pro_kind,pro_type,pro_brandName,pro_vipprice,pro_price,pro_des,flag,Stock,bandID,score,proLiit) values(@c,@k,@t,'',@v,@v,'',1,10,@b,@s,@l)",
+                ("@c", topClass), ("@k", kind), ("@t", name), ("@v", price), ("@b", brand), ("@s", score), ("@l", limit));
+
+        /// <summary>An approved member (as User/Reg_Action stores one) of a level without discount unless grade is given,
+        /// signed in through User/Login.ashx with the shown code.</summary>
+        private (Browser Browser, int Id, string Name) SignedInMember(int score = 0, int grade = 0)
+        {
+            string name = "m" + Unique();
+            if (grade == 0)
+            {
+                grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,1,0,0)", ("@n", "Level" + name));
+            }
+            string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw" + name)));
+            int id = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_Flag,u_grade,score,u_RName,u_Tel,u_Addr) values(@n,@p,'m@127.0.0.1',1,@g,@s,'Zhang San','010-1234','Road 1')",
+                ("@n", name), ("@p", hash), ("@g", grade), ("@s", score));
+            Browser browser = site.NewBrowser();
+            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            var login = browser.PostBack("User/Login.ashx", "", null, new Dictionary<string, string>
+            {
+                ["UserName"] = name, ["Pwd"] = "pw" + name, ["NS_Code_V"] = browser.Cookie("ULVCode"),
+            });
+            Assert.Equal("1", login.Content.ReadAsStringAsync().Result);
+            return (browser, id, name);
+        }
+
+        /// <summary>Posts fields (a name may repeat) as a page's script or plain form does, with the page as Referer.</summary>
+        private HttpResponseMessage Post(Browser browser, string path, params (string, string)[] fields)
+        {
+            var pairs = new List<KeyValuePair<string, string>>();
+            foreach (var (k, v) in fields)
+            {
+                pairs.Add(new KeyValuePair<string, string>(k, v));
+            }
+            var client = new HttpClient(new HttpClientHandler { CookieContainer = browser.Cookies, AllowAutoRedirect = false }) { BaseAddress = site.BaseAddress };
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new FormUrlEncodedContent(pairs) };
+            request.Headers.Referrer = new Uri(site.BaseAddress, "Product/ProInfo.aspx");
+            return client.SendAsync(request).Result;
+        }
+
+        private static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
+
+        private static int Count(string html, string text) => Regex.Matches(html, Regex.Escape(text)).Count;
+
+        [Fact]
+        public void ProductsAreListedByClassWithItsSubClassesByBrandAndPageByPage()
+        {
+            string u = Unique();
+            int top = AddClass("Top" + u);
+            int sub = AddClass("Sub" + u, top, top.ToString());
+            int brandA = Id("insert into MT_band(bandName,flag) values(@n,1)", ("@n", "BrandA" + u));
+            int brandB = Id("insert into MT_band(bandName,flag) values(@n,1)", ("@n", "BrandB" + u));
+            for (int i = 0; i < 21; i++)
+            {
+                AddProduct("Item" + u + "-" + i, top, sub, brandA);
+            }
+            AddProduct("Other" + u, top, top, brandB);
+            Browser browser = site.NewBrowser();
+
+            string byTop = browser.GetText("Product/Pro.aspx?classid=" + top);
+            Assert.Contains("<span id=\"num\">22</span>", byTop);
+            Assert.Contains("?classid=" + sub + "\">Sub" + u, byTop);
+            Assert.Contains("<span id=\"num\">21</span>", browser.GetText("Product/Pro.aspx?classid=" + sub));
+
+            string byBrand = browser.GetText("Product/Pro.aspx?classid=" + top + "&pinpaiid=" + brandA);
+            Assert.Contains("<span id=\"num\">21</span>", byBrand);
+            Assert.Equal(20, Count(byBrand, ">Item" + u));
+            Assert.Contains("页次：1/2", byBrand);
+            string next = WebUtility.HtmlDecode(Regex.Match(byBrand, "href='(Pro\\.aspx\\?[^']*page=2)'>下一页").Groups[1].Value);
+            string page2 = browser.GetText("Product/" + next);
+            Assert.Equal(1, Count(page2, ">Item" + u));
+            Assert.DoesNotContain("Other" + u, page2);
+            Assert.Contains("<span id=\"num\">1</span>", browser.GetText("Product/Pro.aspx?pinpaiid=" + brandB));
+        }
+
+        [Fact]
+        public void KeywordSearchFindsProductsByNameAndSaysWhenNothingMatches()
+        {
+            string u = Unique();
+            int top = AddClass("Kw" + u);
+            AddProduct("蓝色手机壳" + u, top, top);
+            Browser browser = site.NewBrowser();
+            string found = browser.GetText("Product/Pro.aspx?keywords=" + Uri.EscapeDataString("手机壳" + u));
+            Assert.Contains(">蓝色手机壳" + u + "</a>", found);
+            Assert.Contains("<span id=\"num\">1</span>", found);
+            Assert.Contains("提示：暂无任何商品信息！", browser.GetText("Product/Pro.aspx?keywords=nothing" + u));
+        }
+
+        [Fact]
+        public void BuyerOpensAProductAndPostsACommentWithTheShownCode()
+        {
+            string u = Unique();
+            int top = AddClass("Cm" + u);
+            int pid = AddProduct("Phone" + u, top, top, price: 99.5m);
+            var (browser, uid, name) = SignedInMember();
+            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice) values(@u,0,@p,@n,1,99.5)", ("@u", uid), ("@p", pid), ("@n", "Phone" + u));
+
+            string page = browser.GetText("Product/ProInfo.aspx?id=" + pid);
+            Assert.Contains("<h1>Phone" + u + "</h1>", page);
+            Assert.Contains("99.50", page);
+            Assert.Contains("action=\"/httphandler/comments_p.ashx\"", page);
+            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            var posted = Post(browser, "httphandler/comments_p.ashx", ("proid_v", pid.ToString()), ("content_v", "好用" + u), ("score_v", "5"), ("NS_Code_V", browser.Cookie("ULVCode")));
+            Assert.Equal("1", Text(posted));
+
+            string comments = Text(Post(site.NewBrowser(), "httphandler/Commentary.ashx?page=1", ("pid", pid.ToString())));
+            Assert.Contains("好用" + u, comments);
+            Assert.Contains("评论人：" + name.Substring(0, 8), comments);
+        }
+
+        [Fact]
+        public void CommentsNeedTextTheRightCodeAndABoughtProduct()
+        {
+            string u = Unique();
+            int top = AddClass("Cr" + u);
+            int bought = AddProduct("Bought" + u, top, top), notBought = AddProduct("NotBought" + u, top, top);
+            var (browser, uid, _) = SignedInMember();
+            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice) values(@u,0,@p,'x',1,10)", ("@u", uid), ("@p", bought));
+            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            string code = browser.Cookie("ULVCode");
+
+            Assert.Equal("提示：请输入评论内容！", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", bought.ToString()), ("content_v", ""), ("NS_Code_V", code))));
+            Assert.Equal("提示：验证码错误", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", bought.ToString()), ("content_v", "x"), ("NS_Code_V", "0" + code))));
+            Assert.Equal("提示：请购买后再评论！", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", notBought.ToString()), ("content_v", "x"), ("NS_Code_V", code))));
+            Assert.Equal("提示：请登录后再评论！", Text(Post(site.NewBrowser(), "httphandler/comments_p.ashx", ("proid_v", bought.ToString()), ("content_v", "x"), ("NS_Code_V", code))));
+            Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from MT_ProCommen where uid=@u", ("@u", uid)).Rows[0][0]));
+        }
+
+        [Fact]
+        public void MemberAddsTwoProductsToTheCartChangesAQuantityAndRemovesOne()
+        {
+            string u = Unique();
+            int top = AddClass("Ct" + u);
+            int p1 = AddProduct("First" + u, top, top, price: 10m), p2 = AddProduct("Second" + u, top, top, price: 2.5m);
+            var (browser, _, _) = SignedInMember();
+
+            browser.GetText("Shopping/Cart.aspx?proid=" + p1 + "&productSum=1");
+            string cart = browser.GetText("Shopping/Cart.aspx?proid=" + p2 + "&productSum=1");
+            Assert.Contains(">First" + u + "</a>", cart);
+            Assert.Contains(">Second" + u + "</a>", cart);
+            Assert.Contains("<span id=\"cartsum\">2</span>", cart);
+            Assert.Contains("￥12.50", cart);
+
+            cart = Text(Post(browser, "Shopping/Cart.aspx", ("newsum", "3"), ("newsum", "1")));
+            Assert.Contains("<span id=\"cartsum\">4</span>", cart);
+            Assert.Contains("￥32.50", cart);
+            Assert.Equal("4", browser.GetText("httphandler/ordernum.ashx"));
+
+            string delete = WebUtility.HtmlDecode(Regex.Match(cart, "/Shopping/Cart\\.aspx\\?pd=" + p2 + "[^\"]*").Value);
+            cart = browser.GetText(delete.TrimStart('/'));
+            Assert.DoesNotContain("Second" + u, cart);
+            Assert.Contains("<span id=\"cartsum\">3</span>", cart);
+            Assert.Contains("￥30.00", cart);
+        }
+
+        [Fact]
+        public void AnEmptyCartSaysSoAndCheckoutSendsBackToIt()
+        {
+            string u = Unique();
+            int top = AddClass("Ec" + u);
+            int pid = AddProduct("Gone" + u, top, top);
+            var (browser, _, _) = SignedInMember();
+            browser.GetText("Shopping/Cart.aspx?proid=" + pid);
+            var cleared = browser.Get("Shopping/Cart.aspx?all=del");
+            Assert.Equal(HttpStatusCode.Redirect, cleared.StatusCode);
+            Assert.EndsWith("/User/UserCart.aspx", cleared.Headers.Location.ToString());
+            Assert.Contains("您的购物车内暂无任何商品！", browser.GetText("User/UserCart.aspx"));
+            Assert.Contains("<span id=\"cartnum\">0</span>", browser.GetText("Product/Pro.aspx"));
+            var checkout = browser.Get("Shopping/CheckBuy.aspx");
+            Assert.Equal(HttpStatusCode.Redirect, checkout.StatusCode);
+            Assert.EndsWith("/Shopping/Cart.aspx", checkout.Headers.Location.ToString());
+        }
+
+        [Fact]
+        public void CartQuantityOfAProductStopsAtItsLimit()
+        {
+            string u = Unique();
+            int top = AddClass("Lm" + u);
+            int pid = AddProduct("Limited" + u, top, top, limit: 3);
+            var (browser, _, _) = SignedInMember();
+            browser.GetText("Shopping/Cart.aspx?proid=" + pid + "&productSum=2");
+            string cart = browser.GetText("Shopping/Cart.aspx?proid=" + pid + "&productSum=2");
+            Assert.Contains("<span id=\"cartsum\">3</span>", cart);
+        }
+
+        [Fact]
+        public void MemberChecksOutWithDeliveryAndAddressAndTheAdminListsTheOrder()
+        {
+            string u = Unique();
+            int top = AddClass("Co" + u);
+            int p1 = AddProduct("Lamp" + u, top, top, price: 40m), p2 = AddProduct("Bulb" + u, top, top, price: 5m);
+            int grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,0.9,0,0)", ("@n", "Gold" + u));
+            int delivery = Id("insert into MT_Delivery(dname,ddes,flag) values(@n,'',1)", ("@n", "Courier" + u));
+            var (browser, uid, name) = SignedInMember(grade: grade);
+            browser.GetText("Shopping/Cart.aspx?proid=" + p1 + "&productSum=1");
+            browser.GetText("Shopping/Cart.aspx?proid=" + p2 + "&productSum=2");
+
+            string page = browser.GetText("Shopping/CheckBuy.aspx");
+            Assert.Contains("Lamp" + u, page);
+            string confirm = Text(browser.PostBack("Shopping/CheckBuy.aspx", page, "modiBtn", new Dictionary<string, string>
+            {
+                ["rname"] = "Li Si", ["tel"] = "010-999", ["addr"] = "Street 9 " + u, ["post"] = "100000", ["email"] = "li@127.0.0.1",
+            }));
+            Assert.Contains("联系地址：Street 9 " + u, confirm);
+            Assert.Contains("name='deliid' value='" + delivery + "'", confirm);
+            Assert.Contains("Courier" + u, confirm);
+            var ordered = browser.PostBack("Shopping/CheckBuy.aspx", confirm, "orderGo", new Dictionary<string, string>
+            {
+                ["payid"] = "支付宝", ["deliid"] = delivery.ToString(),
+            });
+            Assert.Equal(HttpStatusCode.Redirect, ordered.StatusCode);
+            string location = ordered.Headers.Location.ToString();
+            Assert.Contains("BuyOrder.aspx?od=", location);
+
+            string done = browser.GetText(location.Substring(location.IndexOf("Shopping/", StringComparison.Ordinal)));
+            string number = Regex.Match(done, "订单号为：.*?>(\\d{15,})</a>").Groups[1].Value;
+            Assert.NotEqual("", number);
+            Assert.Contains("Courier" + u, done);
+            var row = site.Sql("select cart_UID,cart_Amount,deliid,saddr,suser,cart_UIDname from MT_Cart where cart_OrderNo=@n", ("@n", number)).Rows[0];
+            Assert.Equal(uid, Convert.ToInt32(row["cart_UID"]));
+            Assert.Equal(45m, Convert.ToDecimal(row["cart_Amount"]));
+            Assert.Equal(delivery, Convert.ToInt32(row["deliid"]));
+            Assert.Equal("Street 9 " + u, row["saddr"]);
+            Assert.Equal(name, row["cart_UIDname"]);
+            Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from MT_Order where o_UID=@u", ("@u", uid)).Rows[0][0]));
+            Assert.Contains("您的购物车内暂无任何商品！", browser.GetText("Shopping/Cart.aspx"));
+
+            Browser admin = site.NewBrowser();
+            AdminSignInTests.SignIn(admin, "admin", "admin123");
+            Assert.Contains(number, admin.GetText("admin/Order/Order_Manage.aspx?web=" + number));
+        }
+
+        [Fact]
+        public void MemberExchangesPointsForAProductWhenTheyAreEnoughAndIsRefusedWhenNot()
+        {
+            string u = Unique();
+            int top = AddClass("Pt" + u);
+            int cheap = AddProduct("Mug" + u, top, top, score: 30), dear = AddProduct("Bike" + u, top, top, score: 500);
+            var (browser, uid, _) = SignedInMember(score: 100);
+
+            string page = browser.GetText("Product/addscore.aspx?proid=" + cheap);
+            Assert.Contains("<span id=\"lblusers\">100</span>", page);
+            string done = Text(browser.PostBack("Product/addscore.aspx?proid=" + cheap, page, "btnadd", new Dictionary<string, string> { ["txtnum"] = "2" }));
+            Assert.Contains("alert('兑换成功! 返回会员中心积分兑换页');location.href='/User/Score/userScore.aspx'", done);
+            Assert.Equal(40, Convert.ToInt32(site.Sql("select score from MT_User where u_ID=@u", ("@u", uid)).Rows[0][0]));
+            var row = site.Sql("select proid,integral,num,Rname from MT_Integral where uid=@u", ("@u", uid)).Rows[0];
+            Assert.Equal(cheap, Convert.ToInt32(row["proid"]));
+            Assert.Equal(60, Convert.ToInt32(row["integral"]));
+            Assert.Equal("Zhang San", row["Rname"]);
+
+            page = browser.GetText("Product/addscore.aspx?proid=" + dear);
+            string refused = Text(browser.PostBack("Product/addscore.aspx?proid=" + dear, page, "btnadd", new Dictionary<string, string> { ["txtnum"] = "1" }));
+            Assert.Contains("alert('提示：你的积分不足')", refused);
+            Assert.Equal(40, Convert.ToInt32(site.Sql("select score from MT_User where u_ID=@u", ("@u", uid)).Rows[0][0]));
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from MT_Integral where uid=@u", ("@u", uid)).Rows[0][0]));
+        }
+    }
+}
