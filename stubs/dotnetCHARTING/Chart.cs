@@ -149,8 +149,8 @@ namespace dotnetCHARTING
                         max = Math.Max(max, e.YValue);
                     }
                 }
-                double step = NiceStep(max / 5);
-                double top = Math.Max(step * Math.Ceiling(max / step), step);
+                double step = NiceStep(max * 1.1 / 5);
+                double top = Math.Max(step * Math.Ceiling(max * 1.1 / step), step);
 
                 for (int i = 0; i <= 5; i++)
                 {

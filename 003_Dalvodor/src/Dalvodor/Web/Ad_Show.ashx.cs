@@ -61,7 +61,7 @@ namespace DalvoDor.Web
                         }
                     }
                     _AdContent = "document.write(\"" + _res.ToString() + "\")";
-                    if (_Close == 0)
+                    if (_Close == 1)
                     {
                         _AdContent =string.Empty;
                     }

@@ -122,7 +122,7 @@ namespace DalvoDor.Web.Shopping
                 }
                 if (Server.UrlDecode(Request["paytype"]) == "网银在线")
                 {
-                    _pays.Append("<table border='0' cellpadding='0' cellspacing='0' align='center' width='99%'><tr><td colspan='2' height='40' align='center'>您选择的支付方式为<font color='#1D6CB9'><u>网银在线</u></font>，请继续进行下一步操作：</td></tr><tr><td height='50' align='right' width='50%'>请点击按钮进入网银在线支付→</td><td align='left'><a href=../chinabank/send.aspx?v_amount=" + decMoney + "&v_oid=" + _od + " target='_blank'><img src='../images/bank.JPG'  border=0></a></td></tr></table>"
+                    _pays.Append("<table border='0' cellpadding='0' cellspacing='0' align='center' width='99%'><tr><td colspan='2' height='40' align='center'>您选择的支付方式为<font color='#1D6CB9'><u>网银在线</u></font>，请继续进行下一步操作：</td></tr><tr><td height='50' align='right' width='50%'>请点击按钮进入网银在线支付→</td><td align='left'><a href=../chinabank/Send.aspx?v_amount=" + decMoney + "&v_oid=" + _od + " target='_blank'><img src='../images/bank.JPG'  border=0></a></td></tr></table>"
                         );
 
                 }

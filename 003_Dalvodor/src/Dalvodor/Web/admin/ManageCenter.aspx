@@ -41,7 +41,7 @@
 <li><a href="Ad/ad_Manage.aspx" target="rightframe">ad_Manage</a></li>
 <li><a href="Ad/addads_scroll.aspx" target="rightframe">addads_scroll</a></li>
 <li><a href="Ad/ads_scroll.aspx" target="rightframe">ads_scroll</a></li>
-<li><a href="Msg/Msg_Manage.aspx" target="rightframe">Msg_Manage</a></li>
+<li><a href="Msg/Msg_Manage.aspx?type=0" target="rightframe">Msg_Manage</a></li>
 </ul>
 <div class="menutitle">订单与配送</div><ul class="submenu">
 <li><a href="Order/Order_Manage.aspx" target="rightframe">Order_Manage</a></li>
@@ -80,7 +80,7 @@
 <li><a href="Templates/Mo_Add.aspx" target="rightframe">Mo_Add</a></li>
 <li><a href="Templates/Mo_ModiNameDes.aspx" target="rightframe">Mo_ModiNameDes</a></li>
 <li><a href="Templates/Mo_TemplateContent_Add.aspx" target="rightframe">Mo_TemplateContent_Add</a></li>
-<li><a href="Templates/Mo_TemplateContent_Manage.aspx" target="rightframe">Mo_TemplateContent_Manage</a></li>
+<li><a href="Templates/Mo_TemplateContent_Manage.aspx?TP_ID=<%= defaultTemplateID %>" target="rightframe">Mo_TemplateContent_Manage</a></li>
 <li><a href="Templates/Mo_Style_Add.aspx" target="rightframe">Mo_Style_Add</a></li>
 <li><a href="Templates/Mo_Style_Manage.aspx" target="rightframe">Mo_Style_Manage</a></li>
 <li><a href="Templates/Mo_CustomLabel_Add.aspx" target="rightframe">Mo_CustomLabel_Add</a></li>

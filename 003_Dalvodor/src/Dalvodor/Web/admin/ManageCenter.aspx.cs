@@ -117,7 +117,7 @@ namespace DalvoDor.Web.admin
                             sb.Append("<div class='menutitle' onclick=\"SwitchMenu('sub" + idPrefix + dr["MT_ID"].ToString() + "')\">" + dr["MT_Name"].ToString() + "</div>" + "<ul class='submenu' id='sub" + idPrefix + dr["MT_ID"].ToString() + "'>");
 
                             //新闻类管理
-                            sb.Append("<li><img src='image/arrow.gif' border='0' /><a href='Article/Add_Article.aspx?channelID=3 ' target='rightframe' >添加" + bc + "</a>&nbsp;&nbsp;|&nbsp;&nbsp;<a href='Article/Article_Manage.aspx?channelID=" + dr["MT_ID"].ToString() + "' target='rightframe' >" + bc + "管理</a>");
+                            sb.Append("<li><img src='image/arrow.gif' border='0' /><a href='Article/Add_Article.aspx?channelID=" + dr["MT_ID"].ToString() + "' target='rightframe' >添加" + bc + "</a>&nbsp;&nbsp;|&nbsp;&nbsp;<a href='Article/Article_Manage.aspx?channelID=" + dr["MT_ID"].ToString() + "' target='rightframe' >" + bc + "管理</a>");
                             //类别管理
                             sb.Append("</li><li><img src='image/arrow.gif' border='0'/><a href='Class/Channel_Class_Add.aspx?channelID=" + dr["MT_ID"].ToString() + "' target='rightframe' >添加类别</a>&nbsp;&nbsp;|&nbsp;&nbsp;<a href='Class/Channel_Class_Manage.aspx?channelID=" + dr["MT_ID"].ToString() + "' target='rightframe' >类别管理</a>");
                             //缩略图管理

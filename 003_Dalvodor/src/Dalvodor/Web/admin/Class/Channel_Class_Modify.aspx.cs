@@ -87,7 +87,7 @@ namespace DalvoDor.Web.admin.Class
                 MT_ChannelClass mt_cc = new MT_ChannelClass();
                 if (mt_cc.UpdateChannelClassDetail(class_ID, class_Name, class_Des) == 0)
                 {
-                    Page.ClientScript.RegisterStartupScript(GetType(), "dokey", " <script>alert('修改成功!');location.href='Channel_Class_Manage.aspx?channelID=3';</script>");
+                    Page.ClientScript.RegisterStartupScript(GetType(), "dokey", " <script>alert('修改成功!');location.href='Channel_Class_Manage.aspx?channelID=" + channelID + "';</script>");
                 }
                 else
                 {
