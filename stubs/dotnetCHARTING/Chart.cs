@@ -152,9 +152,8 @@ namespace dotnetCHARTING
                 double step = NiceStep(max * 1.1 / 5);
                 double top = Math.Max(step * Math.Ceiling(max * 1.1 / step), step);
 
-                for (int i = 0; i <= 5; i++)
+                for (double v = 0; v <= top + step / 2; v += step)
                 {
-                    double v = top * i / 5;
                     float y = plot.Bottom - (float)(plot.Height * v / top);
                     g.DrawLine(Pens.Gainsboro, plot.Left, y, plot.Right, y);
                     g.DrawString(v.ToString("0.##", CultureInfo.InvariantCulture), font, Brushes.Black,

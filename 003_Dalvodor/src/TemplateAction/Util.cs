@@ -28,13 +28,6 @@ namespace DalvoDor.TemplateAction
             return int.TryParse(str, out value) ? value : 0;
         }
 
-        /// <summary>The number in the text, or defaultValue when it holds none.</summary>
-        public static int GetStringToInt32(string str, int defaultValue)
-        {
-            int value;
-            return int.TryParse(str, out value) ? value : defaultValue;
-        }
-
         public static decimal GetStringToDecimal(string str)
         {
             decimal value;

@@ -245,7 +245,7 @@ namespace DalvoDor.Web.admin.Counter
                         textAdd += "&nbsp;&nbsp;";
                     }
 
-                    text = textAdd + "┝" + Util.GetStringToInt32(dr[1].ToString(), 10);
+                    text = textAdd + "┝" + Util.GetSomeString(dr[1].ToString(), 10);
 
 
                     kind.Items.Add(new ListItem(text, dr[0].ToString()));

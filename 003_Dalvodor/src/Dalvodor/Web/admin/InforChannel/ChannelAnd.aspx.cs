@@ -110,7 +110,7 @@ namespace DalvoDor.Web.admin.InforChannel
                     for (int i = 0; i < dir.Length; i++)
                     {
                         DirectoryInfo di1 = dir[i];
-                        if (folder == di1.ToString())
+                        if (folder == di1.Name)
                         {
                             ClientScript.RegisterStartupScript(this.GetType(), "error", "alert('文件夹名称已经存在！');", true);
                             return;
