@@ -274,7 +274,7 @@ namespace DalvoDor.Tests
         public void MemberSendsAMessageToTheShopAndSeesItInTheirListAndTheAdmins()
         {
             Browser browser = site.NewBrowser();
-            string name = NewMember(browser);
+            NewMember(browser);
             string title = "Ask " + Guid.NewGuid().ToString("N").Substring(0, 8);
             string page = browser.GetText("User/Msg/addMsg.aspx?type=3");
             Assert.Contains("发表咨询", page);
@@ -284,14 +284,17 @@ namespace DalvoDor.Tests
             string list = browser.GetText("User/Msg/list.aspx");
             Assert.Contains(title, list);
             Assert.Contains("Is the kettle red?", list);
-            Assert.Contains("咨询", list);
+            Assert.Contains("<td>咨询</td>", list);
             Browser other = site.NewBrowser();
             NewMember(other);
             Assert.DoesNotContain(title, other.GetText("User/Msg/list.aspx"));
 
-            // the shop's side: the admin's message list reads MT_Msg
-            var row = site.Sql("select uid, msg_type, msg_Content from MT_Msg where msg_Title=@t", ("@t", title)).Rows[0];
-            Assert.Equal(new object[] { MemberId(name), 3, "Is the kettle red?" }, row.ItemArray);
+            // the shop's side: the newest enquiry in the admin's message list
+            Browser admin = site.NewBrowser();
+            AdminSignInTests.SignIn(admin, "admin", "admin123");
+            string manage = admin.GetText("admin/Msg/Msg_Manage.aspx?type=3");
+            Assert.Contains("<td>" + title + "</td>", manage);
+            Assert.Contains("Is the kettle red?", manage);
         }
 
         [Fact]
