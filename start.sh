@@ -96,12 +96,15 @@ http {
     uwsgi_temp_path $RUN/nginx;
     scgi_temp_path $RUN/nginx;
     client_max_body_size 20m;
+    charset utf-8;
     server {
         listen 127.0.0.1:$SITE_PORT;
         root $RUN/web;
         # the shop's pages link the cart as Shopping/Cart.aspx (add, delete, clear, the cart form, CheckBuy's way
         # back): it is User/UserCart (Mono's urlMappings would drop the query string)
         location = /Shopping/Cart.aspx { rewrite ^ /User/UserCart.aspx last; }
+        # The pages link the generated sign-in pages as /login/, which mainpage writes into Login/.
+        location /login/ { rewrite ^/login/(.*)\$ /Login/\$1 last; }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
