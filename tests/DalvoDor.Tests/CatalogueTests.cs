@@ -25,8 +25,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProductIsAddedIntoAClassAndBrandAndFoundByKeywordClassAndBrand()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int top = NewClass(admin, "顶" + tag, 0), child = NewClass(admin, "子" + tag, top), other = NewClass(admin, "别" + tag, 0);
             int brand = NewBrand("牌" + tag);
 
@@ -57,8 +57,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void GalleryPictureIsUploadedIntoUpFileBecomesTheMainPictureAndIsDeleted()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int cls = NewClass(admin, "图类" + tag, 0);
             int id = AddProduct(admin, "图" + tag, cls, NewBrand("图牌" + tag));
 
@@ -86,8 +86,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProductIsChanged()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int cls = NewClass(admin, "改类" + tag, 0), brand = NewBrand("改牌" + tag), brand2 = NewBrand("新牌" + tag);
             int id = AddProduct(admin, "改" + tag, cls, brand);
 
@@ -110,8 +110,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void FlagsToggleOneByOneAndInBulk()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int cls = NewClass(admin, "旗类" + tag, 0), brand = NewBrand("旗牌" + tag);
             int a = AddProduct(admin, "旗甲" + tag, cls, brand), b = AddProduct(admin, "旗乙" + tag, cls, brand);
 
@@ -135,8 +135,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProductsAreDeletedOneAndSeveralWithTheirPicturesAndComments()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int cls = NewClass(admin, "删类" + tag, 0), brand = NewBrand("删牌" + tag);
             int a = AddProduct(admin, "删甲" + tag, cls, brand), b = AddProduct(admin, "删乙" + tag, cls, brand), c = AddProduct(admin, "删丙" + tag, cls, brand);
             string page = admin.GetText("admin/Pro/Proaddpic.aspx?proid=" + a);
@@ -163,8 +163,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ClassesAreAddedNestedReorderedAndDeleted()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             string add = admin.GetText("admin/Class/Channel_Class_Add.aspx?channelID=5");
             foreach (string name in new[] { "甲" + tag, "乙" + tag, "丙" + tag })
             {
@@ -193,8 +193,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void BrandsAreAddedWithAPictureListedRecommendedAndDeleted()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             string page = admin.GetText("admin/band/addBand.aspx");
             string text = Upload(admin, "admin/band/addBand.aspx", page, "ClassAddBtn", "FileUpload2", "b.png", Png,
                 new Dictionary<string, string> { ["ID_Text"] = "品" + tag, ["ClassDes_Text"] = "说明" });
@@ -219,8 +219,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProductTypeIsDefinedWithSpecificationsAndAttributes()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             string spec = admin.GetText("admin/Pro/addspec.aspx");
             string text = Text(admin.PostBack("admin/Pro/addspec.aspx", spec, "AdAddBtn", new Dictionary<string, string> { ["ad_name"] = "", ["txtspace"] = "红" }));
             Assert.Contains("提示！添加规格失败，必须值未填写！", text);
@@ -257,8 +257,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void CommentIsApprovedAndDeleted()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int id = Count("insert into MT_ProCommen(proid,uid,Commendes,flag) values(0,0,@id,0);select @@identity", "评" + tag);
             string page = admin.GetText("admin/Pro/ProCommen.aspx");
             Match row = Regex.Match(page, "<td>评" + tag + "</td>.*?__doPostBack\\(&#39;([^&]+)&#39;", RegexOptions.Singleline);
@@ -274,8 +274,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProductWithoutNameClassOrDescriptionIsRefused()
         {
-            Browser admin = Admin();
-            string tag = Tag();
+            Browser admin = site.Admin();
+            string tag = Site.Unique();
             int cls = NewClass(admin, "拒类" + tag, 0);
             string page = ChooseClass(admin, cls);
             var fields = new Dictionary<string, string> { ["kind"] = cls.ToString(), ["brandnameList"] = "0", ["dbStock"] = "1", ["types"] = "0", ["type"] = "", ["FCKeditor1"] = "说明" };
@@ -288,15 +288,6 @@ namespace DalvoDor.Tests
                 new Dictionary<string, string> { ["kind"] = "0", ["brandnameList"] = "0", ["dbStock"] = "1", ["type"] = "拒" + tag, ["FCKeditor1"] = "说明" })));
             Assert.Equal(0, Count("select count(*) from MT_Pro where pro_type=@id", "拒" + tag));
         }
-
-        private Browser Admin()
-        {
-            Browser browser = site.NewBrowser();
-            AdminSignInTests.SignIn(browser, "admin", "admin123");
-            return browser;
-        }
-
-        private static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
 

@@ -19,13 +19,6 @@ namespace DalvoDor.Tests
 
         public ContentTests(Site site) => this.site = site;
 
-        private Browser Admin()
-        {
-            Browser browser = site.NewBrowser();
-            Assert.Equal(HttpStatusCode.Redirect, AdminSignInTests.SignIn(browser, "admin", "admin123").Status);
-            return browser;
-        }
-
         /// <summary>Opens the page and posts its form back with the button's name (or __EVENTTARGET) and the fields.</summary>
         private static string Submit(Browser browser, string path, string button, params (string, string)[] fields)
         {
@@ -44,13 +37,11 @@ namespace DalvoDor.Tests
 
         private int Count(string sql, params (string, object)[] parameters) => Convert.ToInt32(site.Sql(sql, parameters).Rows[0][0]);
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         [Fact]
         public void ChannelIsCreatedShownInTheMenuAndDeletedWithItsFolder()
         {
-            Browser admin = Admin();
-            string name = Unique("频道"), folder = Unique("ch");
+            Browser admin = site.Admin();
+            string name = Site.Unique("频道"), folder = Site.Unique("ch");
             string added = Submit(admin, "admin/InforChannel/ChannelAnd.aspx", M + "submit",
                 (M + "txtName", name), (M + "txtFolder", folder), (M + "bz", "文章"), (M + "rblType", "0"));
             Assert.Contains("alert('添加频道成功');location.href='ChannelManage.aspx';", added);
@@ -73,8 +64,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ChannelFolderMustBeNewAndInsideTheChannelFolder()
         {
-            Browser admin = Admin();
-            string name = Unique("频道");
+            Browser admin = site.Admin();
+            string name = Site.Unique("频道");
             Assert.Contains("alert('文件夹名称已经存在！');", Submit(admin, "admin/InforChannel/ChannelAnd.aspx", M + "submit",
                 (M + "txtName", name), (M + "txtFolder", "news"), (M + "rblType", "0")));
             Assert.Contains("alert('文件夹名称不正确！');", Submit(admin, "admin/InforChannel/ChannelAnd.aspx", M + "submit",
@@ -85,8 +76,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ArticleIsAddedToAClassListedChangedAndDeleted()
         {
-            Browser admin = Admin();
-            string className = Unique("类别"), title = Unique("新闻"), newTitle = Unique("新闻");
+            Browser admin = site.Admin();
+            string className = Site.Unique("类别"), title = Site.Unique("新闻"), newTitle = Site.Unique("新闻");
             Assert.Contains("alert('添加类别成功！');location.href='Channel_Class_Manage.aspx?channelID=3';",
                 Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=3", "ClassAddBtn", ("ClassName_Text", className), ("ParentID_List", "0"), ("ClassDes_Text", "")));
             string classId = Count("select Class_ID from Class where Class_Name=@n and Channel_ID=3", ("@n", className)).ToString();
@@ -118,8 +109,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ClassWithSubclassesIsKeptAndIsNotOfferedItsOwnSubclassToMoveUnder()
         {
-            Browser admin = Admin();
-            string parent = Unique("父类"), child = Unique("子类");
+            Browser admin = site.Admin();
+            string parent = Site.Unique("父类"), child = Site.Unique("子类");
             Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=4", "ClassAddBtn", ("ClassName_Text", parent), ("ParentID_List", "0"), ("ClassDes_Text", ""));
             string parentId = Count("select Class_ID from Class where Class_Name=@n", ("@n", parent)).ToString();
             Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=4", "ClassAddBtn", ("ClassName_Text", child), ("ParentID_List", parentId), ("ClassDes_Text", ""));
@@ -135,8 +126,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void AboutClassAndPageAreAdded()
         {
-            Browser admin = Admin();
-            string className = Unique("关于"), page = Unique("页面");
+            Browser admin = site.Admin();
+            string className = Site.Unique("关于"), page = Site.Unique("页面");
             Assert.Contains("alert('添加类别成功！');location.href='aboutclasslist.aspx?channelID=6';",
                 Submit(admin, "admin/about/aboutclass.aspx", "ClassAddBtn", ("ClassName_Text", className), ("ParentID_List", "0"), ("ClassDes_Text", "")));
             Assert.Contains(className, admin.GetText("admin/about/aboutclasslist.aspx?channelID=6"));
@@ -151,8 +142,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void NoticeIsAddedChangedAndDeleted()
         {
-            Browser admin = Admin();
-            string title = Unique("公告"), newTitle = Unique("公告");
+            Browser admin = site.Admin();
+            string title = Site.Unique("公告"), newTitle = Site.Unique("公告");
             Assert.Contains("alert('添加成功！');location.href='Notice_Manage.aspx';", Submit(admin, "admin/Notice/Notice_Add.aspx", "addBtn", ("title", title), ("FCKeditor1", "内容")));
             int id = Count("select MT_ID from MT_Notice where MT_Title=@t", ("@t", title));
             Assert.Contains(title, admin.GetText("admin/Notice/Notice_Manage.aspx"));
@@ -167,8 +158,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void FriendLinkIsAddedListedAndDeleted()
         {
-            Browser admin = Admin();
-            string name = Unique("友站");
+            Browser admin = site.Admin();
+            string name = Site.Unique("友站");
             Assert.Contains("alert('添加成功！');location.href='Link.aspx';",
                 Submit(admin, "admin/FriendLink/Link_Add.aspx", "add_btn", ("webname_text", name), ("url_text", "http://friend.example/"), ("order_text", "3")));
             int id = Count("select MT_LinkID from MT_Link where MT_WebName=@n and MT_Http='http://friend.example/' and MT_Order=3", ("@n", name));
@@ -181,8 +172,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void PictureAndTextAdsShowThroughAdShowAndAreChangedAndDeleted()
         {
-            Browser admin = Admin();
-            string text = Unique("文字"), picture = Unique("图片");
+            Browser admin = site.Admin();
+            string text = Site.Unique("文字"), picture = Site.Unique("图片");
             Assert.Contains("alert('添加广告成功！');location.href='ad_Manage.aspx';", Submit(admin, "admin/Ad/Ad_Add.aspx", "AdAddBtn",
                 ("ad_name", text), ("ad_content", text + "来买"), ("ad_url", "http://text.example/"), ("ad_isuse", "on")));
             Submit(admin, "admin/Ad/Ad_Add.aspx", "AdAddBtn", ("ad_name", picture), ("ad_content", picture), ("ad_url", "http://pic.example/"),
@@ -208,8 +199,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void SlideAdPicturesShowThroughSlideAdAndGoWithTheirAd()
         {
-            Browser admin = Admin();
-            string name = Unique("轮播");
+            Browser admin = site.Admin();
+            string name = Site.Unique("轮播");
             Assert.Contains("alert('提示：添加成功！');", Submit(admin, "admin/Ad/addads_scroll.aspx", "actionbtn", ("scrollname", name), ("orderno", "2")));
             int id = Count("select id from MT_webscrolladlist where scrollname=@n", ("@n", name));
             Assert.Contains("编辑成功！", Submit(admin, "admin/Ad/addads_scroll.aspx?id=" + id, "actionbtn", ("scrollname", name + "改")));
@@ -233,8 +224,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void MembersMessageIsMarkedAndDeleted()
         {
-            Browser admin = Admin();
-            string title = Unique("留言");
+            Browser admin = site.Admin();
+            string title = Site.Unique("留言");
             // the member's side (User/Msg) is another area's: the message is put in here
             site.Sql("insert into MT_Msg(uid,msg_Title,msg_Name,msg_Content,msg_type,msg_BackDes) values(1,@t,'member','问题',3,'')", ("@t", title));
             int id = Count("select msg_ID from MT_Msg where msg_Title=@t", ("@t", title));
@@ -252,8 +243,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void EmptyTitlesAreRefusedWithThePagesMessage()
         {
-            Browser admin = Admin();
-            string content = Unique("内容");
+            Browser admin = site.Admin();
+            string content = Site.Unique("内容");
             Assert.Contains("请输入公告标题", Submit(admin, "admin/Notice/Notice_Add.aspx", "addBtn", ("title", ""), ("FCKeditor1", content)));
             Assert.Contains("请输入广告名称", Submit(admin, "admin/Ad/Ad_Add.aspx", "AdAddBtn", ("ad_name", ""), ("ad_content", content), ("ad_url", "http://x.example/")));
             Assert.Contains("请输入网站名称", Submit(admin, "admin/FriendLink/Link_Add.aspx", "add_btn", ("webname_text", ""), ("url_text", content)));

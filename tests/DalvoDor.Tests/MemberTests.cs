@@ -290,8 +290,7 @@ namespace DalvoDor.Tests
             Assert.DoesNotContain(title, other.GetText("User/Msg/list.aspx"));
 
             // the shop's side: the newest enquiry in the admin's message list
-            Browser admin = site.NewBrowser();
-            AdminSignInTests.SignIn(admin, "admin", "admin123");
+            Browser admin = site.Admin();
             string manage = admin.GetText("admin/Msg/Msg_Manage.aspx?type=3");
             Assert.Contains("<td>" + title + "</td>", manage);
             Assert.Contains("Is the kettle red?", manage);

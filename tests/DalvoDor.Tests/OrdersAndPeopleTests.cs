@@ -16,13 +16,6 @@ namespace DalvoDor.Tests
 
         public OrdersAndPeopleTests(Site site) => this.site = site;
 
-        private Browser Admin()
-        {
-            Browser browser = site.NewBrowser();
-            Assert.Equal(HttpStatusCode.Redirect, AdminSignInTests.SignIn(browser, "admin", "admin123").Status);
-            return browser;
-        }
-
         /// <summary>Opens the page and posts its form back with the button's name and the given fields.</summary>
         private static HttpResponseMessageAndText Submit(Browser browser, string path, string button, params (string, string)[] fields)
         {
@@ -41,12 +34,10 @@ namespace DalvoDor.Tests
 
         private int Id(string sql, params (string, object)[] parameters) => Convert.ToInt32(site.Sql(sql, parameters).Rows[0][0]);
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         /// <summary>An order as Shopping/CheckBuy writes it (MT_Cart, then its number, then one MT_Order row per product).</summary>
         private (int cartId, string orderNo) PlaceOrder(string product)
         {
-            string member = Unique("buyer");
+            string member = Site.Unique("buyer");
             int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade) values(@n,'x',@n+'@example.com',1);select @@IDENTITY", ("@n", member));
             int cartId = Id("insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)"
                 + "values(@uid,128.5,getdate(),0,'',0,0,3,@n,'010-1','','Road 1','100000',@n+'@example.com',1,@n);select @@IDENTITY", ("@uid", uid), ("@n", member));
@@ -60,9 +51,9 @@ namespace DalvoDor.Tests
         [Fact]
         public void OrderIsListedOpenedPaidShippedAndFoundByItsNumber()
         {
-            var (cartId, orderNo) = PlaceOrder(Unique("Lamp"));
-            var (_, otherNo) = PlaceOrder(Unique("Desk"));
-            Browser admin = Admin();
+            var (cartId, orderNo) = PlaceOrder(Site.Unique("Lamp"));
+            var (_, otherNo) = PlaceOrder(Site.Unique("Desk"));
+            Browser admin = site.Admin();
 
             string list = admin.GetText("admin/Order/Order_Manage.aspx");
             Assert.Contains(orderNo, list);
@@ -91,9 +82,9 @@ namespace DalvoDor.Tests
         [Fact]
         public void PaymentOfAShippedOrderCannotBeChanged()
         {
-            var (cartId, _) = PlaceOrder(Unique("Chair"));
+            var (cartId, _) = PlaceOrder(Site.Unique("Chair"));
             site.Sql("update MT_Cart set cart_IsPay=1,isfa=1 where cart_ID=@id", ("@id", cartId));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             var response = Click(admin, $"admin/Order/Order_Manage.aspx?action=pay&pay=0&oid={cartId}", "admin/Order/Order_Manage.aspx");
             Assert.Contains("已经发货,不能改变付款设置", response.Content.ReadAsStringAsync().Result);
             Assert.Equal(1, Id("select cart_IsPay from MT_Cart where cart_ID=@id", ("@id", cartId)));
@@ -102,8 +93,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void DeliveryMethodIsAddedAndChanged()
         {
-            Browser admin = Admin();
-            string name = Unique("Post");
+            Browser admin = site.Admin();
+            string name = Site.Unique("Post");
             var added = Submit(admin, "admin/PayType/Delivery.aspx", "Button1", ("dname", name), ("ddes", "by post"), ("flag", "on"));
             Assert.Contains("alert('添加成功！');location.href='Delivery.aspx';", added.Text);
             Assert.Contains(name, admin.GetText("admin/PayType/Delivery_Manage.aspx"));
@@ -120,8 +111,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void OnlinePaymentIsAddedChangedAndRemoved()
         {
-            Browser admin = Admin();
-            string gate = Unique("Gate");
+            Browser admin = site.Admin();
+            string gate = Site.Unique("Gate");
             var added = Submit(admin, "admin/PayType/PayType_Modi.aspx", "btnSure", ("DropName", "3"), ("interfaceName", gate),
                 ("txtID", "2002"), ("txtKey", "key1"), ("txtPrentID", ""), ("chbopen", "on"), ("txtEmail", "pay@example.com"), ("txtDescription", "test gate"));
             Assert.Contains("alert('支付方式添加成功！');location.href='PayType_Manage.aspx';", added.Text);
@@ -141,8 +132,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ShippingCompanyIsAdded()
         {
-            Browser admin = Admin();
-            string name = Unique("Express");
+            Browser admin = site.Admin();
+            string name = Site.Unique("Express");
             var added = Submit(admin, "admin/Phybution/phyadd.aspx", "Button1", ("dname", name), ("txturl", "http://express.example/track"), ("ddes", "fast"), ("txtphon", "400-1"));
             Assert.Contains("alert('添加成功！');location.href='phylist.aspx';", added.Text);
             string list = admin.GetText("admin/Phybution/phylist.aspx");
@@ -153,9 +144,9 @@ namespace DalvoDor.Tests
         [Fact]
         public void MemberIsEdited()
         {
-            string member = Unique("member");
+            string member = Site.Unique("member");
             int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade,score) values(@n,'x','old@example.com',1,0);select @@IDENTITY", ("@n", member));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             string path = "admin/User/User_Modi.aspx?uid=" + uid;
             Assert.Contains(member, admin.GetText(path));
 
@@ -171,8 +162,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void MemberLevelIsAddedAndChanged()
         {
-            Browser admin = Admin();
-            string level = Unique("Gold");
+            Browser admin = site.Admin();
+            string level = Site.Unique("Gold");
             var added = Submit(admin, "admin/User/userlever.aspx", "AdAddBtn", ("ad_name", level), ("ad_content", "9"), ("ad_url", "100"), ("isdefault", "isuse_no"));
             Assert.Contains("alert('添加等级成功！');location.href='Userleverlist.aspx';", added.Text);
             Assert.Contains(level, admin.GetText("admin/User/Userleverlist.aspx"));
@@ -189,8 +180,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void SecondAdministratorIsAddedWithARoleSignsInChangesThePasswordAndIsRemoved()
         {
-            Browser admin = Admin();
-            string name = Unique("clerk");
+            Browser admin = site.Admin();
+            string name = Site.Unique("clerk");
             var added = Submit(admin, "admin/AdminUser/Admin_Add.aspx", "adminAdd", ("adminName", name), ("adminRealName", "Clerk"), ("adminSex", "1"),
                 ("adminPassword", "first1"), ("adminPasswordAgain", "first1"), ("adminLogin", "0"));
             Assert.Contains("alert('管理员注册成功');location.href='Admin_Add.aspx';", added.Text);
@@ -228,23 +219,23 @@ namespace DalvoDor.Tests
         [Fact]
         public void FormsRefuseHarmlessMistakesWithTheirMessages()
         {
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             Assert.Contains("请填写配送方式名称！", Submit(admin, "admin/PayType/Delivery.aspx", "Button1", ("dname", ""), ("ddes", "nameless")).Text);
             Assert.Equal(0, Id("select count(*) from MT_Delivery where ddes='nameless'"));
 
-            string gate = Unique("Gate");
+            string gate = Site.Unique("Gate");
             Assert.Contains("邮箱格式不正确！", Submit(admin, "admin/PayType/PayType_Modi.aspx", "btnSure", ("DropName", "1"), ("interfaceName", gate), ("txtEmail", "not-an-address")).Text);
             Assert.Equal(0, Id("select count(*) from MT_PayOnLine where pay_JieKou=@g", ("@g", gate)));
 
-            string company = Unique("Express");
+            string company = Site.Unique("Express");
             Assert.Contains("网址格式不正确！", Submit(admin, "admin/Phybution/phyadd.aspx", "Button1", ("dname", company), ("txturl", "express dot example")).Text);
             Assert.Equal(0, Id("select count(*) from MT_phydion where phyname=@n", ("@n", company)));
 
-            int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade) values(@n,'x','kept@example.com',1);select @@IDENTITY", ("@n", Unique("member")));
+            int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade) values(@n,'x','kept@example.com',1);select @@IDENTITY", ("@n", Site.Unique("member")));
             Assert.Contains("请填写电子邮箱！", Submit(admin, "admin/User/User_Modi.aspx?uid=" + uid, "modiBtn", ("email", ""), ("bdlever", "1"), ("score", "0")).Text);
             Assert.Equal("kept@example.com", site.Sql("select u_Email from MT_User where u_ID=@id", ("@id", uid)).Rows[0][0]);
 
-            string level = Unique("Silver");
+            string level = Site.Unique("Silver");
             Assert.Contains("提示！默认等级已经存在！", Submit(admin, "admin/User/userlever.aspx", "AdAddBtn", ("ad_name", level), ("ad_content", "9"), ("ad_url", "10"), ("isdefault", "ad_isuse")).Text);
             Assert.Contains("提示！等级名称已经存在！", Submit(admin, "admin/User/userlever.aspx", "AdAddBtn", ("ad_name", "普通会员"), ("ad_content", "9"), ("ad_url", "10"), ("isdefault", "isuse_no")).Text);
             Assert.Equal(0, Id("select count(*) from MT_grade where gradeName=@n", ("@n", level)));

@@ -51,8 +51,7 @@ namespace DalvoDor.Tests
             member.Get("httphandler/dalvodorwebrandomcode.web.ashx");
             var signIn = new Dictionary<string, string> { ["UserName"] = order.Email.Split('@')[0], ["Pwd"] = "secret", ["NS_Code_V"] = member.Cookie("ULVCode") };
             Assert.Equal("1", new HttpResponseMessageAndText(member.PostBack("User/Login.ashx", "", null, signIn)).Text.Trim());
-            Browser admin = site.NewBrowser();
-            AdminSignInTests.SignIn(admin, "admin", "admin123");
+            Browser admin = site.Admin();
             foreach (string list in new[] { member.GetText("User/Order/Orders.aspx"), admin.GetText("admin/Order/Order_Manage.aspx?web=" + order.No) })
             {
                 string row = Regex.Match(list, Regex.Escape(order.No) + ".*?</tr>", RegexOptions.Singleline).Value;

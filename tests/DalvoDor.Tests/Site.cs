@@ -34,6 +34,17 @@ namespace DalvoDor.Tests
 
         public Browser NewBrowser() => new Browser(BaseAddress);
 
+        /// <summary>A visitor signed in as the seeded administrator.</summary>
+        public Browser Admin()
+        {
+            Browser browser = NewBrowser();
+            Assert.Equal(HttpStatusCode.Redirect, AdminSignInTests.SignIn(browser, "admin", "admin123").Status);
+            return browser;
+        }
+
+        /// <summary>A name no other test uses: prefix and ten random hex digits.</summary>
+        public static string Unique(string prefix = "") => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
+
         /// <summary>Runs SQL on the site's database (through the SQL Server stand-in) and gives back its first result set.</summary>
         public DataTable Sql(string sql, params (string, object)[] parameters)
         {

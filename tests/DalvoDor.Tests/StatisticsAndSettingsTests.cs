@@ -16,13 +16,6 @@ namespace DalvoDor.Tests
 
         public StatisticsAndSettingsTests(Site site) => this.site = site;
 
-        private Browser Admin()
-        {
-            Browser browser = site.NewBrowser();
-            Assert.Equal(HttpStatusCode.Redirect, AdminSignInTests.SignIn(browser, "admin", "admin123").Status);
-            return browser;
-        }
-
         /// <summary>Opens the page, posts its form back with the button's name and fields, and follows a redirect.</summary>
         private static string Submit(Browser browser, string path, string button, params (string, string)[] fields)
         {
@@ -33,10 +26,8 @@ namespace DalvoDor.Tests
 
         private int Id(string sql, params (string, object)[] parameters) => Convert.ToInt32(site.Sql(sql, parameters).Rows[0][0]);
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         private int Member(int grade) =>
-            Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade,u_Flag) values(@n,'x',@n+'@example.com',@g,1);select @@IDENTITY", ("@n", Unique("stat")), ("@g", grade));
+            Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade,u_Flag) values(@n,'x',@n+'@example.com',@g,1);select @@IDENTITY", ("@n", Site.Unique("stat")), ("@g", grade));
 
         private int Product(int classId, string name, decimal price) =>
             Id("insert into MT_Pro(classID,bandID,pro_kind,pro_type,pro_price,pro_vipprice) values(@c,0,0,@n,@p,@p);select @@IDENTITY", ("@c", classId), ("@n", name), ("@p", price));
@@ -47,7 +38,7 @@ namespace DalvoDor.Tests
             int cart = Id("insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)"
                 + "values(@uid,@amount,@date,@pay,'',0,@fa,1,'Buyer','010-1','','Road 1','100000','b@example.com',1,'Buyer');select @@IDENTITY",
                 ("@uid", uid), ("@amount", lines.Sum(l => l.count * l.price)), ("@date", date), ("@pay", paidAndShipped ? 1 : 0), ("@fa", paidAndShipped ? 2 : 0));
-            site.Sql("update MT_Cart set cart_OrderNo=@no where cart_ID=@id", ("@no", Unique("N")), ("@id", cart));
+            site.Sql("update MT_Cart set cart_OrderNo=@no where cart_ID=@id", ("@no", Site.Unique("N")), ("@id", cart));
             foreach (var l in lines)
             {
                 site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice,o_AddDate,o_IsDeal,o_typestu) values(@uid,@cart,@pid,(select pro_type from MT_Pro where pro_id=@pid),@n,@p,@date,0,'')",
@@ -62,19 +53,19 @@ namespace DalvoDor.Tests
         [Fact]
         public void StatisticsShowFiguresPerProductClassMemberAndGrade()
         {
-            string className = Unique("Cls");
+            string className = Site.Unique("Cls");
             int cls = Id("insert into Class(Class_Name,Parent_ID,Class_Depth,Class_Order,Channel_ID) values(@n,0,1,0,5);select @@IDENTITY", ("@n", className));
-            string gradeName = Unique("Grade");
+            string gradeName = Site.Unique("Grade");
             int grade = Id("insert into MT_grade(gradeName,gradetage) values(@n,1);select @@IDENTITY", ("@n", gradeName));
-            string lampName = Unique("Lamp");
-            int lamp = Product(cls, lampName, 12.5m), desk = Product(cls, Unique("Desk"), 100m);
+            string lampName = Site.Unique("Lamp");
+            int lamp = Product(cls, lampName, 12.5m), desk = Product(cls, Site.Unique("Desk"), 100m);
             int many = Member(grade), rich = Member(grade);
             DateTime day = DateTime.Now;
             Order(many, day, true, (lamp, 2, 12.5m));
             Order(many, day, true, (lamp, 1, 12.5m));
             Order(rich, day, true, (desk, 1, 100m), (lamp, 4, 12.5m));
             Order(rich, day, false, (desk, 1, 100m));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
 
             string products = Submit(admin, "admin/Counter/statipro.aspx", "addArtBtn", ("kind", cls.ToString()));
             Assert.Contains($"<td>{lampName} ({lamp})</td><td>12.50</td><td>7</td><td>87.50</td>", products);
@@ -97,11 +88,11 @@ namespace DalvoDor.Tests
         public void SalesSummaryCountsTheOrdersOfThePeriodChosen()
         {
             DateTime day = UniqueDay();
-            int uid = Member(1), pid = Product(0, Unique("Cup"), 3m);
+            int uid = Member(1), pid = Product(0, Site.Unique("Cup"), 3m);
             Order(uid, day, true, (pid, 2, 3m));
             Order(uid, day.AddDays(1).AddHours(5), false, (pid, 5, 3m));
             Order(uid, day.AddDays(2), true, (pid, 9, 3m));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
 
             string page = Submit(admin, "admin/Counter/statiall.aspx", "addArtBtn",
                 ("createDate", day.ToString("yyyy-MM-dd")), ("createDate_text", day.AddDays(1).ToString("yyyy-MM-dd")));
@@ -116,10 +107,10 @@ namespace DalvoDor.Tests
         public void OrderChartShowsTheOrdersOfTheYearChosen()
         {
             DateTime day = new DateTime(1901 + new Random().Next(0, 78), 3, 5, 10, 0, 0); // a year of its own (UniqueDay gives later ones)
-            int uid = Member(1), pid = Product(0, Unique("Pen"), 4m);
+            int uid = Member(1), pid = Product(0, Site.Unique("Pen"), 4m);
             Order(uid, day, true, (pid, 1, 4m));
             Order(uid, day.AddDays(1), false, (pid, 2, 4m));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
 
             string page = Submit(admin, "admin/Order/ordercart.aspx", "addArtBtn", ("dborderyeal", day.Year.ToString()), ("dbordermath", "0"));
             Assert.Contains($"alt=\"{day.Year}年各月订单量\"", page);
@@ -136,11 +127,11 @@ namespace DalvoDor.Tests
         [Fact]
         public void VisitCountersAreListedSummedAndDeleted()
         {
-            string ip1 = Unique("10.1."), ip2 = Unique("10.2."), ip3 = Unique("10.3.");
+            string ip1 = Site.Unique("10.1."), ip2 = Site.Unique("10.2."), ip3 = Site.Unique("10.3.");
             int id1 = Id("insert into MT_Counter(ip,counts,adddate,lastdate) values(@ip,3,getdate(),getdate());select @@IDENTITY", ("@ip", ip1));
             int id2 = Id("insert into MT_Counter(ip,counts,adddate,lastdate) values(@ip,4,getdate(),getdate());select @@IDENTITY", ("@ip", ip2));
             int id3 = Id("insert into MT_Counter(ip,counts,adddate,lastdate) values(@ip,5,getdate(),getdate());select @@IDENTITY", ("@ip", ip3));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
 
             string list = admin.GetText("admin/Counter/Counters.aspx");
             Assert.Contains($"<td>{id1}</td><td>{ip1}</td><td>3</td>", list);
@@ -158,12 +149,12 @@ namespace DalvoDor.Tests
         [Fact]
         public void SiteSettingsAreSavedAndTheNewNameShowsAndAnEmptyNameIsRefused()
         {
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             string form = admin.GetText("admin/Config/Config.aspx");
             string original = WebUtility.HtmlDecode(Regex.Match(form, "value=\"([^\"]*)\" name=\"webName\"").Groups[1].Value);
             // the copyright is a text area, which the form post-back helper leaves out
             var copyRight = ("webCopyRight", WebUtility.HtmlDecode(Regex.Match(form, "id=\"webCopyRight\">\r?\n?(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value));
-            string name = Unique("Shop");
+            string name = Site.Unique("Shop");
             string saved = Submit(admin, "admin/Config/Config.aspx", "saveBtn", ("webName", name), copyRight);
             Assert.Contains("alert('温馨提示：网站配置信息更新成功！');location.href='Config.aspx';", saved);
             Assert.Contains($"value=\"{name}\" name=\"webName\"", admin.GetText("admin/Config/Config.aspx"));
@@ -181,9 +172,9 @@ namespace DalvoDor.Tests
         [Fact]
         public void OtherSettingsRowsAreListedAndDeleted()
         {
-            string name = Unique("Branch");
+            string name = Site.Unique("Branch");
             int id = Id("insert into MT_Config(webName,webUrl,companyName) values(@n,'http://branch.example/','Branch Ltd');select @@IDENTITY", ("@n", name));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             Assert.Contains($"<td>{id}</td><td>{name}</td>", admin.GetText("admin/Config/condfiglist.aspx"));
             admin.Get($"admin/Config/condfiglist.aspx?action=del&cid={id}");
             Assert.Equal(0, Id("select count(*) from MT_Config where id=@id", ("@id", id)));
@@ -195,7 +186,7 @@ namespace DalvoDor.Tests
             string folder = Path.Combine(Site.Root, "003_Dalvodor", "src", "Dalvodor", "Web", "CacheTxt");
             File.Delete(Path.Combine(folder, "WebIndex.txt"));
             File.Delete(Path.Combine(folder, "MsgIndex.txt"));
-            Browser admin = Admin();
+            Browser admin = site.Admin();
 
             Assert.Contains("<span id=\"msg\">清除首页缓存成功！</span>", Submit(admin, "admin/CacheAction/CacheAction.aspx", null, ("__EVENTTARGET", "cacheIndexBtn")));
             Assert.Contains("<span id=\"msg\">清除在线留言缓存成功！</span>", Submit(admin, "admin/CacheAction/CacheAction.aspx", null, ("__EVENTTARGET", "cacheMsgBtn")));
@@ -206,7 +197,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void BackupIsMadeListedAndDeletedAndAnEmptyOrTakenNameIsRefused()
         {
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             string name = new Random().Next(100000000, 999999999).ToString();
             string made = Submit(admin, "admin/Database/BackUpDB.aspx", "Button2", ("txtBackFileName", name));
             Assert.Matches($"/>{name}.bak</td><td>\\d+\\.\\d\\d <font color='gray'>KB</font>", made);

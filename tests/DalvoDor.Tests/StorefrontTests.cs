@@ -17,8 +17,6 @@ namespace DalvoDor.Tests
 
         public StorefrontTests(Site site) => this.site = site;
 
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 10);
-
         private int Id(string sql, params (string, object)[] parameters) => Convert.ToInt32(site.Sql(sql + ";select @@IDENTITY", parameters).Rows[0][0]);
 
         /// <summary>A product class of the product channel (5) under parent (0: a top class), with its Class_Path.</summary>
@@ -38,7 +36,7 @@ namespace DalvoDor.Tests
         /// signed in through User/Login.ashx with the shown code.</summary>
         private (Browser Browser, int Id, string Name) SignedInMember(int score = 0, int grade = 0)
         {
-            string name = "m" + Unique();
+            string name = "m" + Site.Unique();
             if (grade == 0)
             {
                 grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,1,0,0)", ("@n", "Level" + name));
@@ -77,7 +75,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProductsAreListedByClassWithItsSubClassesByBrandAndPageByPage()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Top" + u);
             int sub = AddClass("Sub" + u, top, top.ToString());
             int brandA = Id("insert into MT_band(bandName,flag) values(@n,1)", ("@n", "BrandA" + u));
@@ -108,7 +106,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void KeywordSearchFindsProductsByNameAndSaysWhenNothingMatches()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Kw" + u);
             AddProduct("蓝色手机壳" + u, top, top);
             Browser browser = site.NewBrowser();
@@ -121,7 +119,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void BuyerOpensAProductAndPostsACommentWithTheShownCode()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Cm" + u);
             int pid = AddProduct("Phone" + u, top, top, price: 99.5m);
             var (browser, uid, name) = SignedInMember();
@@ -143,7 +141,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void CommentsNeedTextTheRightCodeAndABoughtProduct()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Cr" + u);
             int bought = AddProduct("Bought" + u, top, top), notBought = AddProduct("NotBought" + u, top, top);
             var (browser, uid, _) = SignedInMember();
@@ -161,7 +159,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void MemberAddsTwoProductsToTheCartChangesAQuantityAndRemovesOne()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Ct" + u);
             int p1 = AddProduct("First" + u, top, top, price: 10m), p2 = AddProduct("Second" + u, top, top, price: 2.5m);
             var (browser, _, _) = SignedInMember();
@@ -188,7 +186,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void AnEmptyCartSaysSoAndCheckoutSendsBackToIt()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Ec" + u);
             int pid = AddProduct("Gone" + u, top, top);
             var (browser, _, _) = SignedInMember();
@@ -206,7 +204,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void CartQuantityOfAProductStopsAtItsLimit()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Lm" + u);
             int pid = AddProduct("Limited" + u, top, top, limit: 3);
             var (browser, _, _) = SignedInMember();
@@ -218,7 +216,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void MemberChecksOutWithDeliveryAndAddressAndTheAdminListsTheOrder()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Co" + u);
             int p1 = AddProduct("Lamp" + u, top, top, price: 40m), p2 = AddProduct("Bulb" + u, top, top, price: 5m);
             int grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,0.9,0,0)", ("@n", "Gold" + u));
@@ -257,15 +255,14 @@ namespace DalvoDor.Tests
             Assert.Equal(2, Convert.ToInt32(site.Sql("select count(*) from MT_Order where o_UID=@u", ("@u", uid)).Rows[0][0]));
             Assert.Contains("您的购物车内暂无任何商品！", browser.GetText("Shopping/Cart.aspx"));
 
-            Browser admin = site.NewBrowser();
-            AdminSignInTests.SignIn(admin, "admin", "admin123");
+            Browser admin = site.Admin();
             Assert.Contains(number, admin.GetText("admin/Order/Order_Manage.aspx?web=" + number));
         }
 
         [Fact]
         public void MemberExchangesPointsForAProductWhenTheyAreEnoughAndIsRefusedWhenNot()
         {
-            string u = Unique();
+            string u = Site.Unique();
             int top = AddClass("Pt" + u);
             int cheap = AddProduct("Mug" + u, top, top, score: 30), dear = AddProduct("Bike" + u, top, top, score: 500);
             var (browser, uid, _) = SignedInMember(score: 100);

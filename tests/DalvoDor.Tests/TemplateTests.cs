@@ -16,15 +16,6 @@ namespace DalvoDor.Tests
 
         public TemplateTests(Site site) => this.site = site;
 
-        private Browser Admin()
-        {
-            Browser browser = site.NewBrowser();
-            AdminSignInTests.SignIn(browser, "admin", "admin123");
-            return browser;
-        }
-
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 10);
-
         private static string Post(Browser browser, string path, string button, Dictionary<string, string> fields)
         {
             var response = browser.PostBack(path, browser.GetText(path), button, fields);
@@ -38,8 +29,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ProgrammeIsAddedAndRenamed()
         {
-            Browser admin = Admin();
-            string name = "P" + Unique();
+            Browser admin = site.Admin();
+            string name = "P" + Site.Unique();
             string added = Post(admin, T + "Mo_Add.aspx", "addBtn", new Dictionary<string, string> { ["ProgrammeName"] = name, ["ProgrammeDes"] = "first" });
             Assert.Contains("alert('恭喜你！添加模板方案成功！')", added);
             string id = ProgrammeId(admin.GetText(T + "Mo_TemplateContent_Add.aspx"), name);
@@ -56,8 +47,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void TemplateIsAddedAndChanged()
         {
-            Browser admin = Admin();
-            string name = "T" + Unique(), type = "tpl" + Unique();
+            Browser admin = site.Admin();
+            string name = "T" + Site.Unique(), type = "tpl" + Site.Unique();
             string added = Post(admin, T + "Mo_TemplateContent_Add.aspx", "AddBtn", new Dictionary<string, string>
             {
                 ["MO_Name"] = name, ["TP_List"] = "1", ["channel"] = "0", ["type"] = type, ["templateContent"] = "<p>{@MT_Foot}</p>",
@@ -81,8 +72,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void CssStyleIsAddedServedAndDeleted_ATakenFileNameIsRefused()
         {
-            Browser admin = Admin();
-            string file = "c" + Unique();
+            Browser admin = site.Admin();
+            string file = "c" + Site.Unique();
             var fields = new Dictionary<string, string> { ["cssName"] = "Style " + file, ["cssFileName"] = file, ["TP_List"] = "1", ["cssContent"] = "body{color:#" + file.Substring(1, 6) + "}" };
             Assert.Contains("添加css样式成功！", Post(admin, T + "Mo_Style_Add.aspx", "addBtn", fields));
             Assert.Contains("body{color:#" + file.Substring(1, 6) + "}", admin.GetText("Skins/Css/" + file + ".css"));
@@ -105,8 +96,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void CustomLabelIsAddedAndViewedAnalysed()
         {
-            Browser admin = Admin();
-            string name = "L" + Unique();
+            Browser admin = site.Admin();
+            string name = "L" + Site.Unique();
             Assert.Contains("alert('操作提示：添加{@MT_" + name + "}用户自定义标签成功！')", AddLabel(admin, name, "<b>" + name + "</b>{@MT_Foot}"));
 
             string list = admin.GetText(T + "Mo_CusLabelManage.aspx");
@@ -121,8 +112,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void ALabelNameThatExistsIsRefused()
         {
-            Browser admin = Admin();
-            string name = "L" + Unique();
+            Browser admin = site.Admin();
+            string name = "L" + Site.Unique();
             AddLabel(admin, name, "first");
             string again = AddLabel(admin, name, "second");
             Assert.Contains("用户自定义标签名称已经存在，请另换一个！", again);
@@ -132,8 +123,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void DynamicPageIsAddedChangedAndDeleted()
         {
-            Browser admin = Admin();
-            string name = "D" + Unique();
+            Browser admin = site.Admin();
+            string name = "D" + Site.Unique();
             string added = Post(admin, T + "Mo_Dynamic.aspx", "addBtn", new Dictionary<string, string>
             {
                 ["DynamicPageName"] = name, ["txtDyname"] = "title", ["txtkey"] = "key", ["kindid"] = "0", ["DynamicPageText"] = "text", ["TemplateContent"] = "<p>one</p>",
@@ -156,8 +147,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void MainpageWritesTheSitesPagesWithTheirLabelsReplaced()
         {
-            Browser admin = Admin();
-            string label = "L" + Unique();
+            Browser admin = site.Admin();
+            string label = "L" + Site.Unique();
             AddLabel(admin, label, "<i>" + label + "</i>");
             Post(admin, T + "Mo_Dynamic.aspx", "addBtn", new Dictionary<string, string> { ["DynamicPageName"] = label, ["kindid"] = "0", ["TemplateContent"] = "<p>{@MT_" + label + "}</p>" });
             var row = site.Sql("select DynamicPage_ID,DynamicPage_Date from MT_DynamicPage where DynamicPage_Name=@n", ("@n", label)).Rows[0];
@@ -189,7 +180,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void MainpageWithNothingTickedAsksForAChoice()
         {
-            Browser admin = Admin();
+            Browser admin = site.Admin();
             var response = admin.PostBack(T + "mainpage.aspx", admin.GetText(T + "mainpage.aspx"), "actionbtn", new Dictionary<string, string>());
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Contains("alert('请选择生成项！')", response.Content.ReadAsStringAsync().Result);
