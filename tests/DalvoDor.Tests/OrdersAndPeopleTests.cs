@@ -34,25 +34,15 @@ namespace DalvoDor.Tests
 
         private int Id(string sql, params (string, object)[] parameters) => Convert.ToInt32(site.Sql(sql, parameters).Rows[0][0]);
 
-        /// <summary>An order as Shopping/CheckBuy writes it (MT_Cart, then its number, then one MT_Order row per product).</summary>
-        private (int cartId, string orderNo) PlaceOrder(string product)
-        {
-            string member = Site.Unique("buyer");
-            int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade) values(@n,'x',@n+'@example.com',1);select @@IDENTITY", ("@n", member));
-            int cartId = Id("insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)"
-                + "values(@uid,128.5,getdate(),0,'',0,0,3,@n,'010-1','','Road 1','100000',@n+'@example.com',1,@n);select @@IDENTITY", ("@uid", uid), ("@n", member));
-            string orderNo = DateTime.Now.ToString("yyyyMMddHHmmss") + new Random().Next(100000, 999999);
-            site.Sql("update MT_Cart set cart_OrderNo=@no where cart_ID=@id", ("@no", orderNo), ("@id", cartId));
-            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice,o_AddDate,o_IsDeal,o_typestu) values(@uid,@cart,1,@p,2,64.25,getdate(),0,'')",
-                ("@uid", uid), ("@cart", cartId), ("@p", product));
-            return (cartId, orderNo);
-        }
+        /// <summary>A new member orders one product of this name in the shop, paying by Alipay (支付宝).</summary>
+        private (int CartId, string OrderNo) PlaceOrder(string product) => site.PlaceOrder(site.SignedInMember().Browser, site.AddProduct(product));
 
         [Fact]
         public void OrderIsListedOpenedPaidShippedAndFoundByItsNumber()
         {
-            var (cartId, orderNo) = PlaceOrder(Site.Unique("Lamp"));
+            // The other first: a number is the time with its milliseconds, so a later one may contain an earlier one.
             var (_, otherNo) = PlaceOrder(Site.Unique("Desk"));
+            var (cartId, orderNo) = PlaceOrder(Site.Unique("Lamp"));
             Browser admin = site.Admin();
 
             string list = admin.GetText("admin/Order/Order_Manage.aspx");

@@ -29,30 +29,19 @@ namespace DalvoDor.Tests
 
         private static Encoding Gb2312 => Encoding.GetEncoding("GB2312");
 
-        /// <summary>An unpaid order of a new member (name and e-mail "pay…", password "secret"), written as Shopping/CheckBuy
-        /// writes it: (cart_ID, cart_OrderNo, the member's u_ID, the member's e-mail).</summary>
-        private (int Id, string No, int Uid, string Email) PlaceOrder(decimal amount)
+        /// <summary>An unpaid order for one product of this price, placed in the shop by a new member paying by pay (a pay_Name):
+        /// (cart_ID, cart_OrderNo, the member's u_ID, e-mail and signed-in browser).</summary>
+        private (int Id, string No, int Uid, string Email, Browser Member) PlaceOrder(decimal amount, string pay)
         {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 12);
-            string email = "pay" + tag + "@example.test";
-            int uid = Convert.ToInt32(site.Sql("insert into MT_User(u_Name,u_Pwd,u_Email,score,u_Flag) values(@n,@p,@e,0,1); select @@identity", ("@n", "pay" + tag), ("@e", email), ("@p", Md5("secret", Encoding.ASCII).ToUpperInvariant())).Rows[0][0]);
-            int id = Convert.ToInt32(site.Sql("insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)"
-                + " values(@u,@a,getdate(),0,'',0,0,1,'张三','123','','地址','100000',@e,0,@n); select @@identity", ("@u", uid), ("@a", amount), ("@e", email), ("@n", "pay" + tag)).Rows[0][0]);
-            string no = "P" + tag;
-            site.Sql("update MT_Cart set cart_OrderNo=@no where cart_ID=@id", ("@no", no), ("@id", id));
-            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice,o_AddDate,o_IsDeal,o_typestu) values(@u,@c,0,'测试商品',1,@a,getdate(),0,'')", ("@u", uid), ("@c", id), ("@a", amount));
-            return (id, no, uid, email);
+            var (member, uid, name) = site.SignedInMember();
+            var (id, no) = site.PlaceOrder(member, site.AddProduct(Site.Unique("测试商品"), price: amount), pay);
+            return (id, no, uid, name + "@example.test", member);
         }
 
-        /// <summary>The order's row in the member's order list (signed in as the member) and in the admin's: both say it is paid.</summary>
-        private void AssertListedAsPaid((int Id, string No, int Uid, string Email) order)
+        /// <summary>The order's row in the member's order list and in the admin's: both say it is paid.</summary>
+        private void AssertListedAsPaid((int Id, string No, int Uid, string Email, Browser Member) order)
         {
-            Browser member = site.NewBrowser();
-            member.Get("httphandler/dalvodorwebrandomcode.web.ashx");
-            var signIn = new Dictionary<string, string> { ["UserName"] = order.Email.Split('@')[0], ["Pwd"] = "secret", ["NS_Code_V"] = member.Cookie("ULVCode") };
-            Assert.Equal("1", new HttpResponseMessageAndText(member.PostBack("User/Login.ashx", "", null, signIn)).Text.Trim());
-            Browser admin = site.Admin();
-            foreach (string list in new[] { member.GetText("User/Order/Orders.aspx"), admin.GetText("admin/Order/Order_Manage.aspx?web=" + order.No) })
+            foreach (string list in new[] { order.Member.GetText("User/Order/Orders.aspx"), site.Admin().GetText("admin/Order/Order_Manage.aspx?web=" + order.No) })
             {
                 string row = Regex.Match(list, Regex.Escape(order.No) + ".*?</tr>", RegexOptions.Singleline).Value;
                 Assert.Contains("已付款", row);
@@ -84,7 +73,7 @@ namespace DalvoDor.Tests
         private static string TenpaySign(IEnumerable<KeyValuePair<string, string>> fields, string key) =>
             Md5(string.Concat(fields.Where(f => f.Key != "sign" && f.Value != "").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value + "&")) + "key=" + key, Gb2312).ToUpperInvariant();
 
-        private Dictionary<string, string> AlipayAnswer((int Id, string No, int Uid, string Email) order, string notifyId, string amount)
+        private Dictionary<string, string> AlipayAnswer((int Id, string No, int Uid, string Email, Browser Member) order, string notifyId, string amount)
         {
             var fields = new Dictionary<string, string>
             {
@@ -121,7 +110,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void StandardPaySendsTheBuyerToAlipayWithTheOrderSigned()
         {
-            var order = PlaceOrder(37.5m);
+            var order = PlaceOrder(37.5m, "支付宝");
             var response = site.NewBrowser().Get("Alipays/StandardPay.aspx?pay_ZhangHao=" + Setting(3, "pay_ZhangHao") + "&pay_PrentID=" + Setting(3, "pay_PrentID")
                 + "&pay_Email=" + Setting(3, "pay_Email") + "&proPrice=37.50&proName=" + order.Id + "&proPost=EXPRESS");
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
@@ -138,7 +127,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void AlipayNotifyMarksTheOrderPaidAndMailsTheMember()
         {
-            var order = PlaceOrder(52m);
+            var order = PlaceOrder(52m, "支付宝");
             string notifyId = Guid.NewGuid().ToString("N");
             Thread gateway = PlayAlipayCheck(notifyId);
             var answer = new HttpResponseMessageAndText(site.NewBrowser().PostBack("Alipays/Alipay_Notify.aspx", "", null, AlipayAnswer(order, notifyId, "52.00")));
@@ -156,7 +145,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void AlipayReturnMarksTheOrderPaid()
         {
-            var order = PlaceOrder(18m);
+            var order = PlaceOrder(18m, "支付宝");
             string notifyId = Guid.NewGuid().ToString("N");
             Thread gateway = PlayAlipayCheck(notifyId);
             string page = site.NewBrowser().GetText("Alipays/Alipay_Return.aspx?" + Query(AlipayAnswer(order, notifyId, "18.00")));
@@ -168,7 +157,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void AlipayAnswersThatAlipayDoesNotConfirmOrThatAreWronglySignedChangeNothing()
         {
-            var order = PlaceOrder(20m);
+            var order = PlaceOrder(20m, "支付宝");
             // Signed right, but nobody plays Alipay: its notify check cannot confirm the notify id.
             Assert.Equal("fail", new HttpResponseMessageAndText(site.NewBrowser().PostBack("Alipays/Alipay_Notify.aspx", "", null, AlipayAnswer(order, "n1", "20.00"))).Text.Trim());
             // Confirmed by Alipay, but signed with another key (the amount changed after signing).
@@ -184,7 +173,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void ChinabankSendShowsTheFormForTheBankWithTheOrderSigned()
         {
-            var order = PlaceOrder(99.9m);
+            var order = PlaceOrder(99.9m, "网银在线");
             string page = site.NewBrowser().GetText("chinabank/Send.aspx?v_amount=99.90&v_oid=" + order.Id);
             string Field(string name) => WebUtility.HtmlDecode(Regex.Match(page, "name=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
             Assert.Equal(order.No, Field("v_oid"));
@@ -200,7 +189,7 @@ namespace DalvoDor.Tests
         [InlineData("_99bill/receive.aspx")]
         public void BankAnswerMarksTheOrderPaidOnlyWhenSignedAndPaid(string path)
         {
-            var order = PlaceOrder(64m);
+            var order = PlaceOrder(64m, "网银在线");
             string key = Setting(1, "pay_MiYao");
             string Answer(string status, string sign) => path + "?v_oid=" + order.No + "&v_pstatus=" + status + "&v_pstring=x&v_pmode=CC&v_amount=64.00&v_moneytype=CNY&v_md5str="
                 + (sign ?? Md5(order.No + status + "64.00" + "CNY" + key, Encoding.UTF8).ToUpperInvariant());
@@ -218,7 +207,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void TenpayMd5PaySendsTheBuyerToTenpayWithTheOrderSigned()
         {
-            var order = PlaceOrder(45m);
+            var order = PlaceOrder(45m, "财付通");
             var response = site.NewBrowser().Get("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=" + order.Id);
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             string location = response.Headers.Location.OriginalString;
@@ -237,7 +226,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void TenpayAnswerMarksTheOrderPaidAndCreditsThePointsOnlyWhenSigned()
         {
-            var order = PlaceOrder(45m);
+            var order = PlaceOrder(45m, "财付通");
             var fields = new Dictionary<string, string>
             {
                 ["cmdno"] = "1", ["pay_result"] = "0", ["date"] = DateTime.Now.ToString("yyyyMMdd"), ["bargainor_id"] = Setting(2, "pay_PrentID"),
@@ -256,7 +245,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void TenpayPayShowMarksTheOrderPaidAndCreditsThePointsOnlyWhenSignedAndPaid()
         {
-            var order = PlaceOrder(30m);
+            var order = PlaceOrder(30m, "财付通");
             string Answer(string status, string key)
             {
                 var fields = new Dictionary<string, string> { ["retcode"] = "0", ["status"] = status, ["mch_vno"] = order.No, ["total_fee"] = "3000" };

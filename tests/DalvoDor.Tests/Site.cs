@@ -7,6 +7,8 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -61,6 +63,51 @@ namespace DalvoDor.Tests
                 table.Load(reader);
             }
             return table;
+        }
+
+        /// <summary>A product on sale, as admin/Pro/Pro_Add stores it: classID the top class, pro_kind its own class.</summary>
+        public int AddProduct(string name, int topClass = 0, int kind = 0, int brand = 0, decimal price = 10m, int score = 0, int limit = 0) =>
+            Convert.ToInt32(Sql("insert into MT_Pro(classID,pro_kind,pro_type,pro_brandName,pro_vipprice,pro_price,pro_des,flag,Stock,bandID,score,proLiit) values(@c,@k,@t,'',@v,@v,'',1,10,@b,@s,@l);select @@IDENTITY",
+                ("@c", topClass), ("@k", kind), ("@t", name), ("@v", price), ("@b", brand), ("@s", score), ("@l", limit)).Rows[0][0]);
+
+        /// <summary>An approved member (as User/Reg_Action stores one: password "pw" + name, e-mail name@example.test, address Road 1)
+        /// of a level without discount unless grade is given, signed in through User/Login.ashx with the shown code.</summary>
+        public (Browser Browser, int Id, string Name) SignedInMember(int score = 0, int grade = 0)
+        {
+            string name = Unique("m");
+            if (grade == 0)
+            {
+                grade = Convert.ToInt32(Sql("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,1,0,0);select @@IDENTITY", ("@n", "Level" + name)).Rows[0][0]);
+            }
+            string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw" + name)));
+            int id = Convert.ToInt32(Sql("insert into MT_User(u_Name,u_Pwd,u_Email,u_Flag,u_grade,score,u_RName,u_Tel,u_Addr) values(@n,@p,@n+'@example.test',1,@g,@s,'Zhang San','010-1234','Road 1');select @@IDENTITY",
+                ("@n", name), ("@p", hash), ("@g", grade), ("@s", score)).Rows[0][0]);
+            Browser browser = NewBrowser();
+            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            var login = browser.PostBack("User/Login.ashx", "", null, new Dictionary<string, string>
+            {
+                ["UserName"] = name, ["Pwd"] = "pw" + name, ["NS_Code_V"] = browser.Cookie("ULVCode"),
+            });
+            Assert.Equal("1", login.Content.ReadAsStringAsync().Result);
+            return (browser, id, name);
+        }
+
+        /// <summary>The signed-in member orders sum of the product in the shop: puts it into the cart, confirms the address
+        /// Shopping/CheckBuy.aspx fills in, picks the payment (a pay_Name) and the first delivery, and gives back the cart id and
+        /// the order number that Shopping/BuyOrder.aspx shows.</summary>
+        public (int CartId, string OrderNo) PlaceOrder(Browser member, int product, string pay = "支付宝", int sum = 1)
+        {
+            member.GetText($"Shopping/Cart.aspx?proid={product}&typeid=&productSum={sum}");
+            string page = member.GetText("Shopping/CheckBuy.aspx");
+            string confirm = member.PostBack("Shopping/CheckBuy.aspx", page, "modiBtn", new Dictionary<string, string> { ["post"] = "100000" }).Content.ReadAsStringAsync().Result;
+            string delivery = Regex.Match(confirm, "name='deliid' value='(\\d+)'").Groups[1].Value;
+            var ordered = member.PostBack("Shopping/CheckBuy.aspx", confirm, "orderGo", new Dictionary<string, string> { ["payid"] = pay, ["deliid"] = delivery });
+            Assert.Equal(HttpStatusCode.Redirect, ordered.StatusCode);
+            string location = ordered.Headers.Location.ToString();
+            string done = member.GetText(location.Substring(location.IndexOf("Shopping/", StringComparison.Ordinal)));
+            Match order = Regex.Match(done, "OrderDetail\\.aspx\\?od=(\\d+)&on=(\\d+)'\">\\2</a>");
+            Assert.True(order.Success, done);
+            return (int.Parse(order.Groups[1].Value), order.Groups[2].Value);
         }
 
         public void Dispose() => Run("stop");

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -25,33 +23,6 @@ namespace DalvoDor.Tests
             int id = Id("insert into Class(Class_Name,Parent_ID,Channel_ID,Class_Depth) values(@n,@p,5,@d)", ("@n", name), ("@p", parent), ("@d", parent == 0 ? 1 : 2));
             site.Sql("update Class set Class_Path=@path where Class_ID=@id", ("@path", parent == 0 ? id.ToString() : parentPath + "|" + id), ("@id", id));
             return id;
-        }
-
-        /// <summary>A product on sale, as admin/Pro/Pro_Add stores it: classID the top class, pro_kind its own class.</summary>
-        private int AddProduct(string name, int topClass, int kind, int brand = 0, decimal price = 10m, int score = 0, int limit = 0) =>
-            Id("insert into MT_Pro(classID,pro_kind,pro_type,pro_brandName,pro_vipprice,pro_price,pro_des,flag,Stock,bandID,score,proLiit) values(@c,@k,@t,'',@v,@v,'',1,10,@b,@s,@l)",
-                ("@c", topClass), ("@k", kind), ("@t", name), ("@v", price), ("@b", brand), ("@s", score), ("@l", limit));
-
-        /// <summary>An approved member (as User/Reg_Action stores one) of a level without discount unless grade is given,
-        /// signed in through User/Login.ashx with the shown code.</summary>
-        private (Browser Browser, int Id, string Name) SignedInMember(int score = 0, int grade = 0)
-        {
-            string name = "m" + Site.Unique();
-            if (grade == 0)
-            {
-                grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,1,0,0)", ("@n", "Level" + name));
-            }
-            string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw" + name)));
-            int id = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_Flag,u_grade,score,u_RName,u_Tel,u_Addr) values(@n,@p,'m@127.0.0.1',1,@g,@s,'Zhang San','010-1234','Road 1')",
-                ("@n", name), ("@p", hash), ("@g", grade), ("@s", score));
-            Browser browser = site.NewBrowser();
-            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
-            var login = browser.PostBack("User/Login.ashx", "", null, new Dictionary<string, string>
-            {
-                ["UserName"] = name, ["Pwd"] = "pw" + name, ["NS_Code_V"] = browser.Cookie("ULVCode"),
-            });
-            Assert.Equal("1", login.Content.ReadAsStringAsync().Result);
-            return (browser, id, name);
         }
 
         /// <summary>Posts fields (a name may repeat) as a page's script or plain form does, with the page as Referer.</summary>
@@ -82,9 +53,9 @@ namespace DalvoDor.Tests
             int brandB = Id("insert into MT_band(bandName,flag) values(@n,1)", ("@n", "BrandB" + u));
             for (int i = 0; i < 21; i++)
             {
-                AddProduct("Item" + u + "-" + i, top, sub, brandA);
+                site.AddProduct("Item" + u + "-" + i, top, sub, brandA);
             }
-            AddProduct("Other" + u, top, top, brandB);
+            site.AddProduct("Other" + u, top, top, brandB);
             Browser browser = site.NewBrowser();
 
             string byTop = browser.GetText("Product/Pro.aspx?classid=" + top);
@@ -108,7 +79,7 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Kw" + u);
-            AddProduct("蓝色手机壳" + u, top, top);
+            site.AddProduct("蓝色手机壳" + u, top, top);
             Browser browser = site.NewBrowser();
             string found = browser.GetText("Product/Pro.aspx?keywords=" + Uri.EscapeDataString("手机壳" + u));
             Assert.Contains(">蓝色手机壳" + u + "</a>", found);
@@ -121,9 +92,9 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Cm" + u);
-            int pid = AddProduct("Phone" + u, top, top, price: 99.5m);
-            var (browser, uid, name) = SignedInMember();
-            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice) values(@u,0,@p,@n,1,99.5)", ("@u", uid), ("@p", pid), ("@n", "Phone" + u));
+            int pid = site.AddProduct("Phone" + u, top, top, price: 99.5m);
+            var (browser, _, name) = site.SignedInMember();
+            site.PlaceOrder(browser, pid);
 
             string page = browser.GetText("Product/ProInfo.aspx?id=" + pid);
             Assert.Contains("<h1>Phone" + u + "</h1>", page);
@@ -143,9 +114,9 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Cr" + u);
-            int bought = AddProduct("Bought" + u, top, top), notBought = AddProduct("NotBought" + u, top, top);
-            var (browser, uid, _) = SignedInMember();
-            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice) values(@u,0,@p,'x',1,10)", ("@u", uid), ("@p", bought));
+            int bought = site.AddProduct("Bought" + u, top, top), notBought = site.AddProduct("NotBought" + u, top, top);
+            var (browser, uid, _) = site.SignedInMember();
+            site.PlaceOrder(browser, bought);
             browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
             string code = browser.Cookie("ULVCode");
 
@@ -161,8 +132,8 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Ct" + u);
-            int p1 = AddProduct("First" + u, top, top, price: 10m), p2 = AddProduct("Second" + u, top, top, price: 2.5m);
-            var (browser, _, _) = SignedInMember();
+            int p1 = site.AddProduct("First" + u, top, top, price: 10m), p2 = site.AddProduct("Second" + u, top, top, price: 2.5m);
+            var (browser, _, _) = site.SignedInMember();
 
             browser.GetText("Shopping/Cart.aspx?proid=" + p1 + "&productSum=1");
             string cart = browser.GetText("Shopping/Cart.aspx?proid=" + p2 + "&productSum=1");
@@ -188,8 +159,8 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Ec" + u);
-            int pid = AddProduct("Gone" + u, top, top);
-            var (browser, _, _) = SignedInMember();
+            int pid = site.AddProduct("Gone" + u, top, top);
+            var (browser, _, _) = site.SignedInMember();
             browser.GetText("Shopping/Cart.aspx?proid=" + pid);
             var cleared = browser.Get("Shopping/Cart.aspx?all=del");
             Assert.Equal(HttpStatusCode.Redirect, cleared.StatusCode);
@@ -206,8 +177,8 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Lm" + u);
-            int pid = AddProduct("Limited" + u, top, top, limit: 3);
-            var (browser, _, _) = SignedInMember();
+            int pid = site.AddProduct("Limited" + u, top, top, limit: 3);
+            var (browser, _, _) = site.SignedInMember();
             browser.GetText("Shopping/Cart.aspx?proid=" + pid + "&productSum=2");
             string cart = browser.GetText("Shopping/Cart.aspx?proid=" + pid + "&productSum=2");
             Assert.Contains("<span id=\"cartsum\">3</span>", cart);
@@ -218,10 +189,10 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Co" + u);
-            int p1 = AddProduct("Lamp" + u, top, top, price: 40m), p2 = AddProduct("Bulb" + u, top, top, price: 5m);
+            int p1 = site.AddProduct("Lamp" + u, top, top, price: 40m), p2 = site.AddProduct("Bulb" + u, top, top, price: 5m);
             int grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,0.9,0,0)", ("@n", "Gold" + u));
             int delivery = Id("insert into MT_Delivery(dname,ddes,flag) values(@n,'',1)", ("@n", "Courier" + u));
-            var (browser, uid, name) = SignedInMember(grade: grade);
+            var (browser, uid, name) = site.SignedInMember(grade: grade);
             browser.GetText("Shopping/Cart.aspx?proid=" + p1 + "&productSum=1");
             browser.GetText("Shopping/Cart.aspx?proid=" + p2 + "&productSum=2");
 
@@ -264,8 +235,8 @@ namespace DalvoDor.Tests
         {
             string u = Site.Unique();
             int top = AddClass("Pt" + u);
-            int cheap = AddProduct("Mug" + u, top, top, score: 30), dear = AddProduct("Bike" + u, top, top, score: 500);
-            var (browser, uid, _) = SignedInMember(score: 100);
+            int cheap = site.AddProduct("Mug" + u, top, top, score: 30), dear = site.AddProduct("Bike" + u, top, top, score: 500);
+            var (browser, uid, _) = site.SignedInMember(score: 100);
 
             string page = browser.GetText("Product/addscore.aspx?proid=" + cheap);
             Assert.Contains("<span id=\"lblusers\">100</span>", page);
