@@ -74,17 +74,13 @@ namespace DalvoDor.Tests
 
         private static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
 
-        /// <summary>An order as the storefront's checkout (Shopping/CheckBuy) writes it: the cart row, its number and one item.</summary>
-        private (int cartId, string orderNo) NewOrder(string name, string product)
+        /// <summary>A signed-in member who has ordered the product (price 44.25) in the shop, paid by pay_ID 1.</summary>
+        private (Browser browser, string name, int cartId, string orderNo) MemberWithOrder(string product)
         {
-            int uid = MemberId(name);
-            int cartId = Convert.ToInt32(site.Sql("insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)"
-                + "values(@uid,88.5,getdate(),0,'',0,0,1,'Ann','123','','Road 1','100000','a@example.test',1,@name);SELECT @@IDENTITY", ("@uid", uid), ("@name", name)).Rows[0][0]);
-            string orderNo = "2026" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            site.Sql("update MT_Cart set cart_OrderNo=@no where cart_ID=@id", ("@no", orderNo), ("@id", cartId));
-            site.Sql("insert into MT_Order(o_UID,o_CartID,o_PID,o_PName,o_PSum,o_PPrice,o_AddDate,o_IsDeal,o_typestu)values(@uid,@cart,1,@p,2,44.25,getdate(),0,'red')",
-                ("@uid", uid), ("@cart", cartId), ("@p", product));
-            return (cartId, orderNo);
+            var member = site.SignedInMember();
+            var (cartId, orderNo) = site.PlaceOrder(member.Browser, site.AddProduct(product, price: 44.25m),
+                (string)site.Sql("select pay_Name from MT_PayOnLine where pay_ID=1").Rows[0][0]);
+            return (member.Browser, member.Name, cartId, orderNo);
         }
         #endregion
 
@@ -160,9 +156,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void CentreSummaryShowsTheMemberTheirOrdersAndAnsweredMessages()
         {
-            Browser browser = site.NewBrowser();
-            string name = NewMember(browser);
-            var (_, orderNo) = NewOrder(name, "Summary kettle");
+            var (browser, name, _, orderNo) = MemberWithOrder("Summary kettle");
             site.Sql("insert into MT_Msg(uid,msg_Title,msg_Name,msg_Content,msg_Flag,msg_Date,msg_type,msg_BackDes)values(@uid,'q','n','c',1,getdate(),3,'answered')", ("@uid", MemberId(name)));
 
             string centre = browser.GetText("User/Index.aspx");
@@ -299,10 +293,8 @@ namespace DalvoDor.Tests
         [Fact]
         public void MemberListsTheirOrdersOpensOneAndConfirmsItsReceipt()
         {
-            Browser browser = site.NewBrowser();
-            string name = NewMember(browser);
-            var (cartId, orderNo) = NewOrder(name, "Order kettle");
-            var (_, otherNo) = NewOrder(NewMember(site.NewBrowser()), "Other kettle");
+            var (_, _, _, otherNo) = MemberWithOrder("Other kettle");
+            var (browser, name, cartId, orderNo) = MemberWithOrder("Order kettle");
 
             string list = browser.GetText("User/Order/Orders.aspx");
             Assert.Contains("OrderDetail.aspx?od=" + cartId + "&amp;on=" + orderNo, list);
