@@ -69,7 +69,11 @@ namespace DalvoDor.Tests
         private static string AlipaySign(IEnumerable<KeyValuePair<string, string>> fields, string key) =>
             Md5(string.Join("&", fields.Where(f => f.Key != "sign" && f.Key != "sign_type").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value)) + key, Encoding.UTF8);
 
-        /// <summary>tenpay's sign: the non-empty parameters but sign sorted by name, as name=value&amp;, then key=the key; upper-case.</summary>
+        /// <summary>tenpay's pay_gate sign: name=value&amp; for each of the named fields in that order, then key=the key; upper-case.</summary>
+        private static string TenpayGateSign(Func<string, string> field, string key, params string[] names) =>
+            Md5(string.Concat(names.Select(n => n + "=" + field(n) + "&")) + "key=" + key, Gb2312).ToUpperInvariant();
+
+        /// <summary>tenpay's sign of payshow's answer: the non-empty parameters but sign sorted by name, as name=value&amp;, then key=the key; upper-case.</summary>
         private static string TenpaySign(IEnumerable<KeyValuePair<string, string>> fields, string key) =>
             Md5(string.Concat(fields.Where(f => f.Key != "sign" && f.Value != "").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value + "&")) + "key=" + key, Gb2312).ToUpperInvariant();
 
@@ -85,23 +89,55 @@ namespace DalvoDor.Tests
             return fields;
         }
 
-        /// <summary>Plays Alipay's notify check (notify_query.do), which the site asks through its proxy at RUN_DIR/gateway.port:
-        /// "true" for the notify id Alipay sent, "false" for any other.</summary>
-        private Thread PlayAlipayCheck(string notifyId)
+        /// <summary>Plays Alipay's notify check (notify_query.do), which the site asks through its proxy at RUN_DIR/gateway.port, as a
+        /// web server answers: HTTP/1.1 with a Content-Length, keeping the connection open for the next request. "true" for a notify
+        /// id Alipay sent, "false" for any other. The thread ends, closing the gateway, once it has answered a check for each id.</summary>
+        private Thread PlayAlipayCheck(params string[] notifyIds)
         {
             var listener = new TcpListener(IPAddress.Loopback, int.Parse(File.ReadAllText(Path.Combine(site.RunDir, "gateway.port")).Trim()));
             listener.Start();
+            var checks = new CountdownEvent(notifyIds.Length);
+            var connections = new List<TcpClient>();
+            void Serve(TcpClient client)
+            {
+                try
+                {
+                    var reader = new StreamReader(client.GetStream(), Encoding.ASCII);
+                    for (string request; (request = reader.ReadLine()) != null; checks.Signal())
+                    {
+                        while (reader.ReadLine() is { Length: > 0 })
+                        {
+                        }
+                        string body = request.Contains("notify_query.do") && notifyIds.Any(id => request.Contains("notify_id=" + id + " ")) ? "true" : "false";
+                        client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + body.Length + "\r\n\r\n" + body));
+                    }
+                }
+                catch (Exception)
+                {
+                    // the gateway closed the connection
+                }
+            }
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = listener.AcceptTcpClient();
+                        lock (connections) connections.Add(client);
+                        new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                    }
+                }
+                catch (SocketException)
+                {
+                    // the gateway stopped listening
+                }
+            }) { IsBackground = true }.Start();
             var gateway = new Thread(() =>
             {
-                using (TcpClient client = listener.AcceptTcpClient())
-                using (NetworkStream stream = client.GetStream())
-                {
-                    string request = new StreamReader(stream).ReadLine() ?? "";
-                    bool known = request.Contains("notify_query.do") && request.Contains("notify_id=" + notifyId + " ");
-                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\nConnection: close\r\n\r\n" + (known ? "true" : "false"));
-                    stream.Write(answer, 0, answer.Length);
-                    listener.Stop();
-                }
+                checks.Wait();
+                listener.Stop();
+                lock (connections) connections.ForEach(c => c.Close());
             }) { IsBackground = true };
             gateway.Start();
             return gateway;
@@ -143,15 +179,18 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
-        public void AlipayReturnMarksTheOrderPaid()
+        public void AlipayReturnsOfThreeOrdersInARowMarkEachPaid()
         {
-            var order = PlaceOrder(18m, "支付宝");
-            string notifyId = Guid.NewGuid().ToString("N");
-            Thread gateway = PlayAlipayCheck(notifyId);
-            string page = site.NewBrowser().GetText("Alipays/Alipay_Return.aspx?" + Query(AlipayAnswer(order, notifyId, "18.00")));
+            var orders = Enumerable.Range(18, 3).Select(amount => PlaceOrder(amount, "支付宝")).ToList();
+            string[] notifyIds = orders.Select(o => Guid.NewGuid().ToString("N")).ToArray();
+            Thread gateway = PlayAlipayCheck(notifyIds);
+            for (int i = 0; i < 3; i++)
+            {
+                string page = site.NewBrowser().GetText("Alipays/Alipay_Return.aspx?" + Query(AlipayAnswer(orders[i], notifyIds[i], (18 + i) + ".00")));
+                Assert.Contains("支付宝在线支付成功！", page);
+                Assert.True(IsPaid(orders[i].Id));
+            }
             Assert.True(gateway.Join(TimeSpan.FromSeconds(30)));
-            Assert.Contains("支付宝在线支付成功！", page);
-            Assert.True(IsPaid(order.Id));
         }
 
         [Fact]
@@ -217,7 +256,8 @@ namespace DalvoDor.Tests
             Assert.Equal("45.00", request["total_fee"]);
             Assert.Equal(Setting(2, "pay_PrentID"), request["bargainor_id"]);
             Assert.EndsWith("/tenpay/paynotify.aspx", request["return_url"]);
-            Assert.Equal(TenpaySign(request.AllKeys.Select(k => new KeyValuePair<string, string>(k, request[k])), Setting(2, "pay_ZhangHao")), request["sign"]);
+            Assert.Equal(TenpayGateSign(n => request[n], Setting(2, "pay_ZhangHao"),
+                "cmdno", "date", "bargainor_id", "transaction_id", "sp_billno", "total_fee", "fee_type", "return_url", "attach", "spbill_create_ip"), request["sign"]);
 
             string refused = site.NewBrowser().GetText("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=none");
             Assert.Contains("alert('参数无效！')", refused);
@@ -232,7 +272,7 @@ namespace DalvoDor.Tests
                 ["cmdno"] = "1", ["pay_result"] = "0", ["date"] = DateTime.Now.ToString("yyyyMMdd"), ["bargainor_id"] = Setting(2, "pay_PrentID"),
                 ["transaction_id"] = Setting(2, "pay_PrentID") + DateTime.Now.ToString("yyyyMMdd") + order.No, ["sp_billno"] = order.No, ["total_fee"] = "4500", ["fee_type"] = "1",
             };
-            fields["sign"] = TenpaySign(fields, Setting(2, "pay_ZhangHao"));
+            fields["sign"] = TenpayGateSign(n => fields.GetValueOrDefault(n, ""), Setting(2, "pay_ZhangHao"), "cmdno", "pay_result", "date", "transaction_id", "sp_billno", "total_fee", "fee_type", "attach");
             Assert.Contains("认证签名失败", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields).Replace("total_fee=4500", "total_fee=1")));
             Assert.False(IsPaid(order.Id));
             Assert.Equal(0, Score(order.Uid));

@@ -7,8 +7,8 @@ namespace tenpay
 {
     /// <summary>
     /// Builds the signed request that sends the buyer to tenpay's payment gateway (tenpay/md5_pay). The sign is the
-    /// upper-case MD5 (MD5Util, GB2312) of the non-empty parameters but sign, sorted by name, as name=value joined
-    /// by '&amp;', followed by "&amp;key=" and the merchant's key; PayResponseHandler checks tenpay's answer the same way.
+    /// upper-case MD5 (MD5Util, GB2312) of the gateway's fixed fields in their fixed order, as name=value&amp;, followed
+    /// by "key=" and the merchant's key; PayResponseHandler checks tenpay's answer the same way, on the answer's fields.
     /// </summary>
     public class PayRequestHandler
     {
@@ -17,6 +17,9 @@ namespace tenpay
 
         /// <summary>The charset of the sign's text and of the request's parameters.</summary>
         private const string Charset = "GB2312";
+
+        /// <summary>The fields the request's sign covers, in order; spbill_create_ip follows when it is not empty.</summary>
+        private static readonly string[] SignedFields = { "cmdno", "date", "bargainor_id", "transaction_id", "sp_billno", "total_fee", "fee_type", "return_url", "attach" };
 
         private readonly HttpContext httpContext;
         private readonly SortedDictionary<string, string> parameters = new SortedDictionary<string, string>(StringComparer.Ordinal);
@@ -60,7 +63,12 @@ namespace tenpay
         public string getRequestURL()
         {
             parameters.Remove("sign");
-            setParameter("sign", CreateSign(parameters, key));
+            List<string> fields = new List<string>(SignedFields);
+            if (getParameter("spbill_create_ip").Length > 0)
+            {
+                fields.Add("spbill_create_ip");
+            }
+            setParameter("sign", CreateSign(parameters, fields, key));
             Encoding encoding = Encoding.GetEncoding(Charset);
             StringBuilder url = new StringBuilder(Gateway + "?");
             foreach (KeyValuePair<string, string> parameter in parameters)
@@ -73,16 +81,15 @@ namespace tenpay
             return url.ToString().TrimEnd('&');
         }
 
-        /// <summary>The sign of the parameters (sorted by name) with the key.</summary>
-        internal static string CreateSign(IDictionary<string, string> sortedParameters, string key)
+        /// <summary>The sign of the given fields of the parameters, in the given order, with the key.</summary>
+        internal static string CreateSign(IDictionary<string, string> parameters, IEnumerable<string> fields, string key)
         {
             StringBuilder text = new StringBuilder();
-            foreach (KeyValuePair<string, string> parameter in sortedParameters)
+            foreach (string name in fields)
             {
-                if (parameter.Key != "sign" && !string.IsNullOrEmpty(parameter.Value))
-                {
-                    text.Append(parameter.Key + "=" + parameter.Value + "&");
-                }
+                string value;
+                parameters.TryGetValue(name, out value);
+                text.Append(name + "=" + value + "&");
             }
             text.Append("key=" + key);
             return MD5Util.GetMD5(text.ToString(), Charset);

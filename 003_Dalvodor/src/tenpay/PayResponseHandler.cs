@@ -6,13 +6,16 @@ namespace tenpay
 {
     /// <summary>
     /// tenpay's answer to a payment request (tenpay/paynotify): its parameters, from the query string and the form,
-    /// and the check of its sign with the merchant's key, made as PayRequestHandler signs.
+    /// and the check of its sign with the merchant's key, made as PayRequestHandler signs, on the answer's fields.
     /// </summary>
     public class PayResponseHandler
     {
         private readonly HttpContext httpContext;
         private readonly SortedDictionary<string, string> parameters = new SortedDictionary<string, string>(StringComparer.Ordinal);
         private string key = string.Empty;
+
+        /// <summary>The fields the answer's sign covers, in order.</summary>
+        private static readonly string[] SignedFields = { "cmdno", "pay_result", "date", "transaction_id", "sp_billno", "total_fee", "fee_type", "attach" };
 
         public PayResponseHandler(HttpContext httpContext)
         {
@@ -45,11 +48,11 @@ namespace tenpay
             return parameters.TryGetValue(name, out value) && value != null ? value : string.Empty;
         }
 
-        /// <summary>True when the answer's sign is the sign of its parameters with the key.</summary>
+        /// <summary>True when the answer's sign is the sign of its signed fields with the key.</summary>
         public bool isTenpaySign()
         {
             string sign = getParameter("sign");
-            return sign.Length > 0 && string.Equals(PayRequestHandler.CreateSign(parameters, key), sign, StringComparison.OrdinalIgnoreCase);
+            return sign.Length > 0 && string.Equals(PayRequestHandler.CreateSign(parameters, SignedFields, key), sign, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>Answers tenpay with a page that sends the buyer on to url after two seconds.</summary>

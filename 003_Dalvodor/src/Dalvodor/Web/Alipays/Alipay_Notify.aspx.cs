@@ -85,6 +85,7 @@ namespace DalvoDor.Web.Alipays
                     strBuilder.Append(sr.ReadLine());
                 }
                 strResult = strBuilder.ToString();
+                HttpWResp.Close();
             }
             catch (Exception exp)
             {

@@ -148,6 +148,7 @@ namespace DalvoDor.Web.Alipays
                 }
 
                 strResult = strBuilder.ToString();
+                HttpWResp.Close();
             }
             catch (Exception exp)
             {
