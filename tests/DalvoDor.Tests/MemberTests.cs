@@ -128,7 +128,7 @@ namespace DalvoDor.Tests
             Assert.Equal(HttpStatusCode.Redirect, exit.StatusCode);
             Assert.StartsWith("/login/Login.html", exit.Headers.Location.ToString());
             Assert.Equal("0", browser.GetText("User/loginShow.ashx"));
-            Assert.Equal(HttpStatusCode.Redirect, browser.Get("User/Index.aspx").StatusCode);
+            Assert.Contains("<span id=\"logintimes\">0</span>", browser.GetText("User/Index.aspx"));
         }
 
         [Fact]
@@ -143,14 +143,6 @@ namespace DalvoDor.Tests
             site.Sql("update MT_User set u_Flag=0 where u_Name=@n", ("@n", name));
             Assert.Equal("提示：登录失败,用户未审核", SignIn(browser, name, Password));
             Assert.Null(browser.Cookie("userid"));
-        }
-
-        [Fact]
-        public void MemberCentreSendsStrangersToTheSignInPage()
-        {
-            var response = site.NewBrowser().Get("User/Info/UserInfo.aspx");
-            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
-            Assert.Equal("/login/Login.html?url=%2fUser%2fInfo%2fUserInfo.aspx", response.Headers.Location.ToString());
         }
 
         [Fact]

@@ -71,8 +71,9 @@ namespace DalvoDor.Tests
                 ("@c", topClass), ("@k", kind), ("@t", name), ("@v", price), ("@b", brand), ("@s", score), ("@l", limit)).Rows[0][0]);
 
         /// <summary>An approved member (as User/Reg_Action stores one: password "pw" + name, e-mail name@example.test, address Road 1)
-        /// of a level without discount unless grade is given, signed in through User/Login.ashx with the shown code.</summary>
-        public (Browser Browser, int Id, string Name) SignedInMember(int score = 0, int grade = 0)
+        /// of a level without discount unless grade is given, signed in through User/Login.ashx with the shown code, in a new
+        /// browser unless one is given.</summary>
+        public (Browser Browser, int Id, string Name) SignedInMember(int score = 0, int grade = 0, Browser browser = null)
         {
             string name = Unique("m");
             if (grade == 0)
@@ -82,7 +83,7 @@ namespace DalvoDor.Tests
             string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw" + name)));
             int id = Convert.ToInt32(Sql("insert into MT_User(u_Name,u_Pwd,u_Email,u_Flag,u_grade,score,u_RName,u_Tel,u_Addr) values(@n,@p,@n+'@example.test',1,@g,@s,'Zhang San','010-1234','Road 1');select @@IDENTITY",
                 ("@n", name), ("@p", hash), ("@g", grade), ("@s", score)).Rows[0][0]);
-            Browser browser = NewBrowser();
+            browser ??= NewBrowser();
             browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
             var login = browser.PostBack("User/Login.ashx", "", null, new Dictionary<string, string>
             {
@@ -92,12 +93,17 @@ namespace DalvoDor.Tests
             return (browser, id, name);
         }
 
-        /// <summary>The signed-in member orders sum of the product in the shop: puts it into the cart, confirms the address
-        /// Shopping/CheckBuy.aspx fills in, picks the payment (a pay_Name) and the first delivery, and gives back the cart id and
-        /// the order number that Shopping/BuyOrder.aspx shows.</summary>
+        /// <summary>The signed-in member orders sum of the product in the shop: puts it into the cart and checks out.</summary>
         public (int CartId, string OrderNo) PlaceOrder(Browser member, int product, string pay = "支付宝", int sum = 1)
         {
             member.GetText($"Shopping/Cart.aspx?proid={product}&typeid=&productSum={sum}");
+            return CheckOut(member, pay);
+        }
+
+        /// <summary>The signed-in member checks the cart out: confirms the address Shopping/CheckBuy.aspx fills in, picks the
+        /// payment (a pay_Name) and the first delivery, and gives back the cart id and the order number that Shopping/BuyOrder.aspx shows.</summary>
+        public (int CartId, string OrderNo) CheckOut(Browser member, string pay = "支付宝")
+        {
             string page = member.GetText("Shopping/CheckBuy.aspx");
             string confirm = member.PostBack("Shopping/CheckBuy.aspx", page, "modiBtn", new Dictionary<string, string> { ["post"] = "100000" }).Content.ReadAsStringAsync().Result;
             string delivery = Regex.Match(confirm, "name='deliid' value='(\\d+)'").Groups[1].Value;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -128,18 +130,19 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
-        public void MemberAddsTwoProductsToTheCartChangesAQuantityAndRemovesOne()
+        public void GuestFillsTheCartAtThePlainPriceAndOrdersItAfterSigningIn()
         {
             string u = Site.Unique();
             int top = AddClass("Ct" + u);
             int p1 = site.AddProduct("First" + u, top, top, price: 10m), p2 = site.AddProduct("Second" + u, top, top, price: 2.5m);
-            var (browser, _, _) = site.SignedInMember();
+            Browser browser = site.NewBrowser();
 
             browser.GetText("Shopping/Cart.aspx?proid=" + p1 + "&productSum=1");
             string cart = browser.GetText("Shopping/Cart.aspx?proid=" + p2 + "&productSum=1");
             Assert.Contains(">First" + u + "</a>", cart);
             Assert.Contains(">Second" + u + "</a>", cart);
             Assert.Contains("<span id=\"cartsum\">2</span>", cart);
+            Assert.Contains("您是游客，您现在无折扣优惠", cart);
             Assert.Contains("￥12.50", cart);
 
             cart = Text(Post(browser, "Shopping/Cart.aspx", ("newsum", "3"), ("newsum", "1")));
@@ -152,6 +155,15 @@ namespace DalvoDor.Tests
             Assert.DoesNotContain("Second" + u, cart);
             Assert.Contains("<span id=\"cartsum\">3</span>", cart);
             Assert.Contains("￥30.00", cart);
+            // 去收银台 sends the guest to the sign-in page, which comes back to the cart
+            Assert.Contains("onclick='loginplayopen()' name='continueGo' value='去收银台'", cart);
+            Assert.Contains("function loginplayopen() { parent.location.href = '/login/Login.html?url=' + encodeURIComponent('/Shopping/Cart.aspx'); }", cart);
+
+            var (_, uid, _) = site.SignedInMember(browser: browser);
+            Assert.Contains("parent.location.href=\"/Shopping/CheckBuy.aspx\"", browser.GetText("Shopping/Cart.aspx"));
+            var (cartId, _) = site.CheckOut(browser);
+            DataRow line = site.Sql("select o_PID,o_PSum,o_UID from MT_Order where o_CartID=@c", ("@c", cartId)).Rows.Cast<DataRow>().Single();
+            Assert.Equal((p1, 3, uid), (Convert.ToInt32(line["o_PID"]), Convert.ToInt32(line["o_PSum"]), Convert.ToInt32(line["o_UID"])));
         }
 
         [Fact]

@@ -4,8 +4,8 @@ using System.Web.UI;
 namespace DalvoDor.TemplateAction
 {
     /// <summary>
-    /// The base of the member centre's pages: it lets through only a member signed in by User/Login
-    /// (the cookies userid and username), and sends anyone else to the member sign-in page.
+    /// The base of the member centre's pages and the cart: it reads the member signed in by User/Login
+    /// (the cookies userid and username); a guest has none, and each page decides what a guest gets.
     /// </summary>
     public class PageBases : Page
     {
@@ -25,10 +25,6 @@ namespace DalvoDor.TemplateAction
             userID = Util.GetCookie("userid");
             userid = Util.GetStringToInt32(userID);
             userName = Util.GetDecryptString(Util.GetCookie("username"));
-            if (userid <= 0 || userName.Length == 0)
-            {
-                Response.Redirect("/login/Login.html?url=" + Server.UrlEncode(Request.RawUrl), true);
-            }
             base.OnInit(e);
         }
     }

@@ -14,6 +14,8 @@ var setAmount = {
     add: function (id, i, max) { var b = this.box(id); var n = parseInt(b.value, 10) + 1; if (max <= 0 || n <= max) { b.value = n; this.send(); } },
     modify: function (id, i, max) { var b = this.box(id); var n = parseInt(b.value, 10); if (!(n > 0)) { n = 1; } if (max > 0 && n > max) { n = max; } b.value = n; this.send(); }
 };
+// a guest's checkout button (Getuseradmin): the member sign-in page, which comes back to the cart
+function loginplayopen() { parent.location.href = '/login/Login.html?url=' + encodeURIComponent('/Shopping/Cart.aspx'); }
 </script>
 </head>
 <body>
