@@ -458,6 +458,15 @@ sealed class Translator
             return null;
         }
         if (e.Count == 3 && e[1].T == TT.Dot && e[2].IsName) return schema.Find(e[2].V, tables);
+        // a sum or product of a decimal(p,s) and an integer is a decimal of scale s, as in SQL Server
+        int op = TopLevelOp(e, "+");
+        if (op < 0) op = TopLevelOp(e, "*");
+        if (op > 0 && op < e.Count - 1)
+        {
+            TType l = Infer(e.GetRange(0, op), tables, prms), r = Infer(e.GetRange(op + 1, e.Count - op - 1), tables, prms);
+            TType dec = l?.Kind == K.Decimal ? l : r?.Kind == K.Decimal ? r : null, other = dec == l ? r : l;
+            return dec != null && other?.Kind is K.TinyInt or K.SmallInt or K.Int or K.BigInt ? new TType(K.Decimal, 38, dec.Scale) : null;
+        }
         if (!(e[0].T == TT.Word && e[1].T == TT.LP && Lexer.Match(e, 1) == e.Count - 1)) return null;
         var args = Lexer.Split(e, TT.Comma, 2, e.Count - 1);
         switch (e[0].V.ToLowerInvariant())
@@ -484,6 +493,18 @@ sealed class Translator
                 }
             default: return StringFns.Contains(e[0].V) || e[0].Is("left") || e[0].Is("right") ? new TType(K.NVarChar) : null;
         }
+    }
+
+    /// <summary>The index of the last operator o at parenthesis depth 0, or -1.</summary>
+    static int TopLevelOp(List<Tok> e, string o)
+    {
+        for (int i = e.Count - 1, depth = 0; i >= 0; i--)
+        {
+            if (e[i].T == TT.RP) depth++;
+            else if (e[i].T == TT.LP) depth--;
+            else if (depth == 0 && e[i].IsOp(o)) return i;
+        }
+        return -1;
     }
 
     // ---------------------------------------------------------------- DDL

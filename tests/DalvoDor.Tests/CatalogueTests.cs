@@ -95,7 +95,7 @@ namespace DalvoDor.Tests
             Assert.Contains("value=\"改" + tag + "\"", modi);
             string text = SaveProduct(admin, id, cls, modi, "新名" + tag, new Dictionary<string, string>
             {
-                ["brandnameList"] = brand2.ToString(), ["price"] = "88.5", ["checkhot"] = "on",
+                ["brandnameList"] = brand2.ToString(), ["price"] = "88.5", ["checkhot"] = "on", ["checkstatus"] = null,
             });
             Assert.Contains("alert('修改商品信息成功!返回商品列表! ')", text);
             DataRow row = site.Sql("select pro_type,pro_price,ishot,status,bandID,pro_brandName from MT_Pro where pro_id=@id", ("@id", id)).Rows[0];

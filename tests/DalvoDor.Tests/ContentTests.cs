@@ -187,9 +187,10 @@ namespace DalvoDor.Tests
             Assert.Equal("document.write(\"<a href=http://text.example/   target=_blank>" + text + "来买</a>\")", visitor.GetText("Ad_Show.ashx?Ad=" + textId));
             Assert.Contains("<img src=/AdPic/" + picture + ".jpg width=300 height=80", visitor.GetText("Ad_Show.ashx?Ad=" + pictureId));
 
-            Assert.Contains("alert('修改广告成功！');", Submit(admin, "admin/Ad/Ad_Modify.aspx?id=" + textId, "AdModiBtn", ("ad_content", text + "快来"), ("ad_isuse", "on")));
-            Assert.Contains(text + "快来</a>", visitor.GetText("Ad_Show.ashx?Ad=" + textId));
+            // the enabled ad stays enabled when only its text changes, and is disabled when 启用 is unchecked
             Assert.Contains("alert('修改广告成功！');", Submit(admin, "admin/Ad/Ad_Modify.aspx?id=" + textId, "AdModiBtn", ("ad_content", text + "快来")));
+            Assert.Contains(text + "快来</a>", visitor.GetText("Ad_Show.ashx?Ad=" + textId));
+            Assert.Contains("alert('修改广告成功！');", Submit(admin, "admin/Ad/Ad_Modify.aspx?id=" + textId, "AdModiBtn", ("ad_isuse", null)));
             Assert.Equal("", visitor.GetText("Ad_Show.ashx?Ad=" + textId));
 
             Assert.DoesNotContain(picture, admin.GetText($"admin/Ad/ad_Manage.aspx?delid={pictureId}&action=del"));

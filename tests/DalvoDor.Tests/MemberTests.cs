@@ -275,11 +275,12 @@ namespace DalvoDor.Tests
             NewMember(other);
             Assert.DoesNotContain(title, other.GetText("User/Msg/list.aspx"));
 
-            // the shop's side: the newest enquiry in the admin's message list
+            // the shop's side: the newest enquiry in the admin's message list, and among the unanswered ones
             Browser admin = site.Admin();
             string manage = admin.GetText("admin/Msg/Msg_Manage.aspx?type=3");
             Assert.Contains("<td>" + title + "</td>", manage);
             Assert.Contains("Is the kettle red?", manage);
+            Assert.Contains("<td>" + title + "</td>", admin.GetText("admin/Msg/Msg_Manage.aspx?type=4"));
         }
 
         [Fact]

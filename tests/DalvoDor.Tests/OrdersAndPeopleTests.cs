@@ -90,7 +90,7 @@ namespace DalvoDor.Tests
             Assert.Contains(name, admin.GetText("admin/PayType/Delivery_Manage.aspx"));
             int id = Id("select id from MT_Delivery where dname=@n and flag=1", ("@n", name));
 
-            var changed = Submit(admin, "admin/PayType/Delivery_Modi.aspx?id=" + id, "Button1", ("dname", name + "X"), ("ddes", "by air"));
+            var changed = Submit(admin, "admin/PayType/Delivery_Modi.aspx?id=" + id, "Button1", ("dname", name + "X"), ("ddes", "by air"), ("flag", null));
             Assert.Contains("alert('修改成功！');", changed.Text);
             var row = site.Sql("select dname,ddes,flag from MT_Delivery where id=@id", ("@id", id)).Rows[0];
             Assert.Equal(name + "X", row[0]);

@@ -194,21 +194,27 @@ namespace DalvoDor.Tests
             return text;
         }
 
-        /// <summary>Posts the page's form back: its hidden and filled fields, the given fields, and the button's name.</summary>
+        /// <summary>Posts the page's form back: its hidden and filled fields and checked boxes, the given fields (null: left out, as an
+        /// unchecked box), and the button's name.</summary>
         public HttpResponseMessage PostBack(string path, string page, string button, IDictionary<string, string> fields)
         {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(page, "<input[^>]*>", RegexOptions.IgnoreCase))
             {
                 string name = Attribute(m.Value, "name"), type = Attribute(m.Value, "type") ?? "text";
-                if (name != null && type != "submit" && type != "checkbox" && type != "radio" && type != "image")
+                bool box = type == "checkbox" || type == "radio";
+                if (name != null && type != "submit" && type != "image" && (!box || Attribute(m.Value, "checked") != null))
                 {
-                    form[name] = WebUtility.HtmlDecode(Attribute(m.Value, "value") ?? "");
+                    form[name] = WebUtility.HtmlDecode(Attribute(m.Value, "value") ?? (box ? "on" : ""));
                 }
             }
             foreach (var field in fields)
             {
-                form[field.Key] = field.Value;
+                form.Remove(field.Key);
+                if (field.Value != null)
+                {
+                    form[field.Key] = field.Value;
+                }
             }
             if (button != null)
             {

@@ -72,12 +72,12 @@ namespace DalvoDor.Tests
             Assert.Contains($"<td>2</td><td>200.00</td>", products);
 
             string classes = Submit(admin, "admin/Counter/statiproclass.aspx", "addArtBtn", ("kind", cls.ToString()));
-            Assert.Matches($"<td>1</td><td>{cls}</td><td>9</td><td>287.50?</td>", classes);
+            Assert.Matches($"<td>1</td><td>{cls}</td><td>9</td><td>287.50</td>", classes);
 
             // by paid orders the member with more orders leads; by amount the one who spent more
             string byOrders = Submit(admin, "admin/Counter/statiUserorder.aspx", "addArtBtn", ("kind", grade.ToString()));
-            Assert.Matches($"<td>1</td><td>[^<]* \\({many}\\)</td><td>[^<]*</td><td>2</td><td>37.50?</td>", byOrders);
-            Assert.Matches($"<td>2</td><td>[^<]* \\({rich}\\)</td><td>[^<]*</td><td>1</td><td>250(.00)?</td>", byOrders);
+            Assert.Matches($"<td>1</td><td>[^<]* \\({many}\\)</td><td>[^<]*</td><td>2</td><td>37.50</td>", byOrders);
+            Assert.Matches($"<td>2</td><td>[^<]* \\({rich}\\)</td><td>[^<]*</td><td>1</td><td>250.00</td>", byOrders);
             string byAmount = admin.GetText($"admin/Counter/statiUserorder.aspx?Space=up&grade={grade}");
             Assert.Matches($"<td>1</td><td>[^<]* \\({rich}\\)</td>", byAmount);
 

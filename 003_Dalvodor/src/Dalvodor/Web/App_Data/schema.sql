@@ -302,7 +302,7 @@ CREATE TABLE [MT_Msg] (
     [msg_Flag] int NULL DEFAULT (0),
     [msg_Date] datetime NULL DEFAULT (getdate()),
     [msg_type] int NULL DEFAULT (0),
-    [msg_BackDes] ntext NULL,
+    [msg_BackDes] ntext NULL DEFAULT (''),
     [msg_BackDate] datetime NULL
 )
 GO

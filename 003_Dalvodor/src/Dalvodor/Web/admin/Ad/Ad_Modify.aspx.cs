@@ -64,6 +64,7 @@ namespace DalvoDor.Web.admin.Ad
                         ad_height.Text = dr["ad_Height"].ToString();
                         ad_url.Text = dr["ad_Url"].ToString();
                         ad_des.Text = dr["ad_Des"].ToString();
+                        ad_isuse.Checked = dr["ad_IsUse"].ToString() == "1";
 
                     }
                 }
