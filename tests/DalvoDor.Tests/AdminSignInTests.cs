@@ -35,6 +35,10 @@ namespace DalvoDor.Tests
 
             string centre = browser.GetText("admin/ManageCenter.aspx");
             Assert.Contains("Pro/Pro_Manage.aspx", centre);
+            foreach (string list in new[] { "User/User_Manage.aspx", "Pro/pro_scorelist.aspx", "Templates/Mo_Manage.aspx", "InforChannel/ChannelTemplates.aspx?id=3" })
+            {
+                Assert.Contains("<a href=\"" + list + "\"", centre);
+            }
             Assert.Contains("welcome.aspx", centre);
             string welcome = browser.GetText("admin/welcome.aspx");
             Assert.Matches("<span id=\"vipuser\">\\d+</span>", welcome);

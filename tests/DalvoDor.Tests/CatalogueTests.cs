@@ -174,6 +174,8 @@ namespace DalvoDor.Tests
             }
             int a = ClassId("甲" + tag), b = ClassId("乙" + tag), c = ClassId("丙" + tag);
             Assert.Contains("乙" + tag, admin.GetText("admin/Class/Pro_Class.aspx"));
+            Assert.Contains($"<a href='Channel_Class_Modify.aspx?Class_ID={b}' title='修改类别名称和描述'>修改分类</a>", admin.GetText("admin/Class/Pro_Class.aspx"));
+            Assert.Contains("value=\"乙" + tag + "\"", admin.GetText("admin/Class/Channel_Class_Modify.aspx?Class_ID=" + b));
 
             Assert.Equal("1", admin.GetText($"admin/dragClassUpdate.ashx?Class_ID={b}&Parent_ID={a}&Channel_ID=5"));
             Assert.Equal("1", admin.GetText($"admin/dragClassUpdate.ashx?Class_ID={c}&Parent_ID={a}&Channel_ID=5"));

@@ -107,6 +107,23 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
+        public void ChannelTemplateIsAddedListedAndChanged()
+        {
+            Browser admin = site.Admin();
+            string content = Site.Unique("<p>模板") + "</p>";
+            Assert.Contains("alert('添加频道模板成功');location.href='ChannelTemplates.aspx?id=3';", Submit(admin, "admin/InforChannel/CTAdd.aspx?channelID=3", M + "submit",
+                (M + "ddlChannelName", "3"), (M + "ddlType", "1"), (M + "txtContent", content)));
+            int id = Count("select max(MT_ID) from MT_ChannelTemplates where ChannelID=3");
+            string list = admin.GetText("admin/InforChannel/ChannelTemplates.aspx?id=3");
+            Assert.Contains($"<tr><td>{id}</td><td>3</td>\n          <td>1</td>", list);
+            Assert.Contains($"<a href=\"CTAdd.aspx?id={id}&amp;channelID=3\">", list);
+
+            Assert.Contains("alert('修改频道模板成功');location.href='ChannelTemplates.aspx?id=3';", Submit(admin, $"admin/InforChannel/CTAdd.aspx?id={id}&channelID=3", M + "submit",
+                (M + "ddlChannelName", "3"), (M + "ddlType", "2"), (M + "txtContent", content)));
+            Assert.Contains($"<tr><td>{id}</td><td>3</td>\n          <td>2</td>", admin.GetText("admin/InforChannel/ChannelTemplates.aspx?id=3"));
+        }
+
+        [Fact]
         public void ClassWithSubclassesIsKeptAndIsNotOfferedItsOwnSubclassToMoveUnder()
         {
             Browser admin = site.Admin();

@@ -137,11 +137,14 @@ namespace DalvoDor.Tests
             string member = Site.Unique("member");
             int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade,score) values(@n,'x','old@example.com',1,0);select @@IDENTITY", ("@n", member));
             Browser admin = site.Admin();
+            string list = admin.GetText("admin/User/User_Manage.aspx");
+            Assert.Matches($"(?s)<td>{uid}</td><td>{member}</td>.*?<a href=\"User_Modi\\.aspx\\?uid={uid}\">", list);
             string path = "admin/User/User_Modi.aspx?uid=" + uid;
             Assert.Contains(member, admin.GetText(path));
 
             var saved = Submit(admin, path, "modiBtn", ("email", "new@example.com"), ("rname", "Li Lei"), ("tel", "010-2"), ("bdlever", "1"), ("score", "25"));
-            Assert.Contains("alert('温馨提示：更新基本资料成功！');", saved.Text);
+            Assert.Contains("alert('温馨提示：更新基本资料成功！');location.href='User_Manage.aspx';", saved.Text);
+            Assert.Contains($"<td>{member}</td><td>Li Lei</td><td>new@example.com</td>", admin.GetText("admin/User/User_Manage.aspx"));
             var row = site.Sql("select u_Email,u_RName,score,u_Pwd from MT_User where u_ID=@id", ("@id", uid)).Rows[0];
             Assert.Equal("new@example.com", row[0]);
             Assert.Equal("Li Lei", row[1]);

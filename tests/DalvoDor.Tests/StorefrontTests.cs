@@ -260,6 +260,19 @@ namespace DalvoDor.Tests
             Assert.Equal(60, Convert.ToInt32(row["integral"]));
             Assert.Equal("Zhang San", row["Rname"]);
 
+            // the admin ships it from the exchange list
+            Browser admin = site.Admin();
+            int exchange = Convert.ToInt32(site.Sql("select id from MT_Integral where uid=@u", ("@u", uid)).Rows[0][0]);
+            string list = admin.GetText("admin/Pro/pro_scorelist.aspx");
+            Assert.Contains($"<td>{exchange}</td><td>{cheap}</td><td>{uid}</td><td>60</td><td>2</td>", list);
+            string ship = "admin/Pro/progral.aspx?oid=" + exchange;
+            Assert.Contains($"<a href=\"progral.aspx?oid={exchange}\">", list);
+            string parcel = Site.Unique("SF");
+            int carrier = Id("insert into MT_phydion(phyname) values(@n)", ("@n", "Express" + u));
+            string shipped = Text(admin.PostBack(ship, admin.GetText(ship), "modiBtn", new Dictionary<string, string> { ["DBphy"] = carrier.ToString(), ["vipprice"] = parcel }));
+            Assert.Contains("alert('提示：发货成功！');location.href='pro_scorelist.aspx';", shipped);
+            Assert.Matches($"<td>{parcel}</td>\\s*<td><a href=\"progral\\.aspx\\?oid={exchange}\">", admin.GetText("admin/Pro/pro_scorelist.aspx"));
+
             page = browser.GetText("Product/addscore.aspx?proid=" + dear);
             string refused = Text(browser.PostBack("Product/addscore.aspx?proid=" + dear, page, "btnadd", new Dictionary<string, string> { ["txtnum"] = "1" }));
             Assert.Contains("alert('提示：你的积分不足')", refused);

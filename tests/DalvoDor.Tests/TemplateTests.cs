@@ -32,16 +32,20 @@ namespace DalvoDor.Tests
             Browser admin = site.Admin();
             string name = "P" + Site.Unique();
             string added = Post(admin, T + "Mo_Add.aspx", "addBtn", new Dictionary<string, string> { ["ProgrammeName"] = name, ["ProgrammeDes"] = "first" });
-            Assert.Contains("alert('恭喜你！添加模板方案成功！')", added);
+            Assert.Contains("alert('恭喜你！添加模板方案成功！');location.href='Mo_Manage.aspx';", added);
             string id = ProgrammeId(admin.GetText(T + "Mo_TemplateContent_Add.aspx"), name);
             Assert.NotEqual("", id);
+            string list = admin.GetText(T + "Mo_Manage.aspx");
+            Assert.Contains($"<tr><td>{id}</td><td>{name}</td><td>first</td><td>否</td>", list);
+            Assert.Contains($"<a href=\"Mo_TemplateContent_Manage.aspx?TP_ID={id}\">", list);
 
             string modi = T + "Mo_ModiNameDes.aspx?TPID=" + id;
+            Assert.Contains($"<a href=\"Mo_ModiNameDes.aspx?TPID={id}\">", list);
             Assert.Contains("value=\"" + name + "\"", admin.GetText(modi));
             string changed = Post(admin, modi, "ModiBtn", new Dictionary<string, string> { ["ProgrammeName"] = name + "x", ["ProgrammeDes"] = "second" });
             Assert.Contains("操作提示：修改成功！", changed);
             Assert.Equal(id, ProgrammeId(admin.GetText(T + "Mo_TemplateContent_Add.aspx"), name + "x"));
-            Assert.Contains("value=\"second\"", admin.GetText(modi));
+            Assert.Contains($"<tr><td>{id}</td><td>{name}x</td><td>second</td>", admin.GetText(T + "Mo_Manage.aspx"));
         }
 
         [Fact]

@@ -18,6 +18,7 @@
 <li><a href="Pro/addspec.aspx" target="rightframe">addspec</a></li>
 <li><a href="Pro/speclist.aspx" target="rightframe">speclist</a></li>
 <li><a href="Pro/progral.aspx" target="rightframe">progral</a></li>
+<li><a href="Pro/pro_scorelist.aspx" target="rightframe">pro_scorelist</a></li>
 <li><a href="Class/Pro_Class.aspx" target="rightframe">Pro_Class</a></li>
 <li><a href="band/addBand.aspx" target="rightframe">addBand</a></li>
 <li><a href="band/brandList.aspx" target="rightframe">brandList</a></li>
@@ -28,6 +29,7 @@
 <li><a href="InforChannel/ChannelAnd.aspx" target="rightframe">ChannelAnd</a></li>
 <li><a href="InforChannel/ChannelManage.aspx" target="rightframe">ChannelManage</a></li>
 <li><a href="InforChannel/CTAdd.aspx" target="rightframe">CTAdd</a></li>
+<li><a href="InforChannel/ChannelTemplates.aspx?id=<%= defaultChannelID %>" target="rightframe">ChannelTemplates</a></li>
 <li><a href="Article/UpdateCusColName.aspx" target="rightframe">UpdateCusColName</a></li>
 <li><a href="about/aboutclass.aspx" target="rightframe">aboutclass</a></li>
 <li><a href="about/aboutclasslist.aspx" target="rightframe">aboutclasslist</a></li>
@@ -57,6 +59,7 @@
 </ul>
 <div class="menutitle">会员与管理员</div><ul class="submenu">
 <li><a href="User/User_RegRead.aspx" target="rightframe">User_RegRead</a></li>
+<li><a href="User/User_Manage.aspx" target="rightframe">User_Manage</a></li>
 <li><a href="User/userlever.aspx" target="rightframe">userlever</a></li>
 <li><a href="User/Userleverlist.aspx" target="rightframe">Userleverlist</a></li>
 <li><a href="User/userlever_modi.aspx" target="rightframe">userlever_modi</a></li>
@@ -78,6 +81,7 @@
 <div class="menutitle">模板</div><ul class="submenu">
 <li><a href="Templates/mainpage.aspx" target="rightframe">mainpage</a></li>
 <li><a href="Templates/Mo_Add.aspx" target="rightframe">Mo_Add</a></li>
+<li><a href="Templates/Mo_Manage.aspx" target="rightframe">Mo_Manage</a></li>
 <li><a href="Templates/Mo_ModiNameDes.aspx" target="rightframe">Mo_ModiNameDes</a></li>
 <li><a href="Templates/Mo_TemplateContent_Add.aspx" target="rightframe">Mo_TemplateContent_Add</a></li>
 <li><a href="Templates/Mo_TemplateContent_Manage.aspx?TP_ID=<%= defaultTemplateID %>" target="rightframe">Mo_TemplateContent_Manage</a></li>

@@ -86,7 +86,7 @@ namespace DalvoDor.Web.admin.Class
 
                     sb.Append(imgStr + dr[1].ToString());
                     sb.Append("</td><td  align='center'>" + UsuWebData.GettypeName(Convert.ToString(dr[6])) + "</td><td align='center'>" + dr[0].ToString() + "</td>");
-                    sb.Append("<td align='center'><a href='Pro_Class__Modify.aspx?Class_ID=" + dr[0].ToString() + "' title='修改类别名称和描述'>修改分类</a> ");
+                    sb.Append("<td align='center'><a href='Channel_Class_Modify.aspx?Class_ID=" + dr[0].ToString() + "' title='修改类别名称和描述'>修改分类</a> ");
                     sb.Append("&nbsp;<a href='Pro_Class.aspx?Class_ID=" + dr[0].ToString() + "&action=del'  onclick='javascript:if(confirm(\"确定要删除吗？此操作将删除属于该分类的所有" + deltext + "！此操作不可恢复！\"))return true;else return false;'>");
                     sb.Append("删除");
                     sb.Append("</a>");
