@@ -20,7 +20,7 @@ namespace DalvoDor.Tests
             {
                 ["userloginname"] = name,
                 ["userloginpwd"] = password,
-                ["txtCheckCode"] = code ?? browser.Cookie("CheckCode"),
+                ["txtCheckCode"] = code ?? browser.ShownCode(),
             });
             return new HttpResponseMessageAndText(response);
         }

@@ -42,7 +42,7 @@ namespace DalvoDor.Tests
                 ["NS_Password_V"] = password,
                 ["NS_RePassword_V"] = repeat ?? password,
                 ["NS_UserEmail_V"] = email ?? name + "@example.test",
-                ["NS_RegCheckCode_V"] = code ?? browser.Cookie("ULVCode"),
+                ["NS_RegCheckCode_V"] = code ?? browser.ShownCode(),
                 ["NS_Reg_Sure"] = "1",
             }).Content.ReadAsStringAsync().Result;
         }
@@ -55,7 +55,7 @@ namespace DalvoDor.Tests
             {
                 ["UserName"] = name,
                 ["Pwd"] = password,
-                ["NS_Code_V"] = code ?? browser.Cookie("ULVCode"),
+                ["NS_Code_V"] = code ?? browser.ShownCode(),
             });
             return response.Content.ReadAsStringAsync().Result;
         }
@@ -139,6 +139,13 @@ namespace DalvoDor.Tests
             Assert.Equal("提示：登录失败,验证码错误", SignIn(browser, name, Password, "zzzz"));
             Assert.Equal("提示：登录失败,用户名或密码错误", SignIn(browser, name, "wrong1"));
             Assert.Null(browser.Cookie("userid"));
+
+            // a shown code counts for one try
+            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            var form = new Dictionary<string, string> { ["UserName"] = name, ["Pwd"] = "wrong1", ["NS_Code_V"] = browser.ShownCode() };
+            Assert.Equal("提示：登录失败,用户名或密码错误", browser.PostBack("User/Login.ashx", "", null, form).Content.ReadAsStringAsync().Result);
+            form["Pwd"] = Password;
+            Assert.Equal("提示：登录失败,验证码错误", browser.PostBack("User/Login.ashx", "", null, form).Content.ReadAsStringAsync().Result);
 
             site.Sql("update MT_User set u_Flag=0 where u_Name=@n", ("@n", name));
             Assert.Equal("提示：登录失败,用户未审核", SignIn(browser, name, Password));

@@ -34,7 +34,7 @@ namespace DalvoDor.Tests
             Assert.Contains(BaseAddress.ToString(), output);
         }
 
-        public Browser NewBrowser() => new Browser(BaseAddress);
+        public Browser NewBrowser() => new Browser(BaseAddress, this);
 
         /// <summary>A visitor signed in as the seeded administrator.</summary>
         public Browser Admin()
@@ -87,7 +87,7 @@ namespace DalvoDor.Tests
             browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
             var login = browser.PostBack("User/Login.ashx", "", null, new Dictionary<string, string>
             {
-                ["UserName"] = name, ["Pwd"] = "pw" + name, ["NS_Code_V"] = browser.Cookie("ULVCode"),
+                ["UserName"] = name, ["Pwd"] = "pw" + name, ["NS_Code_V"] = browser.ShownCode(),
             });
             Assert.Equal("1", login.Content.ReadAsStringAsync().Result);
             return (browser, id, name);
@@ -171,10 +171,12 @@ namespace DalvoDor.Tests
         public readonly CookieContainer Cookies = new CookieContainer();
         private readonly HttpClient client;
         private readonly Uri baseAddress;
+        private readonly Site site;
 
-        public Browser(Uri baseAddress)
+        public Browser(Uri baseAddress, Site site)
         {
             this.baseAddress = baseAddress;
+            this.site = site;
             client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false })
             {
                 BaseAddress = baseAddress,
@@ -183,6 +185,9 @@ namespace DalvoDor.Tests
         }
 
         public string Cookie(string name) => Cookies.GetCookies(baseAddress)[name]?.Value;
+
+        /// <summary>The code that the last random-code picture showed this visitor, as the site keeps it under the cookie's key.</summary>
+        public string ShownCode() => (string)site.Sql("select vc_Code from MT_VCode where vc_Key=@k", ("@k", Cookie("ULVCode"))).Rows[0][0];
 
         public HttpResponseMessage Get(string path) => client.GetAsync(path).Result;
 

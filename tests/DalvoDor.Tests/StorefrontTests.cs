@@ -103,7 +103,7 @@ namespace DalvoDor.Tests
             Assert.Contains("99.50", page);
             Assert.Contains("action=\"/httphandler/comments_p.ashx\"", page);
             browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
-            var posted = Post(browser, "httphandler/comments_p.ashx", ("proid_v", pid.ToString()), ("content_v", "好用" + u), ("score_v", "5"), ("NS_Code_V", browser.Cookie("ULVCode")));
+            var posted = Post(browser, "httphandler/comments_p.ashx", ("proid_v", pid.ToString()), ("content_v", "好用" + u), ("score_v", "5"), ("NS_Code_V", browser.ShownCode()));
             Assert.Equal("1", Text(posted));
 
             string comments = Text(Post(site.NewBrowser(), "httphandler/Commentary.ashx?page=1", ("pid", pid.ToString())));
@@ -120,7 +120,7 @@ namespace DalvoDor.Tests
             var (browser, uid, _) = site.SignedInMember();
             site.PlaceOrder(browser, bought);
             browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
-            string code = browser.Cookie("ULVCode");
+            string code = browser.ShownCode();
 
             Assert.Equal("提示：请输入评论内容！", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", bought.ToString()), ("content_v", ""), ("NS_Code_V", code))));
             Assert.Equal("提示：验证码错误", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", bought.ToString()), ("content_v", "x"), ("NS_Code_V", "0" + code))));

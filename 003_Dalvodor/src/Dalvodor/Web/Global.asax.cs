@@ -26,7 +26,13 @@ namespace DalvoDor.Web
 
         protected void Application_AuthenticateRequest(object sender, EventArgs e)
         {
-
+            // 会员编号cookie须与加密的会员名cookie是同一会员，否则不认
+            HttpCookie userid = Request.Cookies["userid"];
+            if (userid != null && Util.GetStringToInt32(userid.Value) != Util.GetStringToInt32(Convert.ToString(DalvoDor.DBUtility.SqlHelper.ExecuteScalar(
+                "select top 1 u_ID from MT_User where u_Name=@u_Name", new SqlParameter("@u_Name", Util.GetDecryptString(Util.GetCookie("username")))))))
+            {
+                Request.Cookies.Remove("userid");
+            }
         }
 
         protected void Application_Error(object sender, EventArgs e)

@@ -485,6 +485,13 @@ CREATE TABLE [MT_User] (
 )
 GO
 
+-- the codes that the random-code picture shows, under the key that the browser's cookie holds (good for one comparison)
+CREATE TABLE [MT_VCode] (
+    [vc_Key] nvarchar(50) NOT NULL PRIMARY KEY,
+    [vc_Code] nvarchar(10) NOT NULL
+)
+GO
+
 CREATE TABLE [MT_webadvscroll] (
     [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [adid] int NULL DEFAULT (0),

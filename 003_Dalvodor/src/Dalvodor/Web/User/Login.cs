@@ -93,7 +93,7 @@ namespace DalvoDor.Web.User
         }
         public string GetVCode()
         {
-            return DalvoDor.TemplateAction.Util.GetCookie("ULVCode");
+            return Dalvodor.Common.InFNetAsiaECS.TakeCode("ULVCode");
         }
         public bool IsReusable
         {

@@ -162,7 +162,7 @@ namespace DalvoDor.Web.User
         // 获取验证码
         public string GetVCode()
         {
-             return Util.GetCookie("ULVCode");
+             return Dalvodor.Common.InFNetAsiaECS.TakeCode("ULVCode");
         }
     
         public bool IsReusable

@@ -31,7 +31,7 @@ namespace DalvoDor.Web.admin
                     this.msg.Text = "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能使用本系统。";
                     this.msg.Visible = true;
                 }
-                else if (string.Compare(this.Request.Cookies["CheckCode"].Value, Util.ClearUnSafeString(this.txtCheckCode.Text), true) != 0)
+                else if (string.Compare(Dalvodor.Common.InFNetAsiaECS.TakeCode("CheckCode"), Util.ClearUnSafeString(this.txtCheckCode.Text), true) != 0)
                 {
                     this.msg.Text = "温馨提示:验证码错误,请正确填写验证码。";
                     this.msg.Visible = true;

@@ -1,4 +1,7 @@
 using System;
+using System.Data.SqlClient;
+using DalvoDor.DBUtility;
+using DalvoDor.TemplateAction;
 
 namespace Dalvodor.Common
 {
@@ -28,6 +31,26 @@ namespace Dalvodor.Common
                 }
             }
             return new string(code);
+        }
+
+        /// <summary>Keeps the code on the server under a new random key in place of the code kept under oldKey, and gives
+        /// back the key, which is all the browser's cookie holds.</summary>
+        public static string KeepCode(string oldKey, string code)
+        {
+            string key = Guid.NewGuid().ToString("N");
+            SqlHelper.ExecuteNonQuery("delete from MT_VCode where vc_Key=@old", new SqlParameter("@old", oldKey ?? string.Empty));
+            SqlHelper.ExecuteNonQuery("insert into MT_VCode(vc_Key,vc_Code) values(@key,@code)", new SqlParameter("@key", key), new SqlParameter("@code", code));
+            return key;
+        }
+
+        /// <summary>The code shown for the key in the cookie cookieName, good for one comparison: it is forgotten as it is
+        /// read. Empty when there is none.</summary>
+        public static string TakeCode(string cookieName)
+        {
+            SqlParameter key = new SqlParameter("@key", Util.GetCookie(cookieName));
+            string code = Convert.ToString(SqlHelper.ExecuteScalar("select vc_Code from MT_VCode where vc_Key=@key", key));
+            SqlHelper.ExecuteNonQuery("delete from MT_VCode where vc_Key=@key", new SqlParameter("@key", key.Value));
+            return code;
         }
     }
 }

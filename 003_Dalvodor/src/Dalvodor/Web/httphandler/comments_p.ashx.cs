@@ -50,7 +50,7 @@ namespace DalvoDor.Web.httphandler
                                 context.Response.Write("提示：请购买后再评论！"); return;
                             }
 
-                            if (string.Compare(Util.GetCookie("ULVCode"), ULVCode, true) != 0)
+                            if (string.Compare(Dalvodor.Common.InFNetAsiaECS.TakeCode("ULVCode"), ULVCode, true) != 0)
                             {
                                 context.Response.Write("提示：验证码错误"); return;
                             }

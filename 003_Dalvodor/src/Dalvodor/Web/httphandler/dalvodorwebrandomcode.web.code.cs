@@ -8,18 +8,19 @@ using Dalvodor.Common;
 namespace Dalvodor.Web.httphandler
 {
     /// <summary>
-    /// The random-code picture of the sign-in and registration forms: it draws a new code and keeps it in the
-    /// cookies that the logins compare (CheckCode for admin/Index, ULVCode for the member login, registration
-    /// and comments).
+    /// The random-code picture of the sign-in and registration forms: it draws a new code, keeps it on the server and
+    /// puts its key in the cookies that the logins look it up by (CheckCode for admin/Index, ULVCode for the member
+    /// login, registration and comments).
     /// </summary>
     public partial class dalvodorwebrandomcode_web
     {
         public void ProcessRequest(HttpContext context)
         {
             string code = InFNetAsiaECS.NextCode(4);
+            string key = InFNetAsiaECS.KeepCode(DalvoDor.TemplateAction.Util.GetCookie("ULVCode"), code);
             foreach (string name in new string[] { "CheckCode", "ULVCode" })
             {
-                HttpCookie cookie = new HttpCookie(name, code);
+                HttpCookie cookie = new HttpCookie(name, key);
                 cookie.Path = "/";
                 context.Response.Cookies.Set(cookie);
             }
