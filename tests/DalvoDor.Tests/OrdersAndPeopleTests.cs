@@ -195,6 +195,10 @@ namespace DalvoDor.Tests
             Assert.Contains("密码修改成功!", changed.Text);
             Assert.Contains("登录失败", AdminSignInTests.SignIn(site.NewBrowser(), name, "first1").Text);
             Assert.Equal(HttpStatusCode.Redirect, AdminSignInTests.SignIn(site.NewBrowser(), name, "second2").Status);
+            // a password with a character the pages drop signs in and is changed again as it was typed
+            Assert.Contains("密码修改成功!", Submit(clerk, "admin/AdminUser/UpdatePwd.aspx", "submit", ("OldPwd", "second2"), ("NewPwd", "third;3"), ("NewPwdValidate", "third;3")).Text);
+            Assert.Equal(HttpStatusCode.Redirect, AdminSignInTests.SignIn(site.NewBrowser(), name, "third;3").Status);
+            Assert.Contains("密码修改成功!", Submit(clerk, "admin/AdminUser/UpdatePwd.aspx", "submit", ("OldPwd", "third;3"), ("NewPwd", "second2"), ("NewPwdValidate", "second2")).Text);
 
             string log = admin.GetText("admin/Loginlog/loginLog.aspx");
             Assert.Matches($"<td>{name}</td><td>[^<]*</td><td>失败</td>", log);

@@ -17,7 +17,7 @@ namespace DalvoDor.TemplateAction
         /// </summary>
         public int Login(string username, string password)
         {
-            string hash = FormsAuthentication.HashPasswordForStoringInConfigFile(password, "MD5");
+            string hash = FormsAuthentication.HashPasswordForStoringInConfigFile(Util.ClearUnSafeString(password), "MD5");
             object id = SqlHelper.ExecuteScalar("select ID from MT_admin where username=@username and Password=@Password and CX_Stat=1",
                 new SqlParameter("@username", username), new SqlParameter("@Password", hash));
             return id == null || id == DBNull.Value ? 0 : Convert.ToInt32(id);

@@ -36,7 +36,7 @@ namespace DalvoDor.Web.admin.AdminUser
             if (Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, mysqlStr, checkParms))>0)
             {
                 //密码正确，可以修改密码
-                string newPassword = FormsAuthentication.HashPasswordForStoringInConfigFile(NewPwd.Text, "MD5");
+                string newPassword = FormsAuthentication.HashPasswordForStoringInConfigFile(Util.ClearUnSafeString(NewPwd.Text), "MD5");
                 string sqlStr = "Update MT_admin set Password=@password where username=@username";
                 SqlParameter[] updateParms = { new SqlParameter("@password", newPassword), new SqlParameter("@username", Util.GetCookie("admin")) };
                 if (SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sqlStr, updateParms) > 0)
