@@ -33,12 +33,14 @@ namespace Dalvodor.AnalysisTemplate
         public WebNotice(int Idobj)
         {
             // An id of zero or less builds nothing. The notice file is named by the id, for
-            // example ~/temp/notice/42.data.
+            // example ~/temp/notice/42.data; without that file the no-info page is shown.
             if (Idobj > 0)
             {
                 Dictionary<string, string> dicObj = new Dictionary<string, string>();
                 dicObj.Clear();
-                using (XmlTextReader xmlReader = new XmlTextReader(System.Web.Hosting.HostingEnvironment.MapPath(string.Format("~/temp/notice/{0}.data", Idobj.ToString()))))
+                string dataPath = System.Web.Hosting.HostingEnvironment.MapPath(string.Format("~/temp/notice/{0}.data", Idobj.ToString()));
+                if (System.IO.File.Exists(dataPath))
+                using (XmlTextReader xmlReader = new XmlTextReader(dataPath))
                 {
                     // Keeps the reader from fetching external entities named in the file.
                     xmlReader.XmlResolver = null;

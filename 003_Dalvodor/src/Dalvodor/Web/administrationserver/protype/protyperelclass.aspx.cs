@@ -9,7 +9,7 @@ using Dalvodor.Identity;
 using Newtonsoft.Json;
 namespace Dalvodor.Web.administrationserver.protype
 {
-    public partial class protyperelclass : System.Web.UI.Page
+    public partial class protyperelclass : AdminAuthentication
     {
         /// <summary>
         /// Each field binds to the markup control with the same ID; renaming one requires renaming
