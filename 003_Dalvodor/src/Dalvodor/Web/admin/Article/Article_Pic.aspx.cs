@@ -90,7 +90,7 @@ namespace DalvoDor.Web.admin.Article
             }
             catch (Exception ex)
             {
-                Response.Write("<font color=red><b>删除文件失败！</b>删除" + path + "文件时出错!</font>" + ex.Message + "<br>解决方法：请你检查文件名的书写是否合法！　");
+                Response.Write("<font color=red><b>删除文件失败！</b>删除" + HttpUtility.HtmlEncode(path) + "文件时出错!</font>" + HttpUtility.HtmlEncode(ex.Message) + "<br>解决方法：请你检查文件名的书写是否合法！　");
             }
         }
 
@@ -106,7 +106,7 @@ namespace DalvoDor.Web.admin.Article
                 }
                 catch (Exception ex)
                 {
-                    Response.Write("<font color=red><b>删除文件失败！</b>删除" + strlist[i].ToString() + "文件时出错!</font>" + ex.Message + "<br>解决方法：请你检查文件名的书写是否合法！　");
+                    Response.Write("<font color=red><b>删除文件失败！</b>删除" + HttpUtility.HtmlEncode(strlist[i].ToString()) + "文件时出错!</font>" + HttpUtility.HtmlEncode(ex.Message) + "<br>解决方法：请你检查文件名的书写是否合法！　");
 
                 }
 
@@ -136,27 +136,27 @@ namespace DalvoDor.Web.admin.Article
             sb.Append("<script>function deltrue(p){var dt=confirm('你确定要删除吗?');if(dt){getva(p);}else{return false;}} function getva(p){var a = document.getElementsByName('delname');var fname = document.getElementsByName('filenamevalue');var n = a.length;var str='';for (var i=0; i<n; i++) {if(a[i].checked){ str+=','+a[i].value;}}if(str!=''){location.href='?delname='+str+'&_pathFront='+p;}else{alert('请选择要删除的图片！');} }function sss(){var ii=confirm('你确定要删除吗?');if(ii){return true;}else{return false;}}</script><table border=0 cellpadding=0 cellspacing=0 align=center><tr>");
             for (int i = shuno; i <= weino; i++)
             {
-                sb.Append("<td><table border=0 cellpadding=0 cellspacing=0 style='border:solid 1px #C9EBF9'><tr><td align=center ><a href=" + dirpath + "/" + fi[i].Name + " target=_blanck><img src=" + dirpath + "/" + fi[i].Name + " width=60 height=60 border=0> </a><a href=?&ano=" + (weino - perpagenum - 1) + "&bno=" + (weino - 1) + "&id=" + fi[i].FullName + "&_pathFront=" + Request["_pathFront"] + " onclick='return sss();'>删除</a></td></tr><tr><td align=center><input type=checkbox name=delname value=" + fi[i].FullName + ">" + fi[i].Name.ToString() + "</td></tr><tr><td colspan=2 height=10> </td></tr></table><td width=15  ></td>");
+                sb.Append("<td><table border=0 cellpadding=0 cellspacing=0 style='border:solid 1px #C9EBF9'><tr><td align=center ><a href=" + dirpath + "/" + fi[i].Name + " target=_blanck><img src=" + dirpath + "/" + fi[i].Name + " width=60 height=60 border=0> </a><a href=?&ano=" + (weino - perpagenum - 1) + "&bno=" + (weino - 1) + "&id=" + fi[i].FullName + "&_pathFront=" + HttpUtility.UrlEncode(Request["_pathFront"]) + " onclick='return sss();'>删除</a></td></tr><tr><td align=center><input type=checkbox name=delname value=" + fi[i].FullName + ">" + fi[i].Name.ToString() + "</td></tr><tr><td colspan=2 height=10> </td></tr></table><td width=15  ></td>");
                 if (m % perrownum == 0) { sb.Append("</tr><tr>"); }
                 m++;
             }
             sb.Append("</tr></table>");
             sb.Append("<table width='100%'><tr><td height='25' bgcolor='#DFEEFD' align='left'>");
-            sb.Append(@"&nbsp;&nbsp;&nbsp;<input type=button class='buttonBg' name=getva onclick=""deltrue('" + Request["_pathFront"] + @"')"" value=删除所选项>");
-            sb.Append("&nbsp;&nbsp;<a href=?ano=0&bno=" + shouno + "&_pathFront=" + Request["_pathFront"] + ">首页</a>&nbsp;");
+            sb.Append(@"&nbsp;&nbsp;&nbsp;<input type=button class='buttonBg' name=getva onclick=""deltrue('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Request["_pathFront"])) + @"')"" value=删除所选项>");
+            sb.Append("&nbsp;&nbsp;<a href=?ano=0&bno=" + shouno + "&_pathFront=" + HttpUtility.UrlEncode(Request["_pathFront"]) + ">首页</a>&nbsp;");
 
             if (shuno - perpagenum >= 0)
             {
-                sb.Append("<a href=?ano=" + (shuno - perpagenum) + "&bno=" + (weino - perpagenum) + "&_pathFront=" + Request["_pathFront"] + ">上一页</a>&nbsp;");
+                sb.Append("<a href=?ano=" + (shuno - perpagenum) + "&bno=" + (weino - perpagenum) + "&_pathFront=" + HttpUtility.UrlEncode(Request["_pathFront"]) + ">上一页</a>&nbsp;");
             }
 
             if (weino + perpagenum < weiyeno)
             {
-                sb.Append("<a href=?ano=" + (shuno + perpagenum) + "&bno=" + (weino + perpagenum) + "&_pathFront=" + Request["_pathFront"] + ">下一页</a>&nbsp;");
+                sb.Append("<a href=?ano=" + (shuno + perpagenum) + "&bno=" + (weino + perpagenum) + "&_pathFront=" + HttpUtility.UrlEncode(Request["_pathFront"]) + ">下一页</a>&nbsp;");
             }
             if (weiyeno - perpagenum > 0)
             {
-                sb.Append("<a href=?ano=" + (weiyeno - perpagenum) + "&bno=" + (weiyeno) + "&_pathFront=" + Request["_pathFront"] + ">尾页</a>");
+                sb.Append("<a href=?ano=" + (weiyeno - perpagenum) + "&bno=" + (weiyeno) + "&_pathFront=" + HttpUtility.UrlEncode(Request["_pathFront"]) + ">尾页</a>");
             }
 
             sb.Append("</td></tr></table>");
