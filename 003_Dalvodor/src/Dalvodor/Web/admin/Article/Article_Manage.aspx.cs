@@ -143,7 +143,7 @@ namespace DalvoDor.Web.admin.Article
                 if (!string.IsNullOrEmpty(search))
                 {
                     //搜索
-                    strWhere = strWhere + " and title like N'%" + search.Replace("'", "''") + "%'";
+                    strWhere = strWhere + (string.IsNullOrEmpty(strWhere) ? "" : " and") + " title like N'%" + search.Replace("'", "''") + "%'";
                 }
                 if (action == "SH")
                 {
@@ -164,7 +164,7 @@ namespace DalvoDor.Web.admin.Article
                 articles.DataBind();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    ShowPageText = Pager.PageText("Article_Manage.aspx?channelID=" + channelID + "&Class_ID=" + classID);
+                    ShowPageText = Pager.PageText("Article_Manage.aspx?channelID=" + channelID + "&Class_ID=" + classID + "&keyword=" + Server.UrlEncode(Request["keyword"]) + "&action=" + Server.UrlEncode(action));
                     if (Pager.PageCount <= 1)
                     {
                         ShowPageText = string.Empty;
@@ -349,10 +349,10 @@ namespace DalvoDor.Web.admin.Article
         //搜索
         protected void searchBtn_Click(object sender, EventArgs e)
         {
-            string strPagerUrl = string.Empty;
+            string strPagerUrl = "Article_Manage.aspx?";
             if (!string.IsNullOrEmpty(Request.QueryString["channelID"]))
             {
-                strPagerUrl = "Article_Manage.aspx?&channelID=" + Request.QueryString["channelID"];
+                strPagerUrl = strPagerUrl + "&channelID=" + Request.QueryString["channelID"];
             }
             if (!string.IsNullOrEmpty(keyword.Text))
             {
