@@ -223,6 +223,7 @@ namespace DalvoDor.Web.admin.Article
             }
             catch
             {
+                alert.showAndGoClientScript("出现异常！添加信息失败！", "Add_Article.aspx?channelID=" + channelId_temp, Page);
             }
         }
     }

@@ -160,7 +160,7 @@ namespace DalvoDor.Web.admin.Article
             }
             catch
             {
-
+                Page.ClientScript.RegisterStartupScript(GetType(), "dokey", " <script>alert('出现异常！读取信息失败！');history.back();</script>");
             }
             try
             {

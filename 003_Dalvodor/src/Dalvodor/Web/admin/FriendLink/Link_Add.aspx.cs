@@ -40,6 +40,7 @@ namespace DalvoDor.Web.admin.FriendLink
                 }
                 catch
                 {
+                    alert.showAndGoClientScript("出现异常！添加失败！", null, Page);
                 }
             }
         }

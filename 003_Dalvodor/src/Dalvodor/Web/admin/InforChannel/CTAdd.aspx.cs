@@ -64,6 +64,7 @@ namespace DalvoDor.Web.admin.InforChannel
             }
             catch
             {
+                ClientScript.RegisterStartupScript(GetType(), "OK", "alert('读取频道模板失败');", true);
             }
         }
 
@@ -115,6 +116,7 @@ namespace DalvoDor.Web.admin.InforChannel
                 }
                 catch 
                 {
+                    ClientScript.RegisterStartupScript(GetType(), "OK", "alert('修改频道模板失败');", true);
                 }
             }
             else
@@ -138,6 +140,7 @@ namespace DalvoDor.Web.admin.InforChannel
                 }
                 catch
                 {
+                    ClientScript.RegisterStartupScript(GetType(), "OK", "alert('添加频道模板失败');", true);
                 }
             }
         }
