@@ -88,6 +88,10 @@ namespace DalvoDor.Tests
                     ("title_text", title), ("artDes_text", "简介"), ("FCKeditor1", "<p>内容</p>"), ("stateNow_lable", "on")));
             int id = Count("select articleID from MT_Article where title=@t and classID=@c", ("@t", title), ("@c", classId));
             Assert.Contains(title, admin.GetText("admin/Article/Article_Manage.aspx?channelID=3&Class_ID=" + classId));
+            // the search of the list of all channels goes to the list with the keyword
+            var search = new HttpResponseMessageAndText(admin.PostBack("admin/Article/Article_Manage.aspx", admin.GetText("admin/Article/Article_Manage.aspx"), "searchBtn",
+                new Dictionary<string, string> { ["keyword"] = title }));
+            Assert.Contains(title, admin.GetText(new Uri(new Uri(site.BaseAddress, "admin/Article/Article_Manage.aspx"), search.Location).ToString()));
 
             Assert.Contains("alert('修改信息成功！');", Submit(admin, $"admin/Article/Article_Modify.aspx?articleId={id}&channelID=3", "modiArtBtn",
                 ("channelId_droplist", "3"), ("classId_droplist", classId), ("title_text", newTitle), ("artKeyword_text", "关键字"), ("artDes_text", "简介"), ("FCKeditor1", "<p>新内容</p>")));
@@ -99,11 +103,39 @@ namespace DalvoDor.Tests
 
             Assert.DoesNotContain(newTitle, admin.GetText($"admin/Article/Article_Manage.aspx?channelID=3&articleId={id}&actionDel=del"));
             Assert.Equal(0, Count("select count(*) from MT_Article where articleID=@id", ("@id", id)));
+            Assert.Contains("alert('出现异常！读取信息失败！');", admin.GetText($"admin/Article/Article_Modify.aspx?articleId={id}&channelID=3"));
 
             Assert.Contains("alert('修改成功!');location.href='Channel_Class_Manage.aspx?channelID=3';",
                 Submit(admin, "admin/Class/Channel_Class_Modify.aspx?Class_ID=" + classId, "modiBtn", ("Class_Name", className + "改"), ("Class_Des", "")));
             Assert.DoesNotContain(className, admin.GetText($"admin/Class/Channel_Class_Manage.aspx?Class_ID={classId}&action=del&channelID=3"));
             Assert.Equal(0, Count("select count(*) from Class where Class_ID=@id", ("@id", classId)));
+        }
+
+        [Fact]
+        public void ArticleSearchKeepsItsKeywordOnTheNextPage()
+        {
+            Browser admin = site.Admin();
+            string keyword = Site.Unique("搜索");
+            for (int i = 0; i < 21; i++)
+            {
+                site.Sql("insert into MT_Article(channelID,classID,title,content) values(3,0,@t,'')", ("@t", keyword + i.ToString("00")));
+            }
+            site.Sql("insert into MT_Article(channelID,classID,title,content) values(3,0,@t,'')", ("@t", Site.Unique("其他")));
+            string first = admin.GetText("admin/Article/Article_Manage.aspx?channelID=3&keyword=" + Uri.EscapeDataString(keyword));
+            string next = WebUtility.HtmlDecode(Regex.Match(first, "<a href=\"([^\"]*)\">下一页</a>").Groups[1].Value);
+            string second = admin.GetText("admin/Article/" + next);
+            Assert.Contains("共 21 条记录", second);
+            Assert.Contains(keyword + "00", second);
+        }
+
+        [Fact]
+        public void ArticlePicturesPageWritesItsNamesAsText()
+        {
+            Browser admin = site.Admin();
+            string pictures = admin.GetText("admin/Article/Article_Pic.aspx?_pathFront=" + Uri.EscapeDataString("a'b c"));
+            Assert.Contains("deltrue('a\\u0027b c')", pictures);
+            Assert.DoesNotContain("a'b c", pictures);
+            Assert.Contains("删除a&lt;b.jpg文件时出错", admin.GetText("admin/Article/Article_Pic.aspx?_pathFront=news&id=" + Uri.EscapeDataString("a<b.jpg")));
         }
 
         [Fact]
