@@ -185,8 +185,10 @@ namespace DalvoDor.Tests
             Assert.Equal("1", admin.GetText($"admin/dragClassUpdate.ashx?Class_ID={b}&Parent_ID={a}&Channel_ID=5"));
             Assert.Contains($",　┝丙{tag}|{c},　┝乙{tag}|{b}", admin.GetText("admin/Class_Active_Option.ashx?channelId=5"));
 
+            int product = site.AddProduct("甲品" + tag, a, a);
             Assert.Contains("对不起！该分类下有子分类，不能删除，删除失败！", admin.GetText($"admin/Class/Pro_Class.aspx?Class_ID={a}&action=del"));
             Assert.Equal(1, Count("select count(*) from MT_Proclass where Class_ID=@id", a));
+            Assert.Equal(1, Count("select count(*) from MT_Pro where pro_id=@id", product));
             admin.GetText($"admin/Class/Pro_Class.aspx?Class_ID={b}&action=del");
             Assert.Equal(0, Count("select count(*) from MT_Proclass where Class_ID=@id", b));
             Assert.DoesNotContain("乙" + tag, admin.GetText("admin/Class/Pro_Class.aspx"));

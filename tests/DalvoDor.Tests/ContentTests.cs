@@ -138,6 +138,15 @@ namespace DalvoDor.Tests
             string change = admin.GetText($"admin/Class/Channel_Class_Change.aspx?Class_ID={parentId}&channelID=4");
             Assert.Contains("<option value=\"0\">", change);
             Assert.DoesNotContain($"<option value=\"{childId}\">", change);
+
+            // a product class (channel 5) with a subclass is kept, and so are its products
+            Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=5", "ClassAddBtn", ("ClassName_Text", parent + "品"), ("ParentID_List", "0"), ("ClassDes_Text", ""));
+            int proParent = Count("select Class_ID from Class where Class_Name=@n", ("@n", parent + "品"));
+            Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=5", "ClassAddBtn", ("ClassName_Text", child + "品"), ("ParentID_List", proParent.ToString()), ("ClassDes_Text", ""));
+            int product = site.AddProduct(Site.Unique("品"), proParent, proParent);
+            Assert.Contains("alert('对不起！不能删除，删除失败！');", admin.GetText($"admin/Class/Channel_Class_Manage.aspx?Class_ID={proParent}&action=del&channelID=5"));
+            Assert.Equal(1, Count("select count(*) from Class where Class_ID=@id", ("@id", proParent)));
+            Assert.Equal(1, Count("select count(*) from MT_Pro where pro_id=@id", ("@id", product)));
         }
 
         [Fact]
@@ -154,6 +163,16 @@ namespace DalvoDor.Tests
             string list = admin.GetText("admin/about/abouts.aspx?Class_ID=" + classId);
             Assert.Contains(page, list);
             Assert.Contains(className, list);
+
+            // the class list keeps a product class (channel 5) that has a subclass, and its products
+            string proParent = Site.Unique("关于品");
+            Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=5", "ClassAddBtn", ("ClassName_Text", proParent), ("ParentID_List", "0"), ("ClassDes_Text", ""));
+            int proParentId = Count("select Class_ID from Class where Class_Name=@n", ("@n", proParent));
+            Submit(admin, "admin/Class/Channel_Class_Add.aspx?channelID=5", "ClassAddBtn", ("ClassName_Text", proParent + "子"), ("ParentID_List", proParentId.ToString()), ("ClassDes_Text", ""));
+            int product = site.AddProduct(Site.Unique("品"), proParentId, proParentId);
+            Assert.Contains("alert('对不起！该分类下有子分类，不能删除，删除失败！');", admin.GetText($"admin/about/aboutclasslist.aspx?Class_ID={proParentId}&action=del&channelID=5"));
+            Assert.Equal(1, Count("select count(*) from Class where Class_ID=@id", ("@id", proParentId)));
+            Assert.Equal(1, Count("select count(*) from MT_Pro where pro_id=@id", ("@id", product)));
         }
 
         [Fact]

@@ -49,10 +49,11 @@ namespace DalvoDor.Web.admin.Class
 				}
 				if (!string.IsNullOrEmpty(Request["Class_ID"]) && Request["action"] == "del")
 				{
+					bool deleted = false;
 					try
 					{
 						int id= Util.GetStringToInt32(Request["Class_ID"]);
-						this.Delete_Class(Request["Class_ID"]);
+						deleted = this.Delete_Class(Request["Class_ID"]);
 						InitBindData(channelID);
 					}
 					catch
@@ -61,7 +62,7 @@ namespace DalvoDor.Web.admin.Class
 					
 					try//删除类别下的产品
 					{
-						if (Request["channelID"].ToString() == "5")
+						if (deleted && Request["channelID"].ToString() == "5")
 						{
 							SqlHelper.ExecuteNonQuery("delete from MT_Pro where pro_kind=" + Util.GetStringToInt32(Request["Class_ID"]));
 						}
@@ -134,7 +135,7 @@ namespace DalvoDor.Web.admin.Class
 		/// 删除类别
 		/// </summary>
 		/// <param name="ClassId">分类id</param>
-		public void Delete_Class(string ClassId)
+		public bool Delete_Class(string ClassId)
 		{
 			try
 			{
@@ -149,11 +150,15 @@ namespace DalvoDor.Web.admin.Class
 					{
 						alert.showAndGoClientScript("出现异常！删除失败！", "Channel_Class_Manage.aspx", Page);
 					}
+					return false;
 				}
+				return true;
 			}
 			catch
 			{
+				alert.showAndGoClientScript("出现异常！删除失败！", "Channel_Class_Manage.aspx", Page);
 			}
+			return false;
 		}
 	}
 }

@@ -29,12 +29,13 @@ namespace DalvoDor.Web.admin.Class
 
                 if (!string.IsNullOrEmpty(Request["Class_ID"]) && Request["action"] == "del")
                 {
+                    bool deleted = false;
                     try
                     {
                         int spclass_id = Util.GetStringToInt32(Request["Class_ID"]);
 
                       
-                        Delete_Class(Request["Class_ID"]);
+                        deleted = Delete_Class(Request["Class_ID"]);
 
                         InitBindData();
 
@@ -43,7 +44,10 @@ namespace DalvoDor.Web.admin.Class
 
                     try
                     {
-                        SqlHelper.ExecuteNonQuery("delete from MT_Pro where pro_kind=" + Util.GetStringToInt32(Request["Class_ID"]));
+                        if (deleted)
+                        {
+                            SqlHelper.ExecuteNonQuery("delete from MT_Pro where pro_kind=" + Util.GetStringToInt32(Request["Class_ID"]));
+                        }
 
                     }
                     catch { }
@@ -107,7 +111,7 @@ namespace DalvoDor.Web.admin.Class
         /// 删除类别同时删除和此类别相关的连接
         /// </summary>
         /// <param name="ClassId">类别的ID</param>
-        public void Delete_Class(string ClassId)
+        public bool Delete_Class(string ClassId)
         {
             try
             {
@@ -122,11 +126,13 @@ namespace DalvoDor.Web.admin.Class
                     {
                         alert.showAndGoClientScript("出现异常！删除失败！", "Pro_Class.aspx", this.Page);
                     }
+                    return false;
                 }
 
-
+                return true;
             }
-            catch { }
+            catch { alert.showAndGoClientScript("出现异常！删除失败！", "Pro_Class.aspx", this.Page); }
+            return false;
         }
     }
 }

@@ -41,10 +41,11 @@ namespace DalvoDor.Web.admin.about
 				}
 				if (!string.IsNullOrEmpty(Request["Class_ID"]) && Request["action"] == "del")
 				{
+					bool deleted = false;
 					try
 					{
 						int id = Util.GetStringToInt32(Request["Class_ID"]);
-						this.Delete_Class(Request["Class_ID"]);
+						deleted = this.Delete_Class(Request["Class_ID"]);
 						InitBindData(channelID);
 					}
 					catch
@@ -53,7 +54,7 @@ namespace DalvoDor.Web.admin.about
 
 					try//删除类别下的产品
 					{
-						if (Request["channelID"].ToString() == "5")
+						if (deleted && Request["channelID"].ToString() == "5")
 						{
 							SqlHelper.ExecuteNonQuery("delete from MT_Pro where pro_kind=" + Util.GetStringToInt32(Request["Class_ID"]));
 						}
@@ -113,7 +114,7 @@ namespace DalvoDor.Web.admin.about
 		/// 删除类别
 		/// </summary>
 		/// <param name="ClassId">分类id</param>
-		public void Delete_Class(string ClassId)
+		public bool Delete_Class(string ClassId)
 		{
 			try
 			{
@@ -128,11 +129,15 @@ namespace DalvoDor.Web.admin.about
 					{
 						alert.showAndGoClientScript("出现异常！删除失败！", "aboutclasslist.aspx", Page);
 					}
+					return false;
 				}
+				return true;
 			}
 			catch
 			{
+				alert.showAndGoClientScript("出现异常！删除失败！", "aboutclasslist.aspx", Page);
 			}
+			return false;
 		}
 	}
 }
