@@ -142,7 +142,7 @@ namespace DalvoDor.Web.admin.Class
                 else
                 {
 
-                    Page.ClientScript.RegisterStartupScript(this.GetType(), "dokey", " <script>alert('操作失败！请选择所属的类别！');location.href='Channel_Class_Manage.aspx?channelID=" + channelID + "'</script>");
+                    Page.ClientScript.RegisterStartupScript(this.GetType(), "dokey", " <script>alert('操作失败！请选择所属的类别！');location.href='Channel_Class_Manage.aspx?channelID=" + HttpUtility.JavaScriptStringEncode(channelID) + "'</script>");
 
                 }
 
