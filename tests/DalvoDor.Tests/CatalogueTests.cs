@@ -216,6 +216,14 @@ namespace DalvoDor.Tests
             Assert.Contains("alert('品牌名称重复！添加品牌失败！')", text);
             Assert.Equal(1, Count("select count(*) from MT_band where bandName=@id", "品" + tag));
 
+            NewBrand("他牌" + tag);
+            string edit = admin.GetText("admin/band/addBand.aspx?channelID=" + row["ID"]);
+            text = Upload(admin, "admin/band/addBand.aspx?channelID=" + row["ID"], edit, "ClassAddBtn", "FileUpload2", "c.png", Png,
+                new Dictionary<string, string> { ["ID_Text"] = "他牌" + tag, ["ClassDes_Text"] = "说明" });
+            Assert.Contains("alert('品牌名称重复！修改品牌失败！')", text);
+            Assert.Equal(row["picUrl"], site.Sql("select picUrl from MT_band where ID=@id", ("@id", row["ID"])).Rows[0][0]);
+            Assert.Equal(Png, Bytes(admin, (string)row["picUrl"]));
+
             Assert.DoesNotContain("品" + tag, admin.GetText("admin/band/brandList.aspx?delid=" + row["ID"]));
             Assert.NotEqual(Png, Bytes(admin, (string)row["picUrl"]));
         }

@@ -69,6 +69,7 @@ namespace DalvoDor.Web.admin.band
                 int status = 0;
                 string ChannelSummary = WebUtility.GetLenghtAll(WebUtility.InputText(ClassDes_Text.Text.ToString(), ClassDes_Text.Text.ToString().Length), 800);
                 string path2 = string.Empty;
+                string allpath = string.Empty;
 
 
                 //上传图图片
@@ -82,11 +83,7 @@ namespace DalvoDor.Web.admin.band
                     }
                     else
                     {
-                        string allpath = Server.MapPath("../../" + picpath2.Value);
-                        if (System.IO.File.Exists(allpath))
-                        {
-                            System.IO.File.Delete(allpath);
-                        }
+                        allpath = Server.MapPath("../../Images/" + System.IO.Path.GetFileName(picpath2.Value));
                         picpath2.Value = path2;
                     }
                 }
@@ -118,6 +115,10 @@ namespace DalvoDor.Web.admin.band
                         status = SqlHelper.ExecuteNonQuery(CommandType.Text, "update MT_band set bandName=@bandName,picUrl=@picUrl,banddes=@banddes where ID=@id", updateParms);
                         if (status != 0)
                         {
+                            if (System.IO.File.Exists(allpath))
+                            {
+                                System.IO.File.Delete(allpath);
+                            }
                             alert.showAndGoClientScript("修改品牌成功！", "brandList.aspx", this.Page);
                         }
                         else
