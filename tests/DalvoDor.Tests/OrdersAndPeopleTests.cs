@@ -87,8 +87,11 @@ namespace DalvoDor.Tests
             string name = Site.Unique("Post");
             var added = Submit(admin, "admin/PayType/Delivery.aspx", "Button1", ("dname", name), ("ddes", "by post"), ("flag", "on"));
             Assert.Contains("alert('添加成功！');location.href='Delivery.aspx';", added.Text);
-            Assert.Contains(name, admin.GetText("admin/PayType/Delivery_Manage.aspx"));
+            string manage = admin.GetText("admin/PayType/Delivery_Manage.aspx");
+            Assert.Contains(name, manage);
             int id = Id("select id from MT_Delivery where dname=@n and flag=1", ("@n", name));
+            // the delete link asks first
+            Assert.Contains($"<a href='Delivery_Manage.aspx?delid={id}&action=del' onclick=\"return confirm('你确定要删除吗？');\">删除</a>", manage);
 
             var changed = Submit(admin, "admin/PayType/Delivery_Modi.aspx?id=" + id, "Button1", ("dname", name + "X"), ("ddes", "by air"), ("flag", null));
             Assert.Contains("alert('修改成功！');", changed.Text);

@@ -68,7 +68,7 @@ namespace DalvoDor.Web.admin.PayType
             string value = string.Empty;
             if (TemplateAction.Util.GetStringToInt32(id) > 0)
             {
-                value = "<td id='tdst' runat='server' >  <a href='Delivery_Modi.aspx?id=" + TemplateAction.Util.GetStringToInt32(id) + "'>修改</a>&nbsp;&nbsp;<a href='Delivery_Manage.aspx?delid=" + TemplateAction.Util.GetStringToInt32(id) + "&action=del' onclick='return isAlert('你确定要删除吗？');'>删除</a></td>";
+                value = "<td id='tdst' runat='server' >  <a href='Delivery_Modi.aspx?id=" + TemplateAction.Util.GetStringToInt32(id) + "'>修改</a>&nbsp;&nbsp;<a href='Delivery_Manage.aspx?delid=" + TemplateAction.Util.GetStringToInt32(id) + "&action=del' onclick=\"return confirm('你确定要删除吗？');\">删除</a></td>";
             }
             else
             {
