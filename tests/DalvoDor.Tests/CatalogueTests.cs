@@ -243,6 +243,10 @@ namespace DalvoDor.Tests
             }
             int color = Count("select id from MT_standard where standardname=@id", "色" + tag), size = Count("select id from MT_standard where standardname=@id", "码" + tag);
             Assert.Contains("色" + tag, admin.GetText("admin/Pro/speclist.aspx"));
+            text = Text(admin.PostBack("admin/Pro/addspec.aspx", spec, "AdAddBtn", new Dictionary<string, string> { ["ad_name"] = "删" + tag, ["txtspace"] = "x," }));
+            string deleted = admin.GetText("admin/Pro/speclist.aspx?actionDel=del&spaceid=" + Count("select id from MT_standard where standardname=@id", "删" + tag));
+            Assert.DoesNotContain("删" + tag, deleted);
+            Assert.Contains("色" + tag, deleted);
 
             string modify = admin.GetText("admin/Pro/space_Modify.aspx?spaceid=" + size);
             Assert.Contains("alert('修改规格成功！')", Text(admin.PostBack("admin/Pro/space_Modify.aspx?spaceid=" + size, modify, "AdAddBtn",

@@ -50,6 +50,7 @@ namespace DalvoDor.Web.admin.Pro
                     try {
                         int actid = Util.GetStringToInt32(Request["spaceid"]); 
                         delspaceone(Request["spaceid"]);
+                        InitBindData();
                     }
                     catch { }
                 }
