@@ -52,6 +52,25 @@ namespace DalvoDor.Tests
             });
             Assert.Equal(HttpStatusCode.Redirect, search.StatusCode);
             Assert.Contains("classid=" + top, search.Headers.Location.ToString());
+
+            // leaving the quantity field keeps its digits
+            Assert.Contains("<input type=\"text\" name=\"sum\" id=\"sum\" onblur=\"this.value=this.value.replace(/[^0-9]/g,&#39;&#39;)\" />", admin.GetText("admin/Pro/Pro_Add.aspx"));
+
+            // a class whose type id is empty can be chosen and takes products
+            site.Sql("update Class set Class_typeid=null where Class_ID=@id", ("@id", other));
+            Assert.Contains("alert('添加商品信息成功! ')", Text(admin.PostBack("admin/Pro/Pro_Add.aspx", ChooseClass(admin, other), "addBtn", new Dictionary<string, string>
+            {
+                ["kind"] = other.ToString(), ["brandnameList"] = brand.ToString(), ["dbStock"] = "1", ["types"] = "", ["type"] = "无型" + tag,
+                ["FCKeditor1"] = "<p>说明</p>", ["checkstatus"] = "on",
+            })));
+
+            // the pages of a search by stock and status keep both filters
+            for (int i = 0; i < 16; i++)
+            {
+                site.AddProduct("页" + i + tag, other, other, brand);
+            }
+            site.Sql("update MT_Pro set Stock=1, status=1 where pro_kind=@id", ("@id", other));
+            Assert.Contains($"Pro_Manage.aspx?classid={other}&amp;brandtext=&amp;keyword=&amp;Stockup=2&amp;Status=1&amp;page=2", admin.GetText($"admin/Pro/Pro_Manage.aspx?classid={other}&Stockup=2&Status=1"));
         }
 
         [Fact]
@@ -105,6 +124,7 @@ namespace DalvoDor.Tests
             Assert.Equal(0, Convert.ToInt32(row["status"]));
             Assert.Equal("新牌" + tag, row["pro_brandName"]);
             Assert.Contains("新名" + tag, admin.GetText("admin/Pro/Pro_Manage.aspx"));
+            Assert.Contains("<input type=\"text\" value=\"5\" name=\"sum\" id=\"sum\" onblur=\"this.value=this.value.replace(/[^0-9]/g,&#39;&#39;)\" />", admin.GetText("admin/Pro/Pro_Modi.aspx?id=" + id + "&classid=" + cls));
         }
 
         [Fact]
@@ -130,6 +150,27 @@ namespace DalvoDor.Tests
             });
             Assert.Equal(HttpStatusCode.Redirect, bulk.StatusCode);
             Assert.Equal("1,1,0,1", Flags(b));
+
+            // each checked product gets its own flipped status, whatever the order of the checks
+            list = admin.GetText("admin/Pro/Pro_Manage.aspx");
+            bulk = admin.PostBack("admin/Pro/Pro_Manage.aspx", list, "Btnupdate", new Dictionary<string, string>
+            {
+                ["valuelist"] = b + "," + a + ",", ["dndstau"] = "1", ["kindid"] = "0", ["dbStock"] = "0", ["dbStatus"] = "0",
+            });
+            Assert.Equal(HttpStatusCode.Redirect, bulk.StatusCode);
+            Assert.Equal("0,1,1,1", Flags(a));
+            Assert.Equal("1,1,0,0", Flags(b));
+
+            // and so in the list of products with points
+            site.Sql("update MT_Pro set score=10 where pro_id in (@id, " + b + ")", ("@id", a));
+            list = admin.GetText("admin/Pro/Pro_Manageso.aspx");
+            bulk = admin.PostBack("admin/Pro/Pro_Manageso.aspx", list, "Btnupdate", new Dictionary<string, string>
+            {
+                ["valuelist"] = b + "," + a + ",", ["dndstau"] = "1", ["kindid"] = "0", ["dbStatus"] = "0",
+            });
+            Assert.Equal(HttpStatusCode.Redirect, bulk.StatusCode);
+            Assert.Equal("0,1,1,0", Flags(a));
+            Assert.Equal("1,1,0,1", Flags(b));
         }
 
         [Fact]
@@ -149,6 +190,12 @@ namespace DalvoDor.Tests
             Assert.Equal(0, Count("select count(*) from MT_Propic where proid=@id", a));
             Assert.Equal(0, Count("select count(*) from MT_ProCommen where proid=@id", a));
             Assert.NotEqual(Png, Bytes(admin, url));
+
+            // a description may show a picture of another site
+            int d = site.AddProduct("删丁" + tag, cls, cls, brand);
+            site.Sql("update MT_Pro set pro_des='<p><img src=\"http://example.com/a.png\" /></p>' where pro_id=@id", ("@id", d));
+            Assert.Equal(HttpStatusCode.Redirect, WithReferrer(admin, "admin/Pro/Pro_Manage.aspx?delid=" + d + "&action=del").StatusCode);
+            Assert.Equal(0, Count("select count(*) from MT_Pro where pro_id=@id", d));
 
             string list = admin.GetText("admin/Pro/Pro_Manage.aspx");
             var bulk = admin.PostBack("admin/Pro/Pro_Manage.aspx", list, "delBtn", new Dictionary<string, string>

@@ -36,7 +36,7 @@ namespace DalvoDor.Web.admin.Pro
                 Util.TextBoxOnblurClear(txtLiit, @"[^0-9]");
                 Util.TextBoxOnblurClear(type1, @"[^a-zA-Z0-9]");
                 Util.TextBoxOnblurClear(type, @"[" + Util.UnSafeSymbol + "]");
-                Util.TextBoxOnblurClear(sum, @"[0-9]");
+                Util.TextBoxOnblurClear(sum, @"[^0-9]");
                 WebUtility.WebControlOnblur(price);
                 Util.TextBoxOnblurClear(price, @"[^0-9.]");
                 Util.TextBoxOnblurClear(vipprice, @"[^0-9.]");
@@ -299,7 +299,7 @@ namespace DalvoDor.Web.admin.Pro
                         {
                             param[18].Value = 0;
                         }
-                        param[19].Value = types.SelectedValue;
+                        param[19].Value = Util.GetStringToInt32(types.SelectedValue);
                         param[20].Value = btnids;
                         param[21].Value = hidstyoe.Value;
                         // txtLiit is filtered to digits on the client. The converted value is
@@ -410,7 +410,7 @@ namespace DalvoDor.Web.admin.Pro
                         // Only the first type id for the class is used. open receives the
                         // attribute selects, and tpid is set for getstandard.
                         types.Items.Add(new ListItem(UsuWebData.GettypeName(dr[0].ToString()), dr[0].ToString()));
-                        open = gettyoename(int.Parse(dr[0].ToString()));
+                        open = gettyoename(Util.GetStringToInt32(dr[0].ToString()));
                         tpid = Util.GetStringToInt32(dr[0].ToString());
                     }
                 }

@@ -150,9 +150,8 @@ namespace DalvoDor.Web.admin.Pro
 
                         }
 
-                        // This assignment replaces the Stockup part of the search string, so
-                        // paging links carry only the Status filter when both are set.
-                        search = "&Status=" + Request["Status"];
+                        // Appended after any Stockup part, so paging links carry both filters.
+                        search += "&Status=" + Request["Status"];
                         dbStatus.SelectedValue = Request["Status"];
                     }
                 }
@@ -241,7 +240,11 @@ namespace DalvoDor.Web.admin.Pro
                             foreach (string chr in imgstr.Split(','))
                             {
                                 string tmpValue = chr; ;
-                                Util.DelFile(Server.MapPath("~" + tmpValue));
+                                // An image from another host ("http://...") is no file of this site.
+                                if (!tmpValue.Contains(":"))
+                                {
+                                    Util.DelFile(Server.MapPath("~" + tmpValue));
+                                }
 
                             }
                         }
@@ -539,25 +542,26 @@ namespace DalvoDor.Web.admin.Pro
                         // Each id is parsed to an integer before it is joined into the IN list.
                         // Empty or bad entries become 0.
                         string idList = string.Join(",", Array.ConvertAll(valuelist.Value.TrimEnd(',').Split(','), s => Util.GetStringToInt32(s).ToString()));
-                        // Rows come back in the order the database chooses, not the order of the
-                        // checked ids. If an id has no row, the flipped values shift against the
-                        // index i used below.
-                        using (SqlDataReader tdr = SqlHelper.ExecuteReader("select " + news + " from MT_Pro where pro_id in(" + idList + ")"))
+                        // Rows come back in the order the database chooses, so each flipped value
+                        // is kept under its pro_id and strView3 is then laid out in the order of
+                        // the checked ids (an id without a row gets 1 and updates nothing).
+                        System.Collections.Generic.Dictionary<int, string> flips = new System.Collections.Generic.Dictionary<int, string>();
+                        using (SqlDataReader tdr = SqlHelper.ExecuteReader("select pro_id," + news + " from MT_Pro where pro_id in(" + idList + ")"))
                         {
                             while (tdr.Read())
                             {
-                                if (tdr[0].ToString() == "1")
+                                if (tdr[1].ToString() == "1")
                                 {
-                                    strView3 += "0,";
+                                    flips[Convert.ToInt32(tdr[0])] = "0";
                                 }
                                 else
                                 {
-                                    strView3 += "1,";
+                                    flips[Convert.ToInt32(tdr[0])] = "1";
                                 }
 
                             }
                         }
-                        strView3 = strView3.TrimEnd(',');
+                        strView3 = string.Join(",", Array.ConvertAll(valuelist.Value.TrimEnd(',').Split(','), s => flips.ContainsKey(Util.GetStringToInt32(s)) ? flips[Util.GetStringToInt32(s)] : "1"));
                         for (int i = 0; i < valuelist.Value.TrimEnd(',').Split(',').Length; i++)
                         {
                             if (!string.IsNullOrEmpty(valuelist.Value.TrimEnd(',').Split(',')[i]))
@@ -588,7 +592,7 @@ namespace DalvoDor.Web.admin.Pro
                                     }
                                 }
 
-                                // The update matches strView3 entries to ids by position i.
+                                // strView3 entry i belongs to the id at position i.
                                 SqlHelper.ExecuteNonQuery("update MT_Pro set " + strView2 + " where pro_id=" + Util.GetStringToInt32(valuelist.Value.TrimEnd(',').Split(',')[i]));
 
                             }

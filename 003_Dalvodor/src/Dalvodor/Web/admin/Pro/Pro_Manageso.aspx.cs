@@ -484,26 +484,29 @@ namespace DalvoDor.Web.admin.Pro
                         // holds only numbers.
                         string idlist = string.Join(",", Array.ConvertAll(valuelist.Value.TrimEnd(',').Split(','), s => Util.GetStringToInt32(s).ToString()));
                         // selstr stays empty for selector values outside 1 to 5.
-                        using (SqlDataReader reader = SqlHelper.ExecuteReader("select " + selstr + " from MT_Pro where pro_id in(" + idlist + ")"))
+                        System.Collections.Generic.Dictionary<int, string> flips = new System.Collections.Generic.Dictionary<int, string>();
+                        using (SqlDataReader reader = SqlHelper.ExecuteReader("select pro_id," + selstr + " from MT_Pro where pro_id in(" + idlist + ")"))
                         {
                             while (reader.Read())
                             {
                                 // Flips each value: a current value of 1 becomes 0, and anything
                                 // else becomes 1.
-                                if (reader[0].ToString() == "1")
+                                if (reader[1].ToString() == "1")
                                 {
-                                    selflat += "0,";
+                                    flips[Convert.ToInt32(reader[0])] = "0";
                                 }
                                 else
                                 {
-                                    selflat += "1,";
+                                    flips[Convert.ToInt32(reader[0])] = "1";
                                 }
                             }
                         }
-                        selflat = selflat.TrimEnd(',');
+                        // Laid out in the order of the selected ids; an id without a row gets 1
+                        // and updates nothing.
+                        selflat = string.Join(",", Array.ConvertAll(valuelist.Value.TrimEnd(',').Split(','), s => flips.ContainsKey(Util.GetStringToInt32(s)) ? flips[Util.GetStringToInt32(s)] : "1"));
                     }
-                    // selflat is used by position together with valuelist, which assumes the rows
-                    // come back in the same order as the selected ids and that every id exists.
+                    // selflat is used by position together with valuelist: entry i belongs to the
+                    // id at position i.
                     for (int i = 0; i < valuelist.Value.TrimEnd(',').Split(',').Length; i++)
                     {
                         if (!string.IsNullOrEmpty(valuelist.Value.TrimEnd(',').Split(',')[i]))

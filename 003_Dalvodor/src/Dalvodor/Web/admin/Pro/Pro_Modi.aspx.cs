@@ -42,7 +42,7 @@ namespace DalvoDor.Web.admin.Pro
                 Util.TextBoxOnblurClear(type1, "[^a-zA-Z0-9]");
                 Util.TextBoxOnblurClear(type, "[" + Util.UnSafeSymbol + "]");
 
-                Util.TextBoxOnblurClear(sum, "[0-9]");
+                Util.TextBoxOnblurClear(sum, "[^0-9]");
 
                 WebUtility.WebControlOnblur(price);
                 BindDataDropDownList();
@@ -77,14 +77,14 @@ namespace DalvoDor.Web.admin.Pro
             {
                 try
                 {
-                    // Every read and nested query here sits inside a catch that swallows all
-                    // exceptions, so a bad row leaves the form partly filled with no message.
+                    // Every read and nested query here sits inside one catch, so a bad row leaves
+                    // the form partly filled, and msg says the product could not be read.
                     using (SqlDataReader read = SqlHelper.ExecuteReader("select top 1 * from MT_Pro where pro_id=" + Util.GetStringToInt32(id)))
                     {
                         while (read.Read())
                         {
-                            // Throws if bandID is not among the brand items; the empty catch then
-                            // stops filling the remaining fields.
+                            // Throws if bandID is not among the brand items; the catch then stops
+                            // filling the remaining fields and shows the failure.
                             brandnameList.SelectedValue = read["bandID"].ToString();
 
                             type.Text = read["pro_type"].ToString();
@@ -158,7 +158,7 @@ namespace DalvoDor.Web.admin.Pro
                 }
                 catch
                 {
-
+                    msg.Text = "对不起！读取商品信息失败，请勿保存！";
                 }
             }
         }
@@ -520,8 +520,8 @@ namespace DalvoDor.Web.admin.Pro
                     {
                         types.Items.Add(new ListItem(UsuWebData.GettypeName(sdr[0].ToString()), sdr[0].ToString()));
 
-                        open = gettyoename(int.Parse(sdr[0].ToString()), "0");
-                        standard = getstandard(int.Parse(sdr[0].ToString()));
+                        open = gettyoename(Util.GetStringToInt32(sdr[0].ToString()), "0");
+                        standard = getstandard(Util.GetStringToInt32(sdr[0].ToString()));
                     }
                 }
 
