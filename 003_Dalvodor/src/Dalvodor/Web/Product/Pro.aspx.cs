@@ -245,7 +245,7 @@ namespace DalvoDor.Web.Product
                         s.Append(" class='curr'");
 
                     }
-                    s.Append(" title='" + temp.Split(',')[i] + "' href='?classid=" + classid + "&pinpaiid=" + Request["pinpaiid"] + "&btuisd=" + Server.UrlEncode(id + "|" + i) + "' >" + temp.Split(',')[i] + "</a></div>");
+                    s.Append(" title='" + temp.Split(',')[i] + "' href='?classid=" + classid + "&pinpaiid=" + Server.UrlEncode(Request["pinpaiid"]) + "&btuisd=" + Server.UrlEncode(id + "|" + i) + "' >" + temp.Split(',')[i] + "</a></div>");
                 }
             }
             return s.ToString();
@@ -365,11 +365,11 @@ namespace DalvoDor.Web.Product
                
                 if (!string.IsNullOrEmpty(Request["classid"]))
                 {
-                    keys = "classid=" + Request["classid"];
+                    keys = "classid=" + Server.UrlEncode(Request["classid"]);
                 }
                 if (!string.IsNullOrEmpty(Request["pinpaiid"]))
                 {
-                    keys += "&pinpaiid=" + Request["pinpaiid"];
+                    keys += "&pinpaiid=" + Server.UrlEncode(Request["pinpaiid"]);
                 }
 
                 if (!string.IsNullOrEmpty(Request["keywords"]))
@@ -380,7 +380,7 @@ namespace DalvoDor.Web.Product
                
                 if(!string.IsNullOrEmpty(Request["btuisd"]))
                 {
-                    keys += "&btuisd=" + Request["btuisd"]; 
+                    keys += "&btuisd=" + Server.UrlEncode(Request["btuisd"]); 
 
                 }
 
