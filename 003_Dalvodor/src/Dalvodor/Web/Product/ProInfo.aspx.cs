@@ -102,7 +102,7 @@ namespace DalvoDor.Web.Product
                     {
                         listclass.DataSource = SqlHelper.ExecuteDataTable("select Class_ID,Class_Name from MT_Proclass where Parent_ID=" + intprofId);
                         listclass.DataBind();
-                        listname = GetP(classid, Util.GetStringToInt32(_id));
+                        listname = GetP(classid, pid);
                     }
                     repinpailist.DataSource = SqlHelper.ExecuteDataTable("select * from sysmtbang where classID=" + intprofId);
                     repinpailist.DataBind();
@@ -294,9 +294,9 @@ namespace DalvoDor.Web.Product
         public string price = string.Empty;
         public string protype = string.Empty;
         public string brand = string.Empty;
-        public static int pid = 0; //商品ID
-        public static int stro = 0;//商品库存
-        public static int stror = 0;//预警库存
+        public int pid = 0; //商品ID
+        public int stro = 0;//商品库存
+        public int stror = 0;//预警库存
         public string listname = string.Empty;
         public string buygo = string.Empty;
         public string pinpailist = string.Empty;
