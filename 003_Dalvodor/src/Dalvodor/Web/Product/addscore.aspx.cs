@@ -238,7 +238,7 @@ namespace DalvoDor.Web.Product
                 if (!(Util.GetStringToInt32(this.lblusers.Text) < no))
                 {
                     id = Util.GetStringToInt32(Util.GetCookie("userid"));
-                    if (SqlHelper.ExecuteNonQuery("update MT_User set score=" + (Util.GetStringToInt32(this.lblusers.Text) - no) + " where u_ID=" + id) > 0)
+                    if (SqlHelper.ExecuteNonQuery("update MT_User set score=score-@no where u_ID=@uid and score>=@no", new SqlParameter("@no", no), new SqlParameter("@uid", id)) > 0)
                     {
                         SqlParameter[] parame = { 
                         new SqlParameter("@proid", SqlDbType.Int),
