@@ -300,7 +300,7 @@ namespace DalvoDor.Web.User
                     {
 
                         CartStr.Append("<tr style=' font-size:12px; height:60px;border-bottom:solid 1px #EFEFEF;' bgcolor='#FFFFFF' align='center'>");
-                        tempshow = Convert.ToDecimal(Getpronum(tempv.Split(',')[0], tempid.ToString(), 2)) * Convert.ToInt32(tempv.Split(',')[1]);
+                        tempshow = Util.GetStringToDecimal(Getpronum(tempv.Split(',')[0], tempid.ToString(), 2)) * Convert.ToInt32(tempv.Split(',')[1]);
 
                         if (!string.IsNullOrEmpty(Getpronum(tempv.Split(',')[0], tempid.ToString(), 3)))
                         {
@@ -334,7 +334,7 @@ namespace DalvoDor.Web.User
                     if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                     {
                         discount = Convert.ToDecimal(DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 (select top 1 gradetage from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
-                        typeid = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum * discount).ToString("0.00") + "</font>";
+                        typeid = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum * (discount == 0 ? 1 : discount)).ToString("0.00") + "</font>";
                         clientName = (string)DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid")));
                     }
                     else
