@@ -42,7 +42,7 @@ namespace DalvoDor.Web.User.Score
             }
             else
             { 
-               Response.Redirect(Request.UrlReferrer.ToString());
+               Response.Redirect(Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "/login/Login.html?url=" + Request.RawUrl.ToString());
             }
 
 
