@@ -9,6 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Services;
 using DalvoDor.DBUtility;
+using DalvoDor.TemplateAction;
 
 
 namespace DalvoDor.Web.httphandler
@@ -23,6 +24,13 @@ namespace DalvoDor.Web.httphandler
             public void ProcessRequest(HttpContext context)
             {
                 context.Response.ContentType = "text/plain";
+                string admin = Util.GetCookie("admin");
+                if (admin.Length == 0 || Util.GetStringToInt32(Util.GetCookie("adminID")) <= 0
+                    || Util.GetCookie("webkey") != Util.GetStringEncrypt(Util.GetStringMix(admin, Util.GetCookie("adminID"))))
+                {
+                    context.Response.Write("删除失败！");
+                    return;
+                }
                 context.Response.Write(getpicdel(context.Request["pic"]));
 
 
@@ -35,7 +43,13 @@ namespace DalvoDor.Web.httphandler
                 {
                     if (!string.IsNullOrEmpty(pic))
                     {
-                        this.DelFile(System.Web.HttpContext.Current.Server.MapPath(pic));
+                        string picDir = System.IO.Path.GetFullPath(System.Web.HttpContext.Current.Server.MapPath("~/UpFile/propic")).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+                        string picPath = System.IO.Path.GetFullPath(System.Web.HttpContext.Current.Server.MapPath(pic));
+                        if (!picPath.StartsWith(picDir, System.StringComparison.OrdinalIgnoreCase))
+                        {
+                            return "删除失败！";
+                        }
+                        this.DelFile(picPath);
                         SqlParameter[] parms = { new SqlParameter("@pic", SqlDbType.NVarChar) };
                         parms[0].Value = pic;
                         if (SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "delete from MT_Propic where propicUrl=@pic", parms) > 0)
