@@ -27,7 +27,7 @@ namespace DalvoDor.Web.httphandler
 
             if (!string.IsNullOrEmpty(urls))
             {
-                returnurls="?url="+urls;
+                returnurls="?url="+HttpUtility.UrlEncode(urls);
             }
 
             string htmlcodes = "请<a href=\"/login/Login.html"+returnurls+"\">[登录]</a>，新用户？<a target='_blank' href=\"/login/Reg.html\">[免费注册]</a>";
