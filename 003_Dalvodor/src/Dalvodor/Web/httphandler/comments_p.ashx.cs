@@ -58,10 +58,12 @@ namespace DalvoDor.Web.httphandler
                             int uid = Util.GetStringToInt32(Util.GetCookie("userid"));
                             string username = Util.ClearUnSafeString(Util.GetDecryptString(Util.GetCookie("username")), Util.UnSafeSymbol);
 
-                            SqlParameter[] parms = new SqlParameter[1];
+                            SqlParameter[] parms = new SqlParameter[2];
                             parms[0] = new SqlParameter("@ip", SqlDbType.NVarChar, 50);
                             parms[0].Value = context.Request.UserHostAddress;
-                            int status = (int)SqlHelper.ExecuteScalar(CommandType.Text, "select top 1 count(id) from MT_ProCommen where uid=" + uid + " and userip=@ip", parms);
+                            parms[1] = new SqlParameter("@proid", SqlDbType.Int);
+                            parms[1].Value = proid;
+                            int status = (int)SqlHelper.ExecuteScalar(CommandType.Text, "select top 1 count(id) from MT_ProCommen where uid=" + uid + " and userip=@ip and proid=@proid", parms);
                             if (status > 0)
                             {
                                 iscore = 0;
@@ -69,6 +71,10 @@ namespace DalvoDor.Web.httphandler
                             else
                             {
                                 iscore = Util.GetStringToInt32(score);
+                                if (iscore < 0 || iscore > 5)
+                                {
+                                    iscore = 0;
+                                }
                             }
 
                             parms = new SqlParameter[4];
