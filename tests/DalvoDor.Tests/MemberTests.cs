@@ -119,6 +119,9 @@ namespace DalvoDor.Tests
             string name = NewMember(site.NewBrowser());
             Browser browser = site.NewBrowser();
             Assert.Equal("0", browser.GetText("User/loginShow.ashx"));
+            // the guest's sign-in link comes back to the page it was shown on, here a search for 5" TV
+            string link = browser.GetText("httphandler/tophttps.ashx?url=" + Uri.EscapeDataString("/Product/Pro.aspx?keywords=5\" TV"));
+            Assert.Contains("href=\"/login/Login.html?url=%2fProduct%2fPro.aspx%3fkeywords%3d5%22+TV\"", link);
 
             Assert.Equal("1", SignIn(browser, name, Password));
             Assert.Equal("1", browser.GetText("User/loginShow.ashx"));
@@ -333,6 +336,14 @@ namespace DalvoDor.Tests
             string link = Regex.Match(history, "href='(\\?hotid=\\d+)'").Groups[1].Value;
             Assert.Equal(HttpStatusCode.Redirect, Send(browser, "User/Score/scorelist.aspx" + link, "User/Score/scorelist.aspx").StatusCode);
             Assert.Contains("已完成订单", browser.GetText("User/Score/scorelist.aspx"));
+
+            // a guest who opens the pages directly is sent to the sign-in page
+            var guestPoints = site.NewBrowser().Get("User/Score/userscore.aspx");
+            Assert.Equal(HttpStatusCode.Redirect, guestPoints.StatusCode);
+            Assert.StartsWith("/login/Login.html", guestPoints.Headers.Location.ToString());
+            var guestHistory = site.NewBrowser().Get("User/Score/scorelist.aspx");
+            Assert.Equal(HttpStatusCode.Redirect, guestHistory.StatusCode);
+            Assert.StartsWith("/login/Login.html", guestHistory.Headers.Location.ToString());
         }
 
         [Fact]

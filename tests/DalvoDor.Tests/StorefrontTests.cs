@@ -74,6 +74,13 @@ namespace DalvoDor.Tests
             Assert.Equal(1, Count(page2, ">Item" + u));
             Assert.DoesNotContain("Other" + u, page2);
             Assert.Contains("<span id=\"num\">1</span>", browser.GetText("Product/Pro.aspx?pinpaiid=" + brandB));
+
+            // the class's attribute links keep a brand value with a quote inside their href
+            site.Sql("update Class set Class_typeid=@t where Class_ID=@id", ("@t", top), ("@id", top));
+            site.Sql("insert into MT_butes(typeid,butesname,butesdes,butestyint) values(@t,'Colour','Red,Blue',0)", ("@t", top));
+            string quoted = browser.GetText("Product/Pro.aspx?classid=" + top + "&pinpaiid=" + brandA + "'");
+            Assert.Contains(">Blue</a>", quoted);
+            Assert.DoesNotContain("pinpaiid=" + brandA + "'", quoted);
         }
 
         [Fact]
@@ -109,6 +116,31 @@ namespace DalvoDor.Tests
             string comments = Text(Post(site.NewBrowser(), "httphandler/Commentary.ashx?page=1", ("pid", pid.ToString())));
             Assert.Contains("好用" + u, comments);
             Assert.Contains("评论人：" + name.Substring(0, 8), comments);
+
+            // a comment on a second bought product adds its score to that product
+            int second = site.AddProduct("Case" + u, top, top);
+            site.PlaceOrder(browser, second);
+            browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
+            Assert.Equal("1", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", second.ToString()), ("content_v", "不错" + u), ("score_v", "4"), ("NS_Code_V", browser.Cookie("ULVCode")))));
+            Assert.Equal(4, Convert.ToInt32(site.Sql("select points from MT_Pro where pro_id=@p", ("@p", second)).Rows[0][0]));
+        }
+
+        [Fact]
+        public void EachProductPageShowsItsOwnProductInThePathAndForms()
+        {
+            string u = Site.Unique();
+            int top = AddClass("Pp" + u);
+            // a shop with a thousand products and more: a four-digit product id
+            int big = Convert.ToInt32(site.Sql("select max(pro_id)+1000 from MT_Pro").Rows[0][0]);
+            site.Sql("set identity_insert MT_Pro on;insert into MT_Pro(pro_id,classID,pro_kind,pro_type,pro_brandName,pro_vipprice,pro_price,pro_des,flag,Stock) values(@id,@c,@c,@n,'',5,5,'',1,10);set identity_insert MT_Pro off",
+                ("@id", big), ("@c", top), ("@n", "Big" + u));
+            Assert.Contains("<a title='Big" + u + "' href='#'>", site.NewBrowser().GetText("Product/ProInfo.aspx?id=" + big));
+
+            // two visitors opening two products at the same time each get their own product's forms
+            int other = site.AddProduct("Small" + u, top, top);
+            var pages = Enumerable.Range(0, 20).AsParallel().WithDegreeOfParallelism(8)
+                .Select(i => (Id: i % 2 == 0 ? big : other, Page: site.NewBrowser().GetText("Product/ProInfo.aspx?id=" + (i % 2 == 0 ? big : other)))).ToList();
+            Assert.All(pages, p => Assert.Contains("name=\"proid_v\" value=\"" + p.Id + "\"", p.Page));
         }
 
         [Fact]
@@ -167,6 +199,19 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
+        public void AMemberOfALevelWithoutDiscountSeesTheCartAtThePlainPrice()
+        {
+            string u = Site.Unique();
+            int top = AddClass("Nd" + u);
+            int pid = site.AddProduct("Plain" + u, top, top, price: 12m);
+            int grade = Id("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,0,0,0)", ("@n", "None" + u));
+            var (browser, _, _) = site.SignedInMember(grade: grade);
+            string cart = browser.GetText("Shopping/Cart.aspx?proid=" + pid + "&productSum=2");
+            Assert.Contains("您是None" + u + "，您现在无折扣优惠", cart);
+            Assert.Contains("总计：<font><font style='color:red'>￥24.00</font>", cart);
+        }
+
+        [Fact]
         public void AnEmptyCartSaysSoAndCheckoutSendsBackToIt()
         {
             string u = Site.Unique();
@@ -174,6 +219,9 @@ namespace DalvoDor.Tests
             int pid = site.AddProduct("Gone" + u, top, top);
             var (browser, _, _) = site.SignedInMember();
             browser.GetText("Shopping/Cart.aspx?proid=" + pid);
+            // the shop deletes the product: the cart still opens and offers to remove it
+            site.Sql("delete from MT_Pro where pro_id=@p", ("@p", pid));
+            Assert.Contains("/Shopping/Cart.aspx?pd=" + pid, browser.GetText("User/UserCart.aspx"));
             var cleared = browser.Get("Shopping/Cart.aspx?all=del");
             Assert.Equal(HttpStatusCode.Redirect, cleared.StatusCode);
             Assert.EndsWith("/User/UserCart.aspx", cleared.Headers.Location.ToString());
@@ -259,6 +307,11 @@ namespace DalvoDor.Tests
             Assert.Equal(cheap, Convert.ToInt32(row["proid"]));
             Assert.Equal(60, Convert.ToInt32(row["integral"]));
             Assert.Equal("Zhang San", row["Rname"]);
+            // the same page sent again (40 points left, 60 needed) exchanges nothing and keeps the points
+            string again = Text(browser.PostBack("Product/addscore.aspx?proid=" + cheap, page, "btnadd", new Dictionary<string, string> { ["txtnum"] = "2" }));
+            Assert.DoesNotContain("兑换成功", again);
+            Assert.Equal(40, Convert.ToInt32(site.Sql("select score from MT_User where u_ID=@u", ("@u", uid)).Rows[0][0]));
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from MT_Integral where uid=@u", ("@u", uid)).Rows[0][0]));
 
             // the admin ships it from the exchange list
             Browser admin = site.Admin();
