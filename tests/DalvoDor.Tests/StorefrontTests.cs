@@ -121,7 +121,7 @@ namespace DalvoDor.Tests
             int second = site.AddProduct("Case" + u, top, top);
             site.PlaceOrder(browser, second);
             browser.Get("httphandler/dalvodorwebrandomcode.web.ashx");
-            Assert.Equal("1", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", second.ToString()), ("content_v", "不错" + u), ("score_v", "4"), ("NS_Code_V", browser.Cookie("ULVCode")))));
+            Assert.Equal("1", Text(Post(browser, "httphandler/comments_p.ashx", ("proid_v", second.ToString()), ("content_v", "不错" + u), ("score_v", "4"), ("NS_Code_V", browser.ShownCode()))));
             Assert.Equal(4, Convert.ToInt32(site.Sql("select points from MT_Pro where pro_id=@p", ("@p", second)).Rows[0][0]));
         }
 
