@@ -83,7 +83,7 @@ namespace DalvoDor.Web.admin.Counter
 
                 Where += " and o_UID in(" + wills + ")";
                 kind.SelectedValue = Request["grade"];
-                wups += "&grade=" + Request["grade"];
+                wups += "&grade=" + Server.UrlEncode(Request["grade"]);
             }
 
             if (!string.IsNullOrEmpty(Request["Space"]))
@@ -150,7 +150,7 @@ namespace DalvoDor.Web.admin.Counter
         {
             string nameGrade = string.Empty;
 
-            nameGrade = SqlHelper.ExecuteScalar("select top 1 u_grade  from MT_User where u_ID=" + Util.GetStringToInt32(pid)).ToString().ToString();
+            nameGrade = Convert.ToString(SqlHelper.ExecuteScalar("select top 1 u_grade  from MT_User where u_ID=" + Util.GetStringToInt32(pid)));
 
             nameGrade = UsuWebData.getlever(nameGrade);
 
