@@ -74,6 +74,7 @@ namespace DalvoDor.Web.admin.Counter
         {
             string where = " where o_PID>0";
             string parameter = string.Empty;
+            string dates = string.Empty;
             if (!string.IsNullOrEmpty(Request["classid"]))
             {
                 where = where + " and classID=" + Util.GetStringToInt32(Request["classid"]);
@@ -84,29 +85,31 @@ namespace DalvoDor.Web.admin.Counter
             {
                 createDate.Text = Request["dataUp"];
                 parameter += "&dataUp=" + Server.UrlEncode(Request["dataUp"]);
+                dates += " and (o_AddDate>@dataUp or Dateadd(day,Datediff(day,0, o_AddDate),0)=@dataUp)";
             }
             if (!string.IsNullOrEmpty(Request["datadow"]))
             {
                 createDate_text.Text = Request["datadow"];
                 parameter += "&datadow=" + Server.UrlEncode(Request["datadow"]);
+                dates += " and (o_AddDate<@datadow or Dateadd(day,Datediff(day,0, o_AddDate),0)=@datadow)";
 
             }
             //分页
             if (!string.IsNullOrEmpty(Request["Space"]))
             {
                 price = "<a href='?price=up" + parameter + "'>商品分类销售量排行</a> | <a href='?Space=up" + parameter + "' style='color: #FF6600'>商品分类销售额排行</a>";
-                orders = "order by (select sum(o_PPrice*o_PSum) from sysmcartBody where classID=bodys.classID) desc";
+                orders = "order by (select sum(o_PPrice*o_PSum) from sysmcartBody where classID=bodys.classID" + dates + ") desc";
             }
             else
             {
                 price = "<a style='color: #FF6600' href='?price=up" + parameter + "'>商品分类销售量排行</a> | <a href='?Space=up" + parameter + "'>商品分类销售额排行</a>";
-                orders = "order by (select sum(o_PSum) from sysmcartBody where classID=bodys.classID) desc";
+                orders = "order by (select sum(o_PSum) from sysmcartBody where classID=bodys.classID" + dates + ") desc";
             }
-            string sqlTable = "SELECT classID FROM sysmcartBody as bodys " + where + " GROUP BY classID " + orders + "";
+            string sqlTable = "SELECT classID FROM sysmcartBody as bodys " + where + dates + " GROUP BY classID " + orders + "";
             //获取带分页的表格
             Pager p = new Pager("", 20, Request["page"]);
             //获取总数量
-            ds = SqlHelper.ExecuteDataTable(sqlTable);
+            ds = SqlHelper.ExecuteDataTable(sqlTable, new SqlParameter("@dataUp", Convert.ToString(Request["dataUp"])), new SqlParameter("@datadow", Convert.ToString(Request["datadow"])));
             DataColumn cl = new DataColumn("row_number", Type.GetType("System.Int32"));
             ds.Columns.Add(cl);
             int rownum = 0;
