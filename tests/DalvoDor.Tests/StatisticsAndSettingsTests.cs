@@ -82,6 +82,34 @@ namespace DalvoDor.Tests
             Assert.Matches($"<td>1</td><td>[^<]* \\({rich}\\)</td>", byAmount);
 
             Assert.Contains($"<tr><td>{gradeName}</td><td>2</td><td>4</td><td>287.50</td></tr>", admin.GetText("admin/Counter/Counterspro.aspx"));
+
+            // a member who has since been deleted still has a row of his own (here the first by amount)
+            int gone = Member(1);
+            Order(gone, day, true, (Product(0, Site.Unique("Car"), 1000000m), 1, 1000000m));
+            site.Sql("delete from MT_User where u_ID=@id", ("@id", gone));
+            Assert.Matches($"<td>1</td><td>[^<]* \\({gone}\\)</td><td></td>", admin.GetText("admin/Counter/statiUserorder.aspx?Space=up"));
+        }
+
+        [Fact]
+        public void ClassStatisticsRankAndListTheClassesByThePeriodChosen()
+        {
+            int[] cls = new int[3];
+            for (int i = 0; i < cls.Length; i++)
+            {
+                cls[i] = Id("insert into Class(Class_Name,Parent_ID,Class_Depth,Class_Order,Channel_ID) values(@n,0,1,0,5);select @@IDENTITY", ("@n", Site.Unique("Cls")));
+            }
+            int uid = Member(1), a = Product(cls[0], Site.Unique("A"), 1m), b = Product(cls[1], Site.Unique("B"), 1m), c = Product(cls[2], Site.Unique("C"), 1m);
+            DateTime day = UniqueDay();
+            Order(uid, day, true, (a, 5, 1m), (b, 1, 1m));
+            Order(uid, day.AddDays(1), true, (b, 100, 1m), (c, 100, 1m));
+            Browser admin = site.Admin();
+
+            // on the day chosen the first class sold more, though the second sold more in all
+            string page = Submit(admin, "admin/Counter/statiproclass.aspx", "addArtBtn",
+                ("createDate", day.ToString("yyyy-MM-dd")), ("createDate_text", day.ToString("yyyy-MM-dd")));
+            Assert.Contains($"<td>1</td><td>{cls[0]}</td><td>5</td><td>5.00</td>", page);
+            Assert.Contains($"<td>2</td><td>{cls[1]}</td><td>1</td><td>1.00</td>", page);
+            Assert.DoesNotContain($"<td>{cls[2]}</td>", page);
         }
 
         [Fact]
