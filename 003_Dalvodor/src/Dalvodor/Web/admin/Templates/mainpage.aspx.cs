@@ -103,7 +103,7 @@ namespace DalvoDor.Web.admin.Templates
                 }
 
 
-                if (!string.IsNullOrEmpty(pageid))
+                if (!string.IsNullOrEmpty(pageid) || !string.IsNullOrEmpty(pagedynamicografid))
                 {
                     if (pageid.Contains("index"))
                     {
@@ -135,7 +135,10 @@ namespace DalvoDor.Web.admin.Templates
                     }
                     if (!string.IsNullOrEmpty(pagedynamicografid))
                     {
-                        Util.DelFilesByDirectory(Server.MapPath("~/Dynamic"));
+                        if (pagedynamicografid.TrimEnd(',').Split(',').Length == pagelist.Items.Count)
+                        {
+                            Util.DelFilesByDirectory(Server.MapPath("~/Dynamic"));
+                        }
                         for (int i = 0; i < pagedynamicografid.Split(',').Length; i++)
                         {
                             using (SqlDataReader rader = SqlHelper.ExecuteReader("select DynamicPage_ID,DynamicPage_Name,Dykindid,DynamicPage_Content,DynamicPage_Date from MT_DynamicPage where flag=1 and DynamicPage_ID=" + Util.GetStringToInt32(pagedynamicografid.Split(',')[i])))
@@ -158,7 +161,7 @@ namespace DalvoDor.Web.admin.Templates
 
                 if (!string.IsNullOrEmpty(pagedynamicografid))
                 {
-                    Page.ClientScript.RegisterStartupScript(GetType(), "dokey", " <script>location.href='mainpage.aspx?action=" + pagedynamicografid + "';</script>");
+                    Page.ClientScript.RegisterStartupScript(GetType(), "dokey", " <script>location.href='mainpage.aspx?action=" + HttpUtility.JavaScriptStringEncode(pagedynamicografid) + "';</script>");
                 }
                 else
                 {
