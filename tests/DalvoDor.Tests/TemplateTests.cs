@@ -182,6 +182,41 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
+        public void MainpageWritesTheDynamicPageTickedAloneAndKeepsTheOthers()
+        {
+            Browser admin = site.Admin();
+            string first = "D" + Site.Unique(), second = "D" + Site.Unique();
+            foreach (string name in new[] { first, second })
+            {
+                Post(admin, T + "Mo_Dynamic.aspx", "addBtn", new Dictionary<string, string> { ["DynamicPageName"] = name, ["kindid"] = "0", ["TemplateContent"] = "<p>" + name + "</p>" });
+            }
+            (string File, string Id) Dynamic(string name)
+            {
+                var row = site.Sql("select DynamicPage_ID,DynamicPage_Date from MT_DynamicPage where DynamicPage_Name=@n", ("@n", name)).Rows[0];
+                return ("Dynamic/" + Convert.ToDateTime(row[1]).ToString("yyyyMMddmm") + row[0] + ".html", row[0].ToString());
+            }
+            // ticks only the dynamic page of this id on mainpage and generates
+            void Generate(string id)
+            {
+                string page = admin.GetText(T + "mainpage.aspx");
+                string box = Regex.Match(page, "name=\"(pagelist\\$\\d+)\" value=\"" + id + "\"").Groups[1].Value;
+                Assert.NotEqual("", box);
+                var go = admin.PostBack(T + "mainpage.aspx", page, "actionbtn", new Dictionary<string, string> { [box] = id });
+                Assert.Equal(HttpStatusCode.Redirect, go.StatusCode);
+                admin.GetText(go.Headers.Location.ToString().TrimStart('/'));
+            }
+            var (firstFile, firstId) = Dynamic(first);
+            var (secondFile, secondId) = Dynamic(second);
+
+            Generate(firstId);
+            Assert.Contains("<p>" + first + "</p>", admin.GetText(firstFile));
+
+            Generate(secondId);
+            Assert.Contains("<p>" + second + "</p>", admin.GetText(secondFile));
+            Assert.Contains("<p>" + first + "</p>", admin.GetText(firstFile));
+        }
+
+        [Fact]
         public void MainpageWithNothingTickedAsksForAChoice()
         {
             Browser admin = site.Admin();
