@@ -33,7 +33,7 @@ namespace RalreVan.Web.admin.Templates
              {
                  SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction,CommandType.Text,"delete from MT_Css where Css_ID="+DalvoDor.TemplateAction.Util.GetStringToInt32(_id), null);
                  DalvoDor.Common.FileAccessHelper fh = new DalvoDor.Common.FileAccessHelper();
-                 fh.Delete(Server.MapPath("~/Skins/Css/" + _cssName + ".css"));
+                 fh.Delete(Server.MapPath("~/Skins/Css/" + System.IO.Path.GetFileName(_cssName) + ".css"));
              }
              catch{}
         }
