@@ -111,7 +111,10 @@ namespace DalvoDor.Web.admin.PayType
                         alert.showAndGoClientScript("对不起，支付方式添加失败,已有同样名称的支付方式了！", "PayType_Manage.aspx", Page);
                     }
                 }
-                catch { }
+                catch
+                {
+                    alert.showAndGoClientScript("对不起，支付方式保存失败，请重试！", "PayType_Manage.aspx", Page);
+                }
             }
         }
 
