@@ -168,6 +168,28 @@ namespace DalvoDor.Tests
             Assert.Equal(0.85, Convert.ToDouble(row[0]), 3);
             Assert.Equal(300, Convert.ToInt32(row[1]));
             Assert.Equal(0, Convert.ToInt32(row[2]));
+
+            // the default level, which a member has, is not deleted from under him
+            var defaults = site.Sql("select id from MT_grade where gradedefault=1").Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToList();
+            site.Sql("update MT_grade set gradedefault=0 where gradedefault=1");
+            site.Sql("update MT_grade set gradedefault=1 where id=@id", ("@id", gid));
+            try
+            {
+                int uid = Id("insert into MT_User(u_Name,u_Pwd,u_Email,u_grade) values(@n,'x',@n+'@example.com',@g);select @@IDENTITY", ("@n", Site.Unique("member")), ("@g", gid));
+                string list = admin.GetText("admin/User/Userleverlist.aspx");
+                string delete = Regex.Match(list, $"<td>{level}</td>.*?__doPostBack\\(&#39;([^&]+delbtn)&#39;", RegexOptions.Singleline).Groups[1].Value;
+                Assert.NotEqual("", delete);
+                admin.PostBack("admin/User/Userleverlist.aspx", list, null, new Dictionary<string, string> { ["__EVENTTARGET"] = delete, ["__EVENTARGUMENT"] = "" });
+                Assert.Equal(1, Id("select count(*) from MT_User u inner join MT_grade g on g.id=u.u_grade where u.u_ID=@id", ("@id", uid)));
+            }
+            finally
+            {
+                site.Sql("update MT_grade set gradedefault=0 where id=@id", ("@id", gid));
+                foreach (int id in defaults)
+                {
+                    site.Sql("update MT_grade set gradedefault=1 where id=@id", ("@id", id));
+                }
+            }
         }
 
         [Fact]

@@ -49,6 +49,11 @@ namespace DalvoDor.Web.admin.User
             string gid = ((LinkButton)sender).CommandArgument;
             if (!string.IsNullOrEmpty(gid) && DalvoDor.TemplateAction.Util.IsNumeric(gid))
             {
+                if ((int)SqlHelper.ExecuteScalar("select count(id) from MT_grade where gradedefault=1 and id=" + int.Parse(gid)) > 0)
+                {
+                    DalvoDor.Common.alert.showAndGoClientScript("提示！默认等级不能删除！", "Userleverlist.aspx", Page);
+                    return;
+                }
                 SqlHelper.ExecuteNonQuery("delete from MT_grade where id="+int.Parse(gid));
                 SqlHelper.ExecuteNonQuery("update MT_User set u_grade=(select top 1 id from MT_grade where gradedefault=1)  where u_grade=" + int.Parse(gid));
             }
