@@ -93,14 +93,14 @@ namespace DalvoDor.Web.admin.Counter
 
 
                 kind.SelectedValue = Request["classid"];
-                urlstring += "&classid=" + Request["classid"];
+                urlstring += "&classid=" + Server.UrlEncode(Request["classid"]);
             }
             if (!string.IsNullOrEmpty(Request["kinid"]))
             {
                 sqlWhere += " and bandID=" + Util.GetStringToInt32(Request["kinid"]);
 
                 brandnameList.SelectedValue=Request["kinid"];
-                urlstring += "&kinid=" + Request["kinid"];
+                urlstring += "&kinid=" + Server.UrlEncode(Request["kinid"]);
             }
 
 
