@@ -128,7 +128,7 @@ namespace DalvoDor.Tests
                         new Thread(() => Serve(client)) { IsBackground = true }.Start();
                     }
                 }
-                catch (SocketException)
+                catch (Exception e) when (e is SocketException || e is InvalidOperationException)
                 {
                     // the gateway stopped listening
                 }
