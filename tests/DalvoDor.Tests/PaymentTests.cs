@@ -230,13 +230,16 @@ namespace DalvoDor.Tests
         {
             var order = PlaceOrder(64m, "网银在线");
             string key = Setting(1, "pay_MiYao");
-            string Answer(string status, string sign) => path + "?v_oid=" + order.No + "&v_pstatus=" + status + "&v_pstring=x&v_pmode=CC&v_amount=64.00&v_moneytype=CNY&v_md5str="
-                + (sign ?? Md5(order.No + status + "64.00" + "CNY" + key, Encoding.UTF8).ToUpperInvariant());
+            string Answer(string status, string sign, string amount = "64.00") => path + "?v_oid=" + order.No + "&v_pstatus=" + status + "&v_pstring=x&v_pmode=CC&v_amount=" + amount + "&v_moneytype=CNY&v_md5str="
+                + (sign ?? Md5(order.No + status + amount + "CNY" + key, Encoding.UTF8).ToUpperInvariant());
 
             string forged = site.NewBrowser().GetText(Answer("20", "0123456789ABCDEF0123456789ABCDEF"));
             Assert.Contains("支付结果：error", forged);
             Assert.DoesNotContain("success", forged);
             Assert.StartsWith("fail", site.NewBrowser().GetText(Answer("30", null)));
+            Assert.False(IsPaid(order.Id));
+            // Paid, but less than the order's total.
+            Assert.DoesNotContain("success", site.NewBrowser().GetText(Answer("20", null, "6.40")));
             Assert.False(IsPaid(order.Id));
 
             Assert.StartsWith("success", site.NewBrowser().GetText(Answer("20", null)));
@@ -277,8 +280,17 @@ namespace DalvoDor.Tests
             Assert.False(IsPaid(order.Id));
             Assert.Equal(0, Score(order.Uid));
 
+            // Signed, but paid less than the order's total.
+            var less = new Dictionary<string, string>(fields) { ["total_fee"] = "450" };
+            less["sign"] = TenpayGateSign(n => less.GetValueOrDefault(n, ""), Setting(2, "pay_ZhangHao"), "cmdno", "pay_result", "date", "transaction_id", "sp_billno", "total_fee", "fee_type", "attach");
+            Assert.Contains("支付失败", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(less)));
+            Assert.False(IsPaid(order.Id));
+
             Assert.Contains("tenpay/show.aspx", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields)));
             Assert.True(IsPaid(order.Id));
+            Assert.Equal(Points(45m), Score(order.Uid));
+            // tenpay sends the same notification again: the points are credited once.
+            Assert.Contains("tenpay/show.aspx", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields)));
             Assert.Equal(Points(45m), Score(order.Uid));
         }
 
@@ -298,6 +310,9 @@ namespace DalvoDor.Tests
 
             Assert.Contains("alert('支付成功')", site.NewBrowser().GetText(Answer("3", Setting(2, "pay_ZhangHao"))));
             Assert.True(IsPaid(order.Id));
+            Assert.Equal(Points(30m), Score(order.Uid));
+            // The buyer reloads the page: the points are credited once.
+            Assert.Contains("alert('支付成功')", site.NewBrowser().GetText(Answer("3", Setting(2, "pay_ZhangHao"))));
             Assert.Equal(Points(30m), Score(order.Uid));
         }
     }

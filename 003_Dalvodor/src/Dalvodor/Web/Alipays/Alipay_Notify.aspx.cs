@@ -115,7 +115,11 @@ namespace DalvoDor.Web.Alipays
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                Response.Write("fail");
+                return;
+            }
             #endregion
             url += "&partner=" + partner + "&notify_id=" + Request.Form["notify_id"];
             string results = Get_Http(url, 120000);

@@ -42,6 +42,8 @@ namespace DalvoDor.Web.Alipays
             }
             catch
             {
+                retstr = "支付宝在线支付失败！";
+                return;
             }
             partner += "&partner=" + pid + "&notify_id=" + Request.QueryString["notify_id"];
             string verify_result = Get_Http(partner, 120000);

@@ -54,6 +54,7 @@ namespace DalvoDor.Web._99bill
                 catch (Exception)
                 {
                     Response.Write("查询网银信息时出错！");
+                    return;
                 }
                 //密钥赋值
                 string MD5key  =key;
@@ -70,7 +71,7 @@ namespace DalvoDor.Web._99bill
                 //生成本地摘要
                 string signStr = v_oid + v_pstatus + v_amount + v_moneytype + MD5key;
                 //生成本地校验
-                bool md5result = cn.com.chinabank.CBSecurity.MD5Util.verifyMD5(signStr, v_md5str);
+                bool md5result = cn.com.chinabank.CBSecurity.MD5Util.verifyMD5(signStr, v_md5str) && Convert.ToDecimal(SqlHelper.ExecuteScalar("select cart_Amount from MT_Cart where cart_OrderNo=@cart_OrderNo", new SqlParameter("@cart_OrderNo", v_oid ?? string.Empty))) == TemplateAction.Util.GetStringToDecimal(v_amount);
 
                 if (md5result)
                 {

@@ -94,6 +94,7 @@ namespace DalvoDor.Web.chinabank
             catch (Exception)
             {
                 Response.Write("查询网银信息时出错！");
+                return;
             }
 
 
@@ -110,7 +111,7 @@ namespace DalvoDor.Web.chinabank
             remark1 = Request["remark1"];
             remark2 = Request["remark2"];
             string ComePlain = v_oid + v_pstatus + v_amount + v_moneytype + v_mac;
-            bool flag = MD5Util.verifyMD5(ComePlain, v_md5str);
+            bool flag = MD5Util.verifyMD5(ComePlain, v_md5str) && Convert.ToDecimal(SqlHelper.ExecuteScalar("select cart_Amount from MT_Cart where cart_OrderNo=@cart_OrderNo", new SqlParameter("@cart_OrderNo", v_oid ?? string.Empty))) == Util.GetStringToDecimal(v_amount);
 
             if (flag == true)
             {

@@ -35,6 +35,7 @@ namespace DalvoDor.Web.tenpay
             catch (Exception ex)
             {
                 Response.Write("查询财付通时出错！" + ex.Message);
+                return;
 
             }
 
@@ -59,14 +60,14 @@ namespace DalvoDor.Web.tenpay
                 //支付结果
                 string pay_result = resHandler.getParameter("pay_result");
 
-                if ("0".Equals(pay_result))
+                if ("0".Equals(pay_result) && Convert.ToDecimal(DBUtility.SqlHelper.ExecuteScalar("select cart_Amount from MT_Cart where cart_OrderNo=@OrderNo", new SqlParameter("@OrderNo", sp_billno))) * 100 == Util.GetStringToDecimal(total_fee))
                 {
                     //------------------------------
                     //处理业务开始
                     //------------------------------
 
-                    string strUpdateSql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo=@OrderNo ";
-                    DBUtility.SqlHelper.ExecuteNonQuery(DBUtility.SqlHelper.ConnectionStringLocalTransaction, System.Data.CommandType.Text, strUpdateSql,
+                    string strUpdateSql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo=@OrderNo and cart_IsPay=0";
+                    int paid = DBUtility.SqlHelper.ExecuteNonQuery(DBUtility.SqlHelper.ConnectionStringLocalTransaction, System.Data.CommandType.Text, strUpdateSql,
                         new SqlParameter[] { new SqlParameter("@OrderNo", sp_billno) });
                     SystemLable.GetSysInfo();
                     System.Data.DataSet cartSet = DBUtility.SqlHelper.ExecuteDataSet(DBUtility.SqlHelper.ConnectionStringLocalTransaction, System.Data.CommandType.Text,
@@ -74,7 +75,10 @@ namespace DalvoDor.Web.tenpay
                         new SqlParameter[] { new SqlParameter("@OrderNo", sp_billno) });
                     foreach (System.Data.DataRow cartRow in cartSet.Tables[0].Rows)
                     {
-                        DBUtility.SqlHelper.ExecuteNonQuery("update MT_User set score=score+" + SystemLable.Getmoneytype(Convert.ToDouble(cartRow[0]), SystemLable.webmoneyper) + " where u_ID=" + Util.GetStringToInt32(cartRow[1].ToString()) + "");
+                        if (paid > 0)
+                        {
+                            DBUtility.SqlHelper.ExecuteNonQuery("update MT_User set score=score+" + SystemLable.Getmoneytype(Convert.ToDouble(cartRow[0]), SystemLable.webmoneyper) + " where u_ID=" + Util.GetStringToInt32(cartRow[1].ToString()) + "");
+                        }
                             
                     }
                     //调用doShow, 打印meta值跳转, 2秒后到include_page_url产生的地址,如果不使用doShow，则printHttpHead后台跳转到RedirectUrl

@@ -26,13 +26,13 @@ namespace DalvoDor.Web.tenpay
                     if (int.Parse(md5Pay.Status) == 3)
                     {
                         string orderNo = TemplateAction.Util.ClearUnSafeString(md5Pay.Mch_vno) ?? string.Empty;
-                        sql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo=@cart_OrderNo";
-                        DBUtility.SqlHelper.ExecuteNonQuery(DBUtility.SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sql, new SqlParameter[] { new SqlParameter("@cart_OrderNo", orderNo) });
+                        sql = "update MT_Cart set cart_IsPay=1 where cart_OrderNo=@cart_OrderNo and cart_IsPay=0";
+                        int paid = DBUtility.SqlHelper.ExecuteNonQuery(DBUtility.SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sql, new SqlParameter[] { new SqlParameter("@cart_OrderNo", orderNo) });
                         str = "支付成功";
                         TemplateAction.SystemLable.GetSysInfo();
                         using (SqlDataReader sdr = DBUtility.SqlHelper.ExecuteReader(DBUtility.SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select cart_Amount,cart_UID from MT_Cart where cart_OrderNo=@cart_OrderNo", new SqlParameter[] { new SqlParameter("@cart_OrderNo", orderNo) }))
                         {
-                            while (sdr.Read())
+                            while (paid > 0 && sdr.Read())
                             {
                                 DBUtility.SqlHelper.ExecuteNonQuery("update MT_User set score=score+" + TemplateAction.SystemLable.Getmoneytype(Convert.ToDouble(sdr[0]), TemplateAction.SystemLable.webmoneyper) + " where u_ID=" + TemplateAction.Util.GetStringToInt32(sdr[1].ToString()));
                             }
