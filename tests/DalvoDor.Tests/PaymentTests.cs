@@ -147,7 +147,7 @@ namespace DalvoDor.Tests
         public void StandardPaySendsTheBuyerToAlipayWithTheOrderSigned()
         {
             var order = PlaceOrder(37.5m, "支付宝");
-            var response = site.NewBrowser().Get("Alipays/StandardPay.aspx?pay_ZhangHao=" + Setting(3, "pay_ZhangHao") + "&pay_PrentID=" + Setting(3, "pay_PrentID")
+            var response = order.Member.Get("Alipays/StandardPay.aspx?pay_ZhangHao=" + Setting(3, "pay_ZhangHao") + "&pay_PrentID=" + Setting(3, "pay_PrentID")
                 + "&pay_Email=" + Setting(3, "pay_Email") + "&proPrice=37.50&proName=" + order.Id + "&proPost=EXPRESS");
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             string location = response.Headers.Location.OriginalString;
@@ -213,13 +213,18 @@ namespace DalvoDor.Tests
         public void ChinabankSendShowsTheFormForTheBankWithTheOrderSigned()
         {
             var order = PlaceOrder(99.9m, "网银在线");
-            string page = site.NewBrowser().GetText("chinabank/Send.aspx?v_amount=99.90&v_oid=" + order.Id);
+            string page = order.Member.GetText("chinabank/Send.aspx?v_amount=99.90&v_oid=" + order.Id);
             string Field(string name) => WebUtility.HtmlDecode(Regex.Match(page, "name=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
             Assert.Equal(order.No, Field("v_oid"));
             Assert.Equal("99.90", Field("v_amount"));
             Assert.Equal(Setting(1, "pay_ZhangHao"), Field("v_mid"));
             Assert.EndsWith("/chinabank/Receive.aspx", Field("v_url"));
             string signed = "99.90" + "CNY" + order.No + Field("v_mid") + Field("v_url") + Setting(1, "pay_MiYao");
+            Assert.Equal(Md5(signed, Encoding.UTF8).ToUpperInvariant(), Field("v_md5info"));
+
+            // The amount signed is the order's, also when the link gives none.
+            page = order.Member.GetText("chinabank/Send.aspx?v_oid=" + order.Id);
+            Assert.Equal("99.90", Field("v_amount"));
             Assert.Equal(Md5(signed, Encoding.UTF8).ToUpperInvariant(), Field("v_md5info"));
         }
 
@@ -250,13 +255,13 @@ namespace DalvoDor.Tests
         public void TenpayMd5PaySendsTheBuyerToTenpayWithTheOrderSigned()
         {
             var order = PlaceOrder(45m, "财付通");
-            var response = site.NewBrowser().Get("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=" + order.Id);
+            var response = order.Member.Get("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=" + order.Id);
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             string location = response.Headers.Location.OriginalString;
             Assert.StartsWith("https://www.tenpay.com/cgi-bin/v1.0/pay_gate.cgi?", location);
             NameValueCollection request = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')), Gb2312);
             Assert.Equal(order.No, request["sp_billno"]);
-            Assert.Equal("45.00", request["total_fee"]);
+            Assert.Equal("4500", request["total_fee"]);
             Assert.Equal(Setting(2, "pay_PrentID"), request["bargainor_id"]);
             Assert.EndsWith("/tenpay/paynotify.aspx", request["return_url"]);
             Assert.Equal(TenpayGateSign(n => request[n], Setting(2, "pay_ZhangHao"),

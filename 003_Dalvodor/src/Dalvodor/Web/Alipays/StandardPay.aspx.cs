@@ -25,7 +25,7 @@ namespace DalvoDor.Web.Alipays
             //商品详情
             try
             {
-                using (SqlDataReader sdr = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select o_ID,o_PID,o_PName from MT_Order where o_CartID='" + TemplateAction.Util.GetStringToInt32(orderNo) + "'"))
+                using (SqlDataReader sdr = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select o_ID,o_PID,o_PName from MT_Order where o_CartID='" + TemplateAction.Util.GetStringToInt32(orderNo) + "' and o_UID=" + TemplateAction.Util.GetStringToInt32(TemplateAction.Util.GetCookie("userid"))))
                 {
                     while (sdr.Read())
                     {
@@ -42,7 +42,7 @@ namespace DalvoDor.Web.Alipays
 
             string Order = string.Empty;
             string price = "1";
-            string goodsSql = "select cart_Amount,cart_OrderNo from MT_Cart where cart_ID='" + TemplateAction.Util.GetStringToInt32(orderNo) + "'";
+            string goodsSql = "select cart_Amount,cart_OrderNo from MT_Cart where cart_ID='" + TemplateAction.Util.GetStringToInt32(orderNo) + "' and cart_UID=" + TemplateAction.Util.GetStringToInt32(TemplateAction.Util.GetCookie("userid"));
             try
             {
                 using (SqlDataReader sdr = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, goodsSql))
@@ -69,9 +69,18 @@ namespace DalvoDor.Web.Alipays
             }
 
             string service = "https://www.alipay.com/cooperate/gateway.do?";
-            string provide_Customer_ID = Request.QueryString["pay_PrentID"];
-            string partnerid = Request.QueryString["pay_ZhangHao"];
-            string emailAddress = Request.QueryString["pay_Email"];
+            string provide_Customer_ID = string.Empty;
+            string partnerid = string.Empty;
+            string emailAddress = string.Empty;
+            using (SqlDataReader sdr = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select pay_PrentID,pay_ZhangHao,pay_Email from MT_PayOnLine where pay_ID=3"))
+            {
+                while (sdr.Read())
+                {
+                    provide_Customer_ID = sdr[0].ToString();
+                    partnerid = sdr[1].ToString();
+                    emailAddress = sdr[2].ToString();
+                }
+            }
 
             AlipayClass.AlipayConfig alipayConfig = new AlipayClass.AlipayConfig();
             string inputCharset = alipayConfig.Input_charset;

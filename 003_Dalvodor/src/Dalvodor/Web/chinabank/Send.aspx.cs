@@ -55,12 +55,11 @@ namespace DalvoDor.Web.chinabank
             }
 
 
-            v_amount = Request["v_amount"];
             v_moneytype = "CNY";
 
             try
             {
-                using (SqlDataReader reader = SqlHelper.ExecuteReader("select cart_OrderNo,suser,saddr,stel,spost,semail,stel2 from MT_Cart where cart_ID='" + Util.GetStringToInt32(Request["v_oid"]) + "'"))
+                using (SqlDataReader reader = SqlHelper.ExecuteReader("select cart_OrderNo,suser,saddr,stel,spost,semail,stel2,cart_Amount from MT_Cart where cart_ID='" + Util.GetStringToInt32(Request["v_oid"]) + "' and cart_UID=" + Util.GetStringToInt32(Util.GetCookie("userid"))))
                 {
                     while (reader.Read())
                     {
@@ -71,6 +70,7 @@ namespace DalvoDor.Web.chinabank
                         v_rcvpost = reader[4].ToString();
                         v_rcvemail = reader[5].ToString();
                         v_rcvmobile = reader[6].ToString();
+                        v_amount = reader[7].ToString();
                     }
                 }
             }

@@ -42,6 +42,7 @@ namespace DalvoDor.Web.tenpay
             catch (Exception ex)
             {
                 Response.Write("查询财付通时出错！" + ex.Message);
+                return;
             }
             //当前日期
             String date_str = DateTime.Now.ToString("yyyyMMdd");
@@ -56,17 +57,19 @@ namespace DalvoDor.Web.tenpay
                 return;
             }
             string billNo = "";
-            using (SqlDataReader sqlDataReader = SqlHelper.ExecuteReader("select cart_OrderNo from MT_Cart where cart_ID=" + Util.GetStringToInt32(Request["v_oid"])))
+            decimal amount = 0;
+            using (SqlDataReader sqlDataReader = SqlHelper.ExecuteReader("select cart_OrderNo,cart_Amount from MT_Cart where cart_ID=" + Util.GetStringToInt32(Request["v_oid"]) + " and cart_UID=" + Util.GetStringToInt32(Util.GetCookie("userid"))))
             {
                 while (sqlDataReader.Read())
                 {
                     billNo = sqlDataReader[0].ToString();
+                    amount = Convert.ToDecimal(sqlDataReader[1]);
                 }
             }
             string attach = "";
             try
             {
-                using (SqlDataReader oReader = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select o_ID,o_PID,o_PName from MT_Order where o_CartID='" + id + "'", null))
+                using (SqlDataReader oReader = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select o_ID,o_PID,o_PName from MT_Order where o_CartID='" + id + "' and o_UID=" + Util.GetStringToInt32(Util.GetCookie("userid")), null))
                 {
                     while (oReader.Read())
                     {
@@ -93,7 +96,7 @@ namespace DalvoDor.Web.tenpay
             reqHandler.setParameter("return_url", strReturnUrl);			//支付返回地址
             reqHandler.setParameter("desc", "订单号：" + out_trade_no);      //商品名称
             reqHandler.setParameter("attach", "订单商品:" + attach);      //商品说明
-            reqHandler.setParameter("total_fee", Util.ClearUnSafeString(Request["v_amount"]));		    //商品价格
+            reqHandler.setParameter("total_fee", (amount * 100).ToString("0"));		    //商品价格(分)
             //请求的URL
             string requestUrl = reqHandler.getRequestURL();
             Response.Redirect(requestUrl);//跳转
