@@ -161,6 +161,49 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
+        public void BuyOrderShowsTheOrderAndLinksToItsPaymentForItsBuyerOnly()
+        {
+            var order = PlaceOrder(37.5m, "支付宝");
+            string path = "Shopping/BuyOrder.aspx?od=" + order.Id + "&paytype=" + Uri.EscapeDataString("支付宝");
+            string page = order.Member.GetText(path);
+            Assert.Contains(order.No, page);
+            // The link to Alipay names the order; the partner, account and key are the settings', not the page's.
+            Assert.DoesNotContain(Setting(3, "pay_ZhangHao"), page);
+            var response = order.Member.Get(WebUtility.HtmlDecode(Regex.Match(page, "href=\\.\\./(Alipays/StandardPay\\.aspx\\?[^ >]*)").Groups[1].Value));
+            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+            string location = response.Headers.Location.OriginalString;
+            NameValueCollection request = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')), Encoding.UTF8);
+            Assert.Equal(order.No, request["out_trade_no"]);
+            Assert.Equal("37.50", request["total_fee"]);
+            Assert.Equal(Setting(3, "pay_PrentID"), request["partner"]);
+            Assert.Equal(Setting(3, "pay_Email"), request["seller_email"]);
+            Assert.Equal(AlipaySign(request.AllKeys.Select(k => new KeyValuePair<string, string>(k, request[k])), Setting(3, "pay_ZhangHao")), request["sign"]);
+
+            // Someone else opening the same address later (a shared computer's history) sees nothing of the order.
+            Assert.DoesNotContain(order.No, site.NewBrowser().GetText(path));
+            Assert.DoesNotContain(order.No, site.SignedInMember().Browser.GetText(path));
+        }
+
+        [Fact]
+        public void CheckoutOfAMemberWhoseLevelWasDeletedIsAtThePlainPrice()
+        {
+            int grade = Convert.ToInt32(site.Sql("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,0.8,0,0);select @@IDENTITY", ("@n", Site.Unique("Level"))).Rows[0][0]);
+            var (member, _, _) = site.SignedInMember(grade: grade);
+            member.GetText("Shopping/Cart.aspx?proid=" + site.AddProduct(Site.Unique("测试商品"), price: 12m) + "&typeid=&productSum=1");
+            site.Sql("delete from MT_grade where id=@id", ("@id", grade));
+            var (id, _) = site.CheckOut(member);
+            Assert.Equal(12m, Convert.ToDecimal(site.Sql("select cart_Amount from MT_Cart where cart_ID=@id", ("@id", id)).Rows[0][0]));
+        }
+
+        [Fact]
+        public void CheckoutKeepsTheWholeNameOfAProductWithALongName()
+        {
+            string name = Site.Unique("商品") + new string('长', 60);
+            var (id, _) = site.PlaceOrder(site.SignedInMember().Browser, site.AddProduct(name, price: 8m));
+            Assert.Equal(name, site.Sql("select o_PName from MT_Order where o_CartID=@id", ("@id", id)).Rows[0][0].ToString());
+        }
+
+        [Fact]
         public void AlipayNotifyMarksTheOrderPaidAndMailsTheMember()
         {
             var order = PlaceOrder(52m, "支付宝");

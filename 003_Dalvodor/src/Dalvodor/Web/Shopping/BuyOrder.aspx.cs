@@ -37,7 +37,7 @@ namespace DalvoDor.Web.Shopping
             {
                 try
                 {
-                    using (SqlDataReader dr = SqlHelper.ExecuteReader("select top 1 cart_OrderNo,cart_Amount,cart_ID from MT_Cart where cart_ID=" + Util.GetStringToInt32(Request["od"])+""))
+                    using (SqlDataReader dr = SqlHelper.ExecuteReader("select top 1 cart_OrderNo,cart_Amount,cart_ID from MT_Cart where cart_ID=" + Util.GetStringToInt32(Request["od"])+" and cart_UID=" + Util.GetStringToInt32(Util.GetCookie("userid"))))
                     {
                       
                         while (dr.Read())
@@ -51,6 +51,10 @@ namespace DalvoDor.Web.Shopping
                 {
                     
                 }
+            }
+            else if (!string.IsNullOrEmpty(Request["err"]))
+            {
+                ordermsg.Text = "<font color='red'>订单提交失败！</font>";
             }
 
             decimal decMoney=new decimal(0);
@@ -112,7 +116,7 @@ namespace DalvoDor.Web.Shopping
                         {
                             while (dr.Read())
                             {
-                             _pays.Append("<table border='0' cellpadding='0' cellspacing='0' align='center' width='99%'><tr><td colspan='2' height='40' align='center'>您选择的支付方式为<font color='#1D6CB9'><u>支付宝支付</u></font>，请继续进行下一步操作：</td></tr><tr><td height='50' align='right' width='50%'>请点击按钮进入支付宝支付→&nbsp;&nbsp;&nbsp;</td><td><a href=../Alipays/StandardPay.aspx?pay_ZhangHao=" + dr["pay_ZhangHao"] + "&pay_PrentID=" + dr["pay_PrentID"] + "&pay_Email=" + dr["pay_Email"] + "&proPrice=" + decMoney + "&proName=" + _od + "&proPost="+_distribMode+"><img src=\"../images/Alipay1.gif\" border=0></a></td></tr><tr><td colspan='2'style='padding-top:20px'>感谢您在(" + SystemLable.WebUrl + ")购物，我们期待您的再次光临</td></tr><tr><td colspan='2' style='padding-top:20px' align='left'><a href=../Alipays/StandardPay.aspx?pay_ZhangHao=" + dr["pay_ZhangHao"] + "&pay_PrentID=" + dr["pay_PrentID"] + "&pay_Email=" + dr["pay_Email"] + "&proPrice=" + decMoney + "&proName=" + _od + "&proPost=" + _distribMode + "><img src=\"../images/bankpic/chinabank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/gsbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/jsbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/nybank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/zsbank.gif\" border=0><br><img src=\"../images/bankpic/yzbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/zxbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/jtbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/xybank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/sfbank.gif\" border=0><br><img src=\"../images/bankpic/hxbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/gdbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/pdfzbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/gfbank.gif\" border=0></a></td></tr></table>");
+                             _pays.Append("<table border='0' cellpadding='0' cellspacing='0' align='center' width='99%'><tr><td colspan='2' height='40' align='center'>您选择的支付方式为<font color='#1D6CB9'><u>支付宝支付</u></font>，请继续进行下一步操作：</td></tr><tr><td height='50' align='right' width='50%'>请点击按钮进入支付宝支付→&nbsp;&nbsp;&nbsp;</td><td><a href=../Alipays/StandardPay.aspx?proPrice=" + decMoney + "&proName=" + _od + "&proPost="+_distribMode+"><img src=\"../images/Alipay1.gif\" border=0></a></td></tr><tr><td colspan='2'style='padding-top:20px'>感谢您在(" + SystemLable.WebUrl + ")购物，我们期待您的再次光临</td></tr><tr><td colspan='2' style='padding-top:20px' align='left'><a href=../Alipays/StandardPay.aspx?proPrice=" + decMoney + "&proName=" + _od + "&proPost=" + _distribMode + "><img src=\"../images/bankpic/chinabank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/gsbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/jsbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/nybank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/zsbank.gif\" border=0><br><img src=\"../images/bankpic/yzbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/zxbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/jtbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/xybank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/sfbank.gif\" border=0><br><img src=\"../images/bankpic/hxbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/gdbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/pdfzbank.gif\" border=0>&nbsp;<img src=\"../images/bankpic/gfbank.gif\" border=0></a></td></tr></table>");
                             }
                         }
                     }

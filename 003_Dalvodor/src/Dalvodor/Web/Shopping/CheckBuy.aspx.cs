@@ -262,7 +262,7 @@ namespace DalvoDor.Web.Shopping
             }
             else
             {
-                using (SqlDataReader dr = SqlHelper.ExecuteReader("select id,uname,uphont,uades,uemail from escdress where id=" + Util.GetStringToInt32(Request.Form["raddess"])))
+                using (SqlDataReader dr = SqlHelper.ExecuteReader("select id,uname,uphont,uades,uemail from escdress where id=" + Util.GetStringToInt32(Request.Form["raddess"]) + " and uid=" + Util.GetStringToInt32(Util.GetCookie("userid"))))
                 {
                     while (dr.Read())
                     {
@@ -382,12 +382,12 @@ namespace DalvoDor.Web.Shopping
                     string dvisivalue = string.Empty;
                     if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                     {
-                        dgetvalue = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 (select top 1 gradetage from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
+                        dgetvalue = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
 
                         sb10 = "<font style='color:red'>￥" + Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00") + "</font>";
                         hiddpridpic.Value = Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00").ToString();
 
-                        dgetname = (string)SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid")));
+                        dgetname = Convert.ToString(SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                     }
                     else
                     {
@@ -572,7 +572,7 @@ namespace DalvoDor.Web.Shopping
                         {
                         }
                         //--订单详情
-                        bool _isOk = false;
+                        bool _isOk = true;
                         string getIds = Util.GetDecryptCookie("cart");
                         StringBuilder sb = new StringBuilder();
                         foreach (string s in getIds.Split('&'))
@@ -599,7 +599,7 @@ namespace DalvoDor.Web.Shopping
 					new SqlParameter("@o_UID",SqlDbType.Int),	
 					new SqlParameter("@o_CartID",SqlDbType.Int),	
 					new SqlParameter("@o_PID",SqlDbType.NVarChar,50),	
-					new SqlParameter("@o_PName",SqlDbType.NVarChar,50),
+					new SqlParameter("@o_PName",SqlDbType.NVarChar,200),
 					new SqlParameter("@o_PSum",SqlDbType.Int),
 					new SqlParameter("@o_PPrice",SqlDbType.Decimal),
                     new SqlParameter("@o_typestu",SqlDbType.NVarChar,100)};
@@ -616,10 +616,10 @@ namespace DalvoDor.Web.Shopping
                                 }
                                 catch
                                 {
+                                    _isOk = false;
                                 }
                             }
                         }
-                        _isOk = true;
 
                         if (_isOk)
                         {
@@ -665,7 +665,7 @@ namespace DalvoDor.Web.Shopping
                     total += Convert.ToDecimal(Getpronum(pp.Split(',')[0], rows.ToString(), 2)) * (decimal)Util.GetStringToInt32(pp.Split(',')[1]);
                 }
             }
-            decimal rate = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 (select top 1 gradetage from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + uid));
+            decimal rate = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + uid));
             return Convert.ToDecimal(Convert.ToDouble(total * rate).ToString("0.00"));
         }
 
@@ -683,7 +683,7 @@ namespace DalvoDor.Web.Shopping
                         total2 = Convert.ToDecimal(s.Split(',')[3]) * Util.GetStringToInt32(s.Split(',')[4]);
                         if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                         {
-                            decimal dd = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 (select top 1 gradetage from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
+                            decimal dd = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                             total2 = Convert.ToDecimal(s.Split(',')[3]) * Convert.ToInt32(s.Split(',')[4])*dd;
                         }
                         total1 = total1 + total2;
