@@ -196,11 +196,18 @@ namespace DalvoDor.Tests
         }
 
         [Fact]
-        public void CheckoutKeepsTheWholeNameOfAProductWithALongName()
+        public void CheckoutKeepsLongProductNamesAndAddressesWhole()
         {
             string name = Site.Unique("商品") + new string('长', 60);
-            var (id, _) = site.PlaceOrder(site.SignedInMember().Browser, site.AddProduct(name, price: 8m));
+            var (member, uid, _) = site.SignedInMember();
+            var (id, _) = site.PlaceOrder(member, site.AddProduct(name, price: 8m));
             Assert.Equal(name, site.Sql("select o_PName from MT_Order where o_CartID=@id", ("@id", id)).Rows[0][0].ToString());
+
+            // The member's address, as CheckBuy fills it in, is longer than 80 characters.
+            string address = "广东省深圳市南山区科技园南区高新南七道" + string.Concat(Enumerable.Repeat("数字技术园B座十二层1201室转物流收发室", 4));
+            site.Sql("update MT_User set u_Addr=@a where u_ID=@id", ("@a", address), ("@id", uid));
+            (id, _) = site.PlaceOrder(member, site.AddProduct(Site.Unique("测试商品"), price: 8m));
+            Assert.Equal(address, site.Sql("select saddr from MT_Cart where cart_ID=@id", ("@id", id)).Rows[0][0].ToString());
         }
 
         [Fact]

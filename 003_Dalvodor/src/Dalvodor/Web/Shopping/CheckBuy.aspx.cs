@@ -538,12 +538,12 @@ namespace DalvoDor.Web.Shopping
 					new SqlParameter("@cart_Amount",SqlDbType.Decimal),	
 					new SqlParameter("@cart_Des",SqlDbType.NText),	
 					new SqlParameter("@payway",SqlDbType.Int),
-					new SqlParameter("@suser",SqlDbType.NVarChar,20),
-					new SqlParameter("@stel",SqlDbType.NVarChar,20),
-					new SqlParameter("@stel2",SqlDbType.NVarChar,20),
-					new SqlParameter("@saddr",SqlDbType.NVarChar,80),
-					new SqlParameter("@spost",SqlDbType.NVarChar,20),
-					new SqlParameter("@semail",SqlDbType.NVarChar,50),
+					new SqlParameter("@suser",SqlDbType.NVarChar,50),
+					new SqlParameter("@stel",SqlDbType.NVarChar,50),
+					new SqlParameter("@stel2",SqlDbType.NVarChar,50),
+					new SqlParameter("@saddr",SqlDbType.NVarChar,255),
+					new SqlParameter("@spost",SqlDbType.NVarChar,50),
+					new SqlParameter("@semail",SqlDbType.NVarChar,100),
 					new SqlParameter("@deliid",SqlDbType.Int),
 					new SqlParameter("@cart_UIDname",SqlDbType.NVarChar,50)};
                     parms[0].Value = getT0Order;
@@ -719,8 +719,8 @@ namespace DalvoDor.Web.Shopping
 					new SqlParameter("@uid",SqlDbType.Int),	
 					new SqlParameter("@uname",SqlDbType.NVarChar,50),	
 					new SqlParameter("@uphont",SqlDbType.NVarChar,50),	
-					new SqlParameter("@uades",SqlDbType.NVarChar,50),
-					new SqlParameter("@uemail",SqlDbType.NVarChar,50),
+					new SqlParameter("@uades",SqlDbType.NVarChar,255),
+					new SqlParameter("@uemail",SqlDbType.NVarChar,100),
 					new SqlParameter("@flag",SqlDbType.Int)};
                     parms[0].Value = Util.GetStringToInt32(Util.GetCookie("userid"));
                     parms[1].Value = Util.ClearUnSafeString(rname.Text);
