@@ -128,7 +128,7 @@ namespace DalvoDor.Tests
                         new Thread(() => Serve(client)) { IsBackground = true }.Start();
                     }
                 }
-                catch (SocketException)
+                catch (Exception e) when (e is SocketException || e is InvalidOperationException)
                 {
                     // the gateway stopped listening
                 }
@@ -147,7 +147,7 @@ namespace DalvoDor.Tests
         public void StandardPaySendsTheBuyerToAlipayWithTheOrderSigned()
         {
             var order = PlaceOrder(37.5m, "支付宝");
-            var response = site.NewBrowser().Get("Alipays/StandardPay.aspx?pay_ZhangHao=" + Setting(3, "pay_ZhangHao") + "&pay_PrentID=" + Setting(3, "pay_PrentID")
+            var response = order.Member.Get("Alipays/StandardPay.aspx?pay_ZhangHao=" + Setting(3, "pay_ZhangHao") + "&pay_PrentID=" + Setting(3, "pay_PrentID")
                 + "&pay_Email=" + Setting(3, "pay_Email") + "&proPrice=37.50&proName=" + order.Id + "&proPost=EXPRESS");
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             string location = response.Headers.Location.OriginalString;
@@ -158,6 +158,56 @@ namespace DalvoDor.Tests
             Assert.Equal(Setting(3, "pay_PrentID"), request["partner"]);
             Assert.EndsWith("/Alipays/Alipay_Notify.aspx", request["notify_url"]);
             Assert.Equal(AlipaySign(request.AllKeys.Select(k => new KeyValuePair<string, string>(k, request[k])), Setting(3, "pay_ZhangHao")), request["sign"]);
+        }
+
+        [Fact]
+        public void BuyOrderShowsTheOrderAndLinksToItsPaymentForItsBuyerOnly()
+        {
+            var order = PlaceOrder(37.5m, "支付宝");
+            string path = "Shopping/BuyOrder.aspx?od=" + order.Id + "&paytype=" + Uri.EscapeDataString("支付宝");
+            string page = order.Member.GetText(path);
+            Assert.Contains(order.No, page);
+            // The link to Alipay names the order; the partner, account and key are the settings', not the page's.
+            Assert.DoesNotContain(Setting(3, "pay_ZhangHao"), page);
+            var response = order.Member.Get(WebUtility.HtmlDecode(Regex.Match(page, "href=\\.\\./(Alipays/StandardPay\\.aspx\\?[^ >]*)").Groups[1].Value));
+            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+            string location = response.Headers.Location.OriginalString;
+            NameValueCollection request = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')), Encoding.UTF8);
+            Assert.Equal(order.No, request["out_trade_no"]);
+            Assert.Equal("37.50", request["total_fee"]);
+            Assert.Equal(Setting(3, "pay_PrentID"), request["partner"]);
+            Assert.Equal(Setting(3, "pay_Email"), request["seller_email"]);
+            Assert.Equal(AlipaySign(request.AllKeys.Select(k => new KeyValuePair<string, string>(k, request[k])), Setting(3, "pay_ZhangHao")), request["sign"]);
+
+            // Someone else opening the same address later (a shared computer's history) sees nothing of the order.
+            Assert.DoesNotContain(order.No, site.NewBrowser().GetText(path));
+            Assert.DoesNotContain(order.No, site.SignedInMember().Browser.GetText(path));
+        }
+
+        [Fact]
+        public void CheckoutOfAMemberWhoseLevelWasDeletedIsAtThePlainPrice()
+        {
+            int grade = Convert.ToInt32(site.Sql("insert into MT_grade(gradeName,gradetage,gradeintegral,gradedefault) values(@n,0.8,0,0);select @@IDENTITY", ("@n", Site.Unique("Level"))).Rows[0][0]);
+            var (member, _, _) = site.SignedInMember(grade: grade);
+            member.GetText("Shopping/Cart.aspx?proid=" + site.AddProduct(Site.Unique("测试商品"), price: 12m) + "&typeid=&productSum=1");
+            site.Sql("delete from MT_grade where id=@id", ("@id", grade));
+            var (id, _) = site.CheckOut(member);
+            Assert.Equal(12m, Convert.ToDecimal(site.Sql("select cart_Amount from MT_Cart where cart_ID=@id", ("@id", id)).Rows[0][0]));
+        }
+
+        [Fact]
+        public void CheckoutKeepsLongProductNamesAndAddressesWhole()
+        {
+            string name = Site.Unique("商品") + new string('长', 60);
+            var (member, uid, _) = site.SignedInMember();
+            var (id, _) = site.PlaceOrder(member, site.AddProduct(name, price: 8m));
+            Assert.Equal(name, site.Sql("select o_PName from MT_Order where o_CartID=@id", ("@id", id)).Rows[0][0].ToString());
+
+            // The member's address, as CheckBuy fills it in, is longer than 80 characters.
+            string address = "广东省深圳市南山区科技园南区高新南七道" + string.Concat(Enumerable.Repeat("数字技术园B座十二层1201室转物流收发室", 4));
+            site.Sql("update MT_User set u_Addr=@a where u_ID=@id", ("@a", address), ("@id", uid));
+            (id, _) = site.PlaceOrder(member, site.AddProduct(Site.Unique("测试商品"), price: 8m));
+            Assert.Equal(address, site.Sql("select saddr from MT_Cart where cart_ID=@id", ("@id", id)).Rows[0][0].ToString());
         }
 
         [Fact]
@@ -213,13 +263,18 @@ namespace DalvoDor.Tests
         public void ChinabankSendShowsTheFormForTheBankWithTheOrderSigned()
         {
             var order = PlaceOrder(99.9m, "网银在线");
-            string page = site.NewBrowser().GetText("chinabank/Send.aspx?v_amount=99.90&v_oid=" + order.Id);
+            string page = order.Member.GetText("chinabank/Send.aspx?v_amount=99.90&v_oid=" + order.Id);
             string Field(string name) => WebUtility.HtmlDecode(Regex.Match(page, "name=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
             Assert.Equal(order.No, Field("v_oid"));
             Assert.Equal("99.90", Field("v_amount"));
             Assert.Equal(Setting(1, "pay_ZhangHao"), Field("v_mid"));
             Assert.EndsWith("/chinabank/Receive.aspx", Field("v_url"));
             string signed = "99.90" + "CNY" + order.No + Field("v_mid") + Field("v_url") + Setting(1, "pay_MiYao");
+            Assert.Equal(Md5(signed, Encoding.UTF8).ToUpperInvariant(), Field("v_md5info"));
+
+            // The amount signed is the order's, also when the link gives none.
+            page = order.Member.GetText("chinabank/Send.aspx?v_oid=" + order.Id);
+            Assert.Equal("99.90", Field("v_amount"));
             Assert.Equal(Md5(signed, Encoding.UTF8).ToUpperInvariant(), Field("v_md5info"));
         }
 
@@ -230,13 +285,16 @@ namespace DalvoDor.Tests
         {
             var order = PlaceOrder(64m, "网银在线");
             string key = Setting(1, "pay_MiYao");
-            string Answer(string status, string sign) => path + "?v_oid=" + order.No + "&v_pstatus=" + status + "&v_pstring=x&v_pmode=CC&v_amount=64.00&v_moneytype=CNY&v_md5str="
-                + (sign ?? Md5(order.No + status + "64.00" + "CNY" + key, Encoding.UTF8).ToUpperInvariant());
+            string Answer(string status, string sign, string amount = "64.00") => path + "?v_oid=" + order.No + "&v_pstatus=" + status + "&v_pstring=x&v_pmode=CC&v_amount=" + amount + "&v_moneytype=CNY&v_md5str="
+                + (sign ?? Md5(order.No + status + amount + "CNY" + key, Encoding.UTF8).ToUpperInvariant());
 
             string forged = site.NewBrowser().GetText(Answer("20", "0123456789ABCDEF0123456789ABCDEF"));
             Assert.Contains("支付结果：error", forged);
             Assert.DoesNotContain("success", forged);
             Assert.StartsWith("fail", site.NewBrowser().GetText(Answer("30", null)));
+            Assert.False(IsPaid(order.Id));
+            // Paid, but less than the order's total.
+            Assert.DoesNotContain("success", site.NewBrowser().GetText(Answer("20", null, "6.40")));
             Assert.False(IsPaid(order.Id));
 
             Assert.StartsWith("success", site.NewBrowser().GetText(Answer("20", null)));
@@ -247,13 +305,13 @@ namespace DalvoDor.Tests
         public void TenpayMd5PaySendsTheBuyerToTenpayWithTheOrderSigned()
         {
             var order = PlaceOrder(45m, "财付通");
-            var response = site.NewBrowser().Get("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=" + order.Id);
+            var response = order.Member.Get("tenpay/md5_pay.aspx?v_amount=45.00&v_oid=" + order.Id);
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             string location = response.Headers.Location.OriginalString;
             Assert.StartsWith("https://www.tenpay.com/cgi-bin/v1.0/pay_gate.cgi?", location);
             NameValueCollection request = HttpUtility.ParseQueryString(location.Substring(location.IndexOf('?')), Gb2312);
             Assert.Equal(order.No, request["sp_billno"]);
-            Assert.Equal("45.00", request["total_fee"]);
+            Assert.Equal("4500", request["total_fee"]);
             Assert.Equal(Setting(2, "pay_PrentID"), request["bargainor_id"]);
             Assert.EndsWith("/tenpay/paynotify.aspx", request["return_url"]);
             Assert.Equal(TenpayGateSign(n => request[n], Setting(2, "pay_ZhangHao"),
@@ -277,8 +335,17 @@ namespace DalvoDor.Tests
             Assert.False(IsPaid(order.Id));
             Assert.Equal(0, Score(order.Uid));
 
+            // Signed, but paid less than the order's total.
+            var less = new Dictionary<string, string>(fields) { ["total_fee"] = "450" };
+            less["sign"] = TenpayGateSign(n => less.GetValueOrDefault(n, ""), Setting(2, "pay_ZhangHao"), "cmdno", "pay_result", "date", "transaction_id", "sp_billno", "total_fee", "fee_type", "attach");
+            Assert.Contains("支付失败", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(less)));
+            Assert.False(IsPaid(order.Id));
+
             Assert.Contains("tenpay/show.aspx", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields)));
             Assert.True(IsPaid(order.Id));
+            Assert.Equal(Points(45m), Score(order.Uid));
+            // tenpay sends the same notification again: the points are credited once.
+            Assert.Contains("tenpay/show.aspx", site.NewBrowser().GetText("tenpay/paynotify.aspx?" + Query(fields)));
             Assert.Equal(Points(45m), Score(order.Uid));
         }
 
@@ -298,6 +365,9 @@ namespace DalvoDor.Tests
 
             Assert.Contains("alert('支付成功')", site.NewBrowser().GetText(Answer("3", Setting(2, "pay_ZhangHao"))));
             Assert.True(IsPaid(order.Id));
+            Assert.Equal(Points(30m), Score(order.Uid));
+            // The buyer reloads the page: the points are credited once.
+            Assert.Contains("alert('支付成功')", site.NewBrowser().GetText(Answer("3", Setting(2, "pay_ZhangHao"))));
             Assert.Equal(Points(30m), Score(order.Uid));
         }
     }
