@@ -191,6 +191,7 @@ namespace DalvoDor.Tests
             var (member, _, _) = site.SignedInMember(grade: grade);
             member.GetText("Shopping/Cart.aspx?proid=" + site.AddProduct(Site.Unique("测试商品"), price: 12m) + "&typeid=&productSum=1");
             site.Sql("delete from MT_grade where id=@id", ("@id", grade));
+            Assert.Contains("总计：<font><font style='color:red'>￥12.00</font>", member.GetText("Shopping/Cart.aspx"));
             var (id, _) = site.CheckOut(member);
             Assert.Equal(12m, Convert.ToDecimal(site.Sql("select cart_Amount from MT_Cart where cart_ID=@id", ("@id", id)).Rows[0][0]));
         }

@@ -209,6 +209,8 @@ namespace DalvoDor.Tests
             string cart = browser.GetText("Shopping/Cart.aspx?proid=" + pid + "&productSum=2");
             Assert.Contains("您是None" + u + "，您现在无折扣优惠", cart);
             Assert.Contains("总计：<font><font style='color:red'>￥24.00</font>", cart);
+            var (id, _) = site.CheckOut(browser);
+            Assert.Equal(24m, Convert.ToDecimal(site.Sql("select cart_Amount from MT_Cart where cart_ID=@id", ("@id", id)).Rows[0][0]));
         }
 
         [Fact]

@@ -382,7 +382,7 @@ namespace DalvoDor.Web.Shopping
                     string dvisivalue = string.Empty;
                     if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                     {
-                        dgetvalue = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
+                        dgetvalue = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
 
                         sb10 = "<font style='color:red'>￥" + Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00") + "</font>";
                         hiddpridpic.Value = Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00").ToString();
@@ -665,7 +665,7 @@ namespace DalvoDor.Web.Shopping
                     total += Convert.ToDecimal(Getpronum(pp.Split(',')[0], rows.ToString(), 2)) * (decimal)Util.GetStringToInt32(pp.Split(',')[1]);
                 }
             }
-            decimal rate = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + uid));
+            decimal rate = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + uid));
             return Convert.ToDecimal(Convert.ToDouble(total * rate).ToString("0.00"));
         }
 
@@ -683,7 +683,7 @@ namespace DalvoDor.Web.Shopping
                         total2 = Convert.ToDecimal(s.Split(',')[3]) * Util.GetStringToInt32(s.Split(',')[4]);
                         if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                         {
-                            decimal dd = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
+                            decimal dd = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                             total2 = Convert.ToDecimal(s.Split(',')[3]) * Convert.ToInt32(s.Split(',')[4])*dd;
                         }
                         total1 = total1 + total2;
