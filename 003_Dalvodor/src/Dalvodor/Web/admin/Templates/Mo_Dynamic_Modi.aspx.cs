@@ -55,7 +55,10 @@ namespace DalvoDor.Web.admin.Templates
                         DynamicPageName.Text = dr["DynamicPage_Name"].ToString();
                         TemplateContent.Text = dr["DynamicPage_Content"].ToString();
                         DynamicPageText.Text = dr["DynamicPage_Text"].ToString();
-                        kindid.SelectedValue = dr["Dykindid"].ToString();
+                        if (kindid.Items.FindByValue(dr["Dykindid"].ToString()) != null)
+                        {
+                            kindid.SelectedValue = dr["Dykindid"].ToString();
+                        }
                         txtDyname.Text = dr["Dyname_Name"].ToString();
                         txtkey.Text = dr["Dynamekey"].ToString();
                     }
