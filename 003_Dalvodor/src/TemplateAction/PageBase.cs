@@ -11,14 +11,20 @@ namespace DalvoDor.TemplateAction
     {
         protected override void OnInit(EventArgs e)
         {
-            string admin = Util.GetCookie("admin");
-            string adminId = Util.GetCookie("adminID");
-            if (admin.Length == 0 || Util.GetStringToInt32(adminId) <= 0
-                || Util.GetCookie("webkey") != Util.GetStringEncrypt(Util.GetStringMix(admin, adminId)))
+            if (!IsAdminSignedIn())
             {
                 Response.Redirect("~/admin/Index.aspx", true);
             }
             base.OnInit(e);
+        }
+
+        /// <summary>Whether the request comes from an administrator signed in by admin/Index.</summary>
+        public static bool IsAdminSignedIn()
+        {
+            string admin = Util.GetCookie("admin");
+            string adminId = Util.GetCookie("adminID");
+            return admin.Length > 0 && Util.GetStringToInt32(adminId) > 0
+                && Util.GetCookie("webkey") == Util.GetStringEncrypt(Util.GetStringMix(admin, adminId));
         }
     }
 }

@@ -24,9 +24,7 @@ namespace DalvoDor.Web.httphandler
             public void ProcessRequest(HttpContext context)
             {
                 context.Response.ContentType = "text/plain";
-                string admin = Util.GetCookie("admin");
-                if (admin.Length == 0 || Util.GetStringToInt32(Util.GetCookie("adminID")) <= 0
-                    || Util.GetCookie("webkey") != Util.GetStringEncrypt(Util.GetStringMix(admin, Util.GetCookie("adminID"))))
+                if (!PageBase.IsAdminSignedIn())
                 {
                     context.Response.Write("删除失败！");
                     return;
