@@ -333,8 +333,8 @@ namespace DalvoDor.Web.User
                     string OffStr = string.Empty;
                     if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                     {
-                        discount = Convert.ToDecimal(DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 isnull((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
-                        typeid = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum * (discount == 0 ? 1 : discount)).ToString("0.00") + "</font>";
+                        discount = Convert.ToDecimal(DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
+                        typeid = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum * discount).ToString("0.00") + "</font>";
                         clientName = Convert.ToString(DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                     }
                     else
