@@ -24,14 +24,14 @@ namespace DalvoDor.Common
         /// </summary>
         const string fileUnit = "<font color='gray'>KB</font>";        
         private static string fullpath;
-        protected static char[] RemoeArray;
+        protected static char[] RemoveArray;
         private static readonly string templatePath;  
 
         static TemplateCategory()
         {
             // Backups live in the site's App_Data; dirPath values are taken relative to it.
             templatePath = Path.Combine(HttpRuntime.AppDomainAppPath, "App_Data");
-            RemoeArray = new char[] { '/', '\\', '.', ' ' };
+            RemoveArray = new char[] { '/', '\\', '.', ' ' };
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace DalvoDor.Common
             }
             foreach (string part in dirPath.Split('/', '\\'))
             {
-                string name = part.Trim(RemoeArray);
+                string name = part.Trim(RemoveArray);
                 if (name.Length > 0)
                 {
                     path = Path.Combine(path, name);

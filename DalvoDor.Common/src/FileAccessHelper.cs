@@ -19,11 +19,11 @@ namespace DalvoDor.Common
             WriteTextFile(filepath, fileContent, false, true, textEncoding);
         }
 
-        public static void WriteTextFile(string filepath, string fileConetent,  bool appFile,
+        public static void WriteTextFile(string filepath, string fileContent,  bool appFile,
             Encoding textEncoding)
         {
             // Passes false third and the caller's appFile fourth.
-            WriteTextFile(filepath, fileConetent,false, appFile, textEncoding);
+            WriteTextFile(filepath, fileContent,false, appFile, textEncoding);
         }
 
         /// <summary>
