@@ -11,7 +11,7 @@
 # (its connection string, backups), so that several sites can run side by side.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")" && pwd)
-WEB=$ROOT/003_Dalvodor/src/Dalvodor/Web
+WEB=$ROOT/DalvoDor.Web/src/Dalvodor/Web
 SITE_PORT=${SITE_PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
 SQL_PORT=${SQL_PORT:-14330}

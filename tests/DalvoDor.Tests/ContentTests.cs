@@ -46,7 +46,7 @@ namespace DalvoDor.Tests
                 (M + "txtName", name), (M + "txtFolder", folder), (M + "bz", "文章"), (M + "rblType", "0"));
             Assert.Contains("alert('添加频道成功');location.href='ChannelManage.aspx';", added);
             int id = Count("select MT_ID from MT_InforChannel where MT_Name=@n", ("@n", name));
-            string channelDir = Path.Combine(Site.Root, "003_Dalvodor/src/Dalvodor/Web/Channel", folder);
+            string channelDir = Path.Combine(Site.Root, "DalvoDor.Web/src/Dalvodor/Web/Channel", folder);
             Assert.True(File.Exists(Path.Combine(channelDir, "list.aspx")));
 
             string menu = admin.GetText("admin/ManageCenter.aspx");

@@ -211,7 +211,7 @@ namespace DalvoDor.Tests
         [Fact]
         public void CacheFilesAreRefreshed()
         {
-            string folder = Path.Combine(Site.Root, "003_Dalvodor", "src", "Dalvodor", "Web", "CacheTxt");
+            string folder = Path.Combine(Site.Root, "DalvoDor.Web", "src", "Dalvodor", "Web", "CacheTxt");
             File.Delete(Path.Combine(folder, "WebIndex.txt"));
             File.Delete(Path.Combine(folder, "MsgIndex.txt"));
             Browser admin = site.Admin();
