@@ -18,7 +18,6 @@ namespace DalvoDor.Web.User
         public string myCart = string.Empty;
         public string username = string.Empty;
         private string typename=string.Empty;
-        private string O1lOO101 = string.Empty;
         public int temp = 0;
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -1,111 +1,104 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI;
-using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
 using DalvoDor.DBUtility;
-using DalvoDor.TemplateAction;
-using DalvoDor.Common;
-using DalvoDor.Model;
-using DalvoDor.BLL;
+using DalvoDor;
 using System.Data.SqlClient;
 namespace DalvoDor.Web.User.Info
 {
-    public partial class addReceiving : PageBases
+    public partial class Receiving : DalvoDor.TemplateAction.PageBases
     {
-
-        /// <summary>
-        /// 收货地址是否存在0不存在，1存在
-        /// </summary>
-        public int deesflag = 0;
+        protected HtmlForm Form1;
+        protected userhead head;
+        protected userLift lefts;
+        protected Repeater orderlist;
+        protected DalvoDor.Web.controls.allBottom allBottom1;
+        public string strWhere = string.Empty;
+        public int pageIndexNow = 1;
+        public string ShowPageText = string.Empty;
         public string username = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Util.GetStringToInt32(Util.GetCookie("userid")) > 0)
+            if (Request.QueryString["page"] != null)
             {
-                username = Util.ClearUnSafeString(Util.GetDecryptString(Util.GetCookie("username")));
-            }else
-            {
-                alert.showAndGoClientScript("提示！请登录！", "/login/Login.html", this.Page);
+                try
+                {
+                    pageIndexNow = System.Convert.ToInt32(Request.QueryString["page"]);
+                }
+                catch
+                {
+                    pageIndexNow = 1;
+                }
             }
+            else
+            {
+                pageIndexNow = 1;
+            }
+            if (DalvoDor.TemplateAction.Util.GetStringToInt32(DalvoDor.TemplateAction.Util.GetCookie("userid")) > 0)
+            {
+                username = DalvoDor.TemplateAction.Util.ClearUnSafeString(DalvoDor.TemplateAction.Util.GetDecryptString(DalvoDor.TemplateAction.Util.GetCookie("username")));
+            }
+            //删除记录
+            if (!string.IsNullOrEmpty(Request["dsid"]) && Request["action"] == "del")
+            {
+                DelAction(Request["dsid"]);
+                Response.Redirect(Request.UrlReferrer.ToString());
+            }
+            strWhere = " uid=" + DalvoDor.TemplateAction.Util.GetStringToInt32(DalvoDor.TemplateAction.Util.GetCookie("userid")) + "";
             if (!Page.IsPostBack)
             {
-                WebUtility.WebControlOnblur(email);
-                WebUtility.WebControlOnblur(txtname);
-                WebUtility.WebControlOnblur(tel);
-                WebUtility.WebControlOnblur(addr);
-                Util.TextBoxOnblurClear(tel, "[^0-9-]");
-                deesflag = (int)SqlHelper.ExecuteScalar("select count(id) from escdress where uid="+Util.GetStringToInt32(Util.GetCookie("userid"))+" and flag=1");
-                if (deesflag == 0)
+                BindData(strWhere);
+            }
+        }
+        /// <summary>
+        /// 绑定数据
+        /// </summary>
+        public void BindData(string Where)
+        {
+            try
+            {
+                Pager Pager = new Pager();
+                DataSet ds = new DataSet();
+                ds = Pager.PageSelect(SqlHelper.ConnectionStringLocalTransaction, "escdress", "*", "id", 15, pageIndexNow, 1, Where);
+                orderlist.DataSource = ds;
+                orderlist.DataBind();
+                if (ds.Tables[0].Rows.Count > 0)
                 {
-                    chudess.Checked = true;
-                    chudess.Enabled = false;
+                    ShowPageText = Pager.PageText("Receiving.aspx");
+                    if (Pager.PageCount <= 1)
+                    {
+                        ShowPageText = string.Empty;
+                    }
                 }
                 else
                 {
-                    chudess.Checked = false;
-                    chudess.Enabled = true;
+
+                    ShowPageText = "您还没有添加收货地址";
                 }
             }
-            
+            catch
+            { }
         }
-        protected void modiBtn_Click(object sender, EventArgs e)
+
+        //删除方法
+        public void DelAction(string _id)
         {
-            if (Page.IsValid)
+            if (!string.IsNullOrEmpty(_id))
             {
-                if (Util.GetStringToInt32(Util.GetCookie("userid")) >0)
+                try
                 {
-                    int count = (int)SqlHelper.ExecuteScalar("select count(id) from escdress where uid="+Util.GetStringToInt32(Util.GetCookie("userid"))+"");
-
-                    if (count <= 10)
-                    {
-
-                        string sqlstr = "insert into escdress(uid,uname,uphont,uades,uemail,flag)values(@uid,@u_RName,@u_Tel,@u_Addr,@u_Email,@flag)";
-                        string u_Email = Util.ClearUnSafeString(email.Text);
-                        string uid = Util.GetCookie("userid");
-                        string u_RName = Util.ClearUnSafeString(txtname.Text.ToString());
-                        string u_Tel = Util.ClearUnSafeString(tel.Text.ToString());
-                        string u_Addr = Util.ClearUnSafeString(addr.Text.ToString());
-                        string flag = string.Empty;
-                        if(chudess.Checked)
-                        {
-                            flag = "1";
-                            deesflag=Util.GetStringToInt32(Convert.ToString(SqlHelper.ExecuteScalar("select id from escdress where uid="+Util.GetStringToInt32(Util.GetCookie("userid"))+" and flag=1")));
-                            if(deesflag>0)
-                            {
-                                SqlHelper.ExecuteNonQuery("update escdress set flag=0 where uid="+Util.GetStringToInt32(Util.GetCookie("userid"))+" and id="+deesflag+"");
-                            }
-                        }else
-                        {
-                            flag = "0";
-                        }
-                        SqlParameter[] parameters = { new SqlParameter("@uid",SqlDbType.Int),new SqlParameter("@u_Email",SqlDbType.NVarChar,50),new SqlParameter("@u_RName",SqlDbType.NVarChar,50),new SqlParameter("@u_Tel", SqlDbType.NVarChar,50),new SqlParameter("@u_Addr", SqlDbType.NVarChar,100),new SqlParameter("@flag", SqlDbType.TinyInt) };
-                        parameters[0].Value = uid;
-                        parameters[1].Value = u_Email;
-                        parameters[2].Value = u_RName;
-                        parameters[3].Value = u_Tel;
-                        parameters[4].Value = u_Addr;
-                        parameters[5].Value = flag;
-                        int result = (SqlHelper.ExecuteNonQuery(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sqlstr, parameters));
-                        if (result > 0)
-                        {
-                            alert.showAndGoClientScript("温馨提示：更新收货地址成功！", "Receiving.aspx", this.Page);
-                        }
-                        else
-                        {
-                            Page.ClientScript.RegisterStartupScript(this.GetType(), "dokey", " <script>alert('温馨提示：更新收货地址失败！');history.back();</script>");
-
-                        }
-                    }
-                    else
-                    {
-                        alert.showAndGoClientScript("温馨提示：您的有效收货地址已达最大10个数量！请删除后再添加", "Receiving.aspx", this.Page);
-                    }
-
-
+                    //执行操作
+                    SqlHelper.ExecuteNonQuery("delete from escdress where uid=" +
+                        DalvoDor.TemplateAction.Util.GetStringToInt32(DalvoDor.TemplateAction.Util.GetCookie("userid"))
+                        + " and id=" + DalvoDor.TemplateAction.Util.GetStringToInt32(_id) + "");
+                }
+                catch
+                {
                 }
             }
         }

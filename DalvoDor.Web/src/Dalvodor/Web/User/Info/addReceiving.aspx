@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Receiving.aspx.cs" Inherits="DalvoDor.Web.User.Info.addReceiving" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="addReceiving.aspx.cs" Inherits="DalvoDor.Web.User.Info.addReceiving" %>
 <%@ Register Src="~/User/userhead.ascx" TagName="userhead" TagPrefix="uc" %>
 <%@ Register Src="~/User/userLift.ascx" TagName="userLift" TagPrefix="uc" %>
 <%@ Register Src="~/controls/allBottom.ascx" TagName="allBottom" TagPrefix="uc" %>

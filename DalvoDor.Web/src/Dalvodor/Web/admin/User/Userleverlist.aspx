@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="userlever.2.aspx.cs" Inherits="DalvoDor.Web.admin.User.Userleverlist" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Userleverlist.aspx.cs" Inherits="DalvoDor.Web.admin.User.Userleverlist" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><title>会员等级列表</title></head>

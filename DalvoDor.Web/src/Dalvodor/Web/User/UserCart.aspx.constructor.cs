@@ -9,13 +9,12 @@ namespace DalvoDor.Web.User
 	public partial class UserCart : PageBases
 	{
 		/// <summary>
-		/// Constructor starts the cart text and the O1lOO101 field empty and temp at 0.
+		/// Constructor starts the cart text empty and temp at 0.
 		/// </summary>
 		public UserCart()
 		{
 			this.myCart = string.Empty;
 			this.username = string.Empty;
-			this.O1lOO101 = string.Empty;
 			this.temp = 0;
 		}
 	}
