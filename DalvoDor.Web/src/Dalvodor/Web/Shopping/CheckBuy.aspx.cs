@@ -385,7 +385,7 @@ namespace DalvoDor.Web.Shopping
                         dgetvalue = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
 
                         sb10 = "<font style='color:red'>￥" + Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00") + "</font>";
-                        hiddpridpic.Value = Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00").ToString();
+                        hiddpridpic.Value = Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00");
 
                         dgetname = Convert.ToString(SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                     }
@@ -498,7 +498,7 @@ namespace DalvoDor.Web.Shopping
         {
             if (Util.GetCookie("cart") != null)
             {
-                int getT0Order = 0;
+                int getuid = 0;
                 string getemail = Util.ClearUnSafeString(email.Text);
                 string getrname = Util.ClearUnSafeString(rname.Text);
                 string gettel = Util.ClearUnSafeString(tel.Text);
@@ -528,9 +528,9 @@ namespace DalvoDor.Web.Shopping
                 }
                 else
                 {
-                    getT0Order = Util.GetStringToInt32(Util.GetCookie("userid"));
+                    getuid = Util.GetStringToInt32(Util.GetCookie("userid"));
                 }
-                if (getT0Order != 0)
+                if (getuid != 0)
                 {
                     string sql = "insert into MT_Cart(cart_UID,cart_Amount,cart_AddDate,cart_IsPay,cart_Des,isshou,isfa,payway,suser,stel,stel2,saddr,spost,semail,deliid,cart_UIDname)values(@cart_UID,@cart_Amount,'" + System.DateTime.Now.ToString() + "',0,@cart_Des,0,0,@payway,@suser,@stel,@stel2,@saddr,@spost,@semail,@deliid,@cart_UIDname);SELECT @@IDENTITY";
                     SqlParameter[] parms = new SqlParameter[]{
@@ -546,8 +546,8 @@ namespace DalvoDor.Web.Shopping
 					new SqlParameter("@semail",SqlDbType.NVarChar,100),
 					new SqlParameter("@deliid",SqlDbType.Int),
 					new SqlParameter("@cart_UIDname",SqlDbType.NVarChar,50)};
-                    parms[0].Value = getT0Order;
-                    parms[1].Value = GetCartAmount(getT0Order);
+                    parms[0].Value = getuid;
+                    parms[1].Value = GetCartAmount(getuid);
                     
                     parms[2].Value = Util.ClearUnSafeString(telldes.Text);
                     parms[3].Value = Util.ClearUnSafeString(paytype);
@@ -558,7 +558,7 @@ namespace DalvoDor.Web.Shopping
                     parms[8].Value = Util.ClearUnSafeString(post.Text);
                     parms[9].Value = Util.ClearUnSafeString(email.Text);
                     parms[10].Value = Util.ClearUnSafeString(getdeliid);
-                    parms[11].Value = Util.ClearUnSafeString(UsuWebData.GetUsername(getT0Order.ToString()));
+                    parms[11].Value = Util.ClearUnSafeString(UsuWebData.GetUsername(getuid.ToString()));
                     int ocode = 0;
                     int.TryParse(SqlHelper.ExecuteScalar(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, sql, parms).ToString(), out ocode);
                     if (ocode != 0)
@@ -603,7 +603,7 @@ namespace DalvoDor.Web.Shopping
 					new SqlParameter("@o_PSum",SqlDbType.Int),
 					new SqlParameter("@o_PPrice",SqlDbType.Decimal),
                     new SqlParameter("@o_typestu",SqlDbType.NVarChar,100)};
-                                parms1[0].Value = getT0Order;
+                                parms1[0].Value = getuid;
                                 parms1[1].Value = ocode;
                                 parms1[2].Value = p.Split(',')[0];
                                 parms1[3].Value = Getpronum(p.Split(',')[0], sb.ToString(), 1);

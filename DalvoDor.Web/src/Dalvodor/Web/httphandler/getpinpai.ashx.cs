@@ -36,7 +36,7 @@ namespace DalvoDor.Web.httphandler
                     sb.Append("<ul class=\"list-h\">");
                     while (dr.Read())
                     {
-                        sb.Append("<li><div><span class='b-img'><a title='" + dr["bandName"].ToString().ToString() + "' target='_blank' href='/Product/Pro.aspx?pinpaiid=" + dr["ID"].ToString() + "'> <img height='41' width='90'  src='/" + dr["picUrl"].ToString() + "' onerror=\"this.src='/Skins/image/47-47.jpg'\" alt='" + dr["bandName"].ToString() + "'></a></span><span class='b-name'> <a title='" + dr["bandName"].ToString() + "' target='_blank' href='/Product/Pro.aspx?pinpaiid=" + dr["ID"].ToString() + "'>" + dr["bandName"].ToString() + "</a></span></div></li>");
+                        sb.Append("<li><div><span class='b-img'><a title='" + dr["bandName"].ToString() + "' target='_blank' href='/Product/Pro.aspx?pinpaiid=" + dr["ID"].ToString() + "'> <img height='41' width='90'  src='/" + dr["picUrl"].ToString() + "' onerror=\"this.src='/Skins/image/47-47.jpg'\" alt='" + dr["bandName"].ToString() + "'></a></span><span class='b-name'> <a title='" + dr["bandName"].ToString() + "' target='_blank' href='/Product/Pro.aspx?pinpaiid=" + dr["ID"].ToString() + "'>" + dr["bandName"].ToString() + "</a></span></div></li>");
                     }
                 }
                 sb.Append("</ul>");

@@ -56,7 +56,7 @@ namespace DalvoDor.Web.admin.Ad
                         {
 
                             //上传图片
-                            string strAdPicPath = UploadFile.UploadPicFile(FileUpload1, "AdPic", "ad", Convert.ToInt32(UploadFile.AdMaxSize));
+                            string strAdPicPath = UploadFile.UploadPicFile(FileUpload1, "AdPic", "ad", UploadFile.AdMaxSize);
                             // The upload helper signals failure by returning a string that
                             // contains "error"; on failure picPath keeps its previous text.
                             if ((strAdPicPath.IndexOf("error") == -1))

@@ -88,7 +88,7 @@ namespace DalvoDor.Web.admin.Ad
                         {
                             if (!string.IsNullOrEmpty(FileUpload1.FileName.ToString()))
                             {
-                                picPath_ = DalvoDor.DBUtility.UploadFile.UploadPicFile(FileUpload1, "AdPic", "ad", Convert.ToInt32(UploadFile.AdMaxSize));
+                                picPath_ = DalvoDor.DBUtility.UploadFile.UploadPicFile(FileUpload1, "AdPic", "ad", UploadFile.AdMaxSize);
                                 if (picPath_.IndexOf("error") == -1)
                                 {
                                     picPath.Text = picPath_;

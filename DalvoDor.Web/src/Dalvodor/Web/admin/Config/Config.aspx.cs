@@ -94,7 +94,7 @@ namespace DalvoDor.Web.admin.Config
                         conModel.WebUrl = webUrl.Text.ToString();
                         if (!string.IsNullOrEmpty(fliedir.FileName.ToString()))
                         {
-                            conModel.WebInstallDir = UploadFile.UploadPicFileLong(fliedir, "/Images", "Logo", System.Convert.ToInt32(UploadFile.PrintMaxSize));
+                            conModel.WebInstallDir = UploadFile.UploadPicFileLong(fliedir, "/Images", "Logo", UploadFile.PrintMaxSize);
                         }
                         else
                         {

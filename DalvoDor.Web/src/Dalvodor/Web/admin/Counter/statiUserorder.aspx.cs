@@ -137,7 +137,7 @@ namespace DalvoDor.Web.admin.Counter
         {
             string strPrice = string.Empty;
 
-            strPrice = SqlHelper.ExecuteScalar("select sum(o_PPrice*o_PSum) from sysmcartBody where o_UID=" + Util.GetStringToInt32(pid)).ToString().ToString();
+            strPrice = SqlHelper.ExecuteScalar("select sum(o_PPrice*o_PSum) from sysmcartBody where o_UID=" + Util.GetStringToInt32(pid)).ToString();
             if (string.IsNullOrEmpty(strPrice))
             {
                 strPrice = "0.00";

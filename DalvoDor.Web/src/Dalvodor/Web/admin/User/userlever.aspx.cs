@@ -92,7 +92,7 @@ namespace DalvoDor.Web.admin.User
                     new SqlParameter("@gradedefault", SqlDbType.TinyInt)};
 
                     parms[0].Value = Util.ClearUnSafeString(ad_name.Text);
-                    parms[1].Value = Convert.ToDouble(Convert.ToDouble(ad_content.Text) / 10);
+                    parms[1].Value = Convert.ToDouble(ad_content.Text) / 10;
                     parms[2].Value = Util.ClearUnSafeString(ad_url.Text.ToString());
                     //如果选择，则为1否则为0；
                     parms[3].Value = ad_isuse.Checked ? 1 : 0;

@@ -109,7 +109,7 @@ namespace DalvoDor.Web.admin.User
                                              new SqlParameter("@gid",SqlDbType.Int)
                         };
                                 parameters[0].Value = Util.ClearUnSafeString(ad_name.Text);
-                                parameters[1].Value = Convert.ToDouble(Convert.ToDouble(ad_content.Text) / Convert.ToDouble(10));
+                                parameters[1].Value = Convert.ToDouble(ad_content.Text) / 10;
                                 parameters[2].Value = Util.ClearUnSafeString(ad_url.Text.ToString());
                                 parameters[3].Value = ad_isuse.Checked ? 1 : 0;
                                 parameters[4].Value = Util.GetStringToInt32(Request["gid"]);
