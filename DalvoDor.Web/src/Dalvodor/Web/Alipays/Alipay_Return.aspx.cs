@@ -25,7 +25,7 @@ namespace DalvoDor.Web.Alipays
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string partner = "http://notify.alipay.com/trade/notify_query.do?";
+            string url = "http://notify.alipay.com/trade/notify_query.do?";
             string _input_charset = "utf-8";
             string key = string.Empty;//安全检验码
             string pid = string.Empty;//合作者PID
@@ -45,8 +45,8 @@ namespace DalvoDor.Web.Alipays
                 retstr = "支付宝在线支付失败！";
                 return;
             }
-            partner += "&partner=" + pid + "&notify_id=" + Request.QueryString["notify_id"];
-            string verify_result = Get_Http(partner, 120000);
+            url += "&partner=" + pid + "&notify_id=" + Request.QueryString["notify_id"];
+            string verify_result = Get_Http(url, 120000);
 
             NameValueCollection coll;
             coll = Request.QueryString;

@@ -68,16 +68,16 @@ namespace DalvoDor.Web.Alipays
                 Order = Order.Replace(" ", "");
             }
 
-            string service = "https://www.alipay.com/cooperate/gateway.do?";
+            string gateway = "https://www.alipay.com/cooperate/gateway.do?";
             string provide_Customer_ID = string.Empty;
-            string partnerid = string.Empty;
+            string key = string.Empty;
             string emailAddress = string.Empty;
             using (SqlDataReader sdr = SqlHelper.ExecuteReader(SqlHelper.ConnectionStringLocalTransaction, CommandType.Text, "select pay_PrentID,pay_ZhangHao,pay_Email from MT_PayOnLine where pay_ID=3"))
             {
                 while (sdr.Read())
                 {
                     provide_Customer_ID = sdr[0].ToString();
-                    partnerid = sdr[1].ToString();
+                    key = sdr[1].ToString();
                     emailAddress = sdr[2].ToString();
                 }
             }
@@ -105,8 +105,8 @@ namespace DalvoDor.Web.Alipays
             string sellerIsDefault = "BUYER_PAY";
 
             Gateway.AliPay pay = new Gateway.AliPay();
-            string url = pay.CreatUrl(service, requestType, provide_Customer_ID, signType, outTradeNo, subject1, bodyStr, totalFee, feeStr,
-                showUrl, emailAddress, partnerid, returnUrl, inputCharset, notifyUrl, method, extraCommonParam
+            string url = pay.CreatUrl(gateway, requestType, provide_Customer_ID, signType, outTradeNo, subject1, bodyStr, totalFee, feeStr,
+                showUrl, emailAddress, key, returnUrl, inputCharset, notifyUrl, method, extraCommonParam
                 , buyerAlias, logisticsType, isNeedTransport, sellerIsDefault, paymentType);
             Response.Redirect(url);
         }

@@ -332,8 +332,8 @@ namespace DalvoDor.Web.Shopping
                 sb.Append("<td style='width:15%;'>小计(元)</td>");
                 sb.Append("</tr>");
                 decimal pridTotal = 0;
-                string sb10 = string.Empty;
-                string sb20 = string.Empty;
+                string totalstr = string.Empty;
+                string imgpath = string.Empty;
                 StringBuilder siid = new StringBuilder();
                 foreach (string s in getIds.Split('&'))
                 {
@@ -359,14 +359,14 @@ namespace DalvoDor.Web.Shopping
                             decimal sbrice = sbp * (decimal)Util.GetStringToInt32(pp.Split(',')[1]);
                             if (!string.IsNullOrEmpty(Getpronum(pp.Split(',')[0], siid.ToString(), 3)))
                             {
-                                sb20 = Getpronum(pp.Split(',')[0], siid.ToString(), 3);
+                                imgpath = Getpronum(pp.Split(',')[0], siid.ToString(), 3);
                             }
                             else
                             {
-                                sb20 = "/Skins/image/47-47.jpg";
+                                imgpath = "/Skins/image/47-47.jpg";
                             }
                                 pridTotal += sbrice;
-                                sb.Append("<td style='text-align:left; '><span style='float:left;'><a title='" + Getpronum(pp.Split(',')[0], siid.ToString(), 1) + "' style='margin-left:5px;' href='../Product/ProInfo.aspx?id=" + pp.Split(',')[0] + "&classid=" + Getpronum(pp.Split(',')[0], siid.ToString(), 5) + "' target='parent'><img style='border:solid 1px #E6E6E6;' height=50 width=50 src='" + sb20 + "' /></a></span><span><a title='" + Getpronum(pp.Split(',')[0], siid.ToString(), 1) + "' href='../Product/ProInfo.aspx?id=" + pp.Split(',')[0] + "&classid=" + Getpronum(pp.Split(',')[0], siid.ToString(), 5) + "' target='parent'>" + Util.GetSomeString(Getpronum(pp.Split(',')[0], siid.ToString(), 1), 28) + "</a><br/><p style=\"margin-top:5px; margin-left:5px; color:#3366CC\">&nbsp;" + pp.Split(',')[2].Replace('|', ',') + "</p></span></td>");
+                                sb.Append("<td style='text-align:left; '><span style='float:left;'><a title='" + Getpronum(pp.Split(',')[0], siid.ToString(), 1) + "' style='margin-left:5px;' href='../Product/ProInfo.aspx?id=" + pp.Split(',')[0] + "&classid=" + Getpronum(pp.Split(',')[0], siid.ToString(), 5) + "' target='parent'><img style='border:solid 1px #E6E6E6;' height=50 width=50 src='" + imgpath + "' /></a></span><span><a title='" + Getpronum(pp.Split(',')[0], siid.ToString(), 1) + "' href='../Product/ProInfo.aspx?id=" + pp.Split(',')[0] + "&classid=" + Getpronum(pp.Split(',')[0], siid.ToString(), 5) + "' target='parent'>" + Util.GetSomeString(Getpronum(pp.Split(',')[0], siid.ToString(), 1), 28) + "</a><br/><p style=\"margin-top:5px; margin-left:5px; color:#3366CC\">&nbsp;" + pp.Split(',')[2].Replace('|', ',') + "</p></span></td>");
 
                                 sb.Append("<td>￥" + Getpronum(pp.Split(',')[0], siid.ToString(), 2) + "</td>");
                                 sb.Append("<td style='color:red'>" + pp.Split(',')[1] + "</td>");
@@ -384,14 +384,14 @@ namespace DalvoDor.Web.Shopping
                     {
                         dgetvalue = Convert.ToDecimal(SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
 
-                        sb10 = "<font style='color:red'>￥" + Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00") + "</font>";
+                        totalstr = "<font style='color:red'>￥" + Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00") + "</font>";
                         hiddpridpic.Value = Convert.ToDouble(pridTotal * dgetvalue).ToString("0.00");
 
                         dgetname = Convert.ToString(SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                     }
                     else
                     {
-                        sb10 = "<font style='color:red'>￥" + pridTotal.ToString() + "</font>";
+                        totalstr = "<font style='color:red'>￥" + pridTotal.ToString() + "</font>";
                     }
                     
                     sb.Append("<tr bgcolor='white'>");
@@ -403,7 +403,7 @@ namespace DalvoDor.Web.Shopping
                     {                        
                         dvisivalue = "您现在享有" + Convert.ToDouble(dgetvalue * 10).ToString("0.0") + "折优惠";
                     }
-                    sb.Append("<td colspan='5' align='right' height='22'><span>您是" + dgetname + "，" + dvisivalue + "</span>，&nbsp;总计:<font>" + sb10 + "</font>&nbsp;&nbsp;</td>");
+                    sb.Append("<td colspan='5' align='right' height='22'><span>您是" + dgetname + "，" + dvisivalue + "</span>，&nbsp;总计:<font>" + totalstr + "</font>&nbsp;&nbsp;</td>");
                     sb.Append("</tr>");
                     sb.Append("</td>");
                     sb.Append("</tr>");
@@ -711,8 +711,8 @@ namespace DalvoDor.Web.Shopping
             int result = 0;
             if (!string.IsNullOrEmpty(rname.Text) && !string.IsNullOrEmpty(tel.Text) && Util.GetStringToInt32(Util.GetCookie("userid")) > 0)
             {
-                int obj = (int)SqlHelper.ExecuteScalar("select count(id) from escdress where uid=" + Util.GetStringToInt32(Util.GetCookie("userid")));
-                if (!(obj >= 10))
+                int addrcount = (int)SqlHelper.ExecuteScalar("select count(id) from escdress where uid=" + Util.GetStringToInt32(Util.GetCookie("userid")));
+                if (!(addrcount >= 10))
                 {
                     string sql = "insert into escdress(uid,uname,uphont,uades,uemail,flag)values(@uid,@uname,@uphont,@uades,@uemail,@flag)";
                     SqlParameter[] parms = new SqlParameter[]{
@@ -727,8 +727,8 @@ namespace DalvoDor.Web.Shopping
                     parms[2].Value = Util.ClearUnSafeString(tel.Text);
                     parms[3].Value = Util.ClearUnSafeString(addr.Text);
                     parms[4].Value = Util.ClearUnSafeString(email.Text);
-                    obj=(int)SqlHelper.ExecuteScalar("select count(id) from escdress where uid=" + Util.GetStringToInt32(Util.GetCookie("userid"))+" and flag=1");
-                    if (obj == 0)
+                    addrcount=(int)SqlHelper.ExecuteScalar("select count(id) from escdress where uid=" + Util.GetStringToInt32(Util.GetCookie("userid"))+" and flag=1");
+                    if (addrcount == 0)
                     {
                         parms[5].Value = 1;
                     }

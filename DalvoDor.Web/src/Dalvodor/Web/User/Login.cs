@@ -52,8 +52,8 @@ namespace DalvoDor.Web.User
         public void CheckUser(string _uName, string _uPwd)
         {
             webconfigpage wp = new webconfigpage();
-            int uName = 0;
-            int uPwd = 0;
+            int checkeduid = 0;
+            int uid = 0;
 
             SqlParameter[] parameters = {
 					                    new SqlParameter("@u_Name", SqlDbType.NVarChar, 30),
@@ -65,25 +65,25 @@ namespace DalvoDor.Web.User
 
 
             string sql = "select top 1 u_ID from MT_User where u_Name=@u_Name and u_Pwd=@u_Pwd ";
-            uPwd = Util.GetStringToInt32(Convert.ToString(SqlHelper.ExecuteScalar(CommandType.Text, sql, parameters)));
+            uid = Util.GetStringToInt32(Convert.ToString(SqlHelper.ExecuteScalar(CommandType.Text, sql, parameters)));
             sql = "select top 1 u_ID from MT_User where u_Name=@u_Name and u_Pwd=@u_Pwd and u_Flag=1";
-            uName = Util.GetStringToInt32(Convert.ToString(SqlHelper.ExecuteScalar(CommandType.Text, sql, parameters)));
+            checkeduid = Util.GetStringToInt32(Convert.ToString(SqlHelper.ExecuteScalar(CommandType.Text, sql, parameters)));
 
-            if (uPwd > 0 && uName == 0)
+            if (uid > 0 && checkeduid == 0)
             {
                 System.Web.HttpContext.Current.Response.Write("提示：登录失败,用户未审核");
                 return;
             }
-            if (uPwd == 0)
+            if (uid == 0)
             {
                 System.Web.HttpContext.Current.Response.Write("提示：登录失败,用户名或密码错误");
                 return;
             }
             Util.SetULoginCookie("username", Util.GetEncryptString(_uName));
-            Util.SetULoginCookie("userid", uName.ToString());
+            Util.SetULoginCookie("userid", checkeduid.ToString());
             try
             {
-                SqlHelper.ExecuteNonQuery("update MT_User set u_LoginDate='" + DateTime.Now.ToString() + "', u_LoginTimes=u_LoginTimes+1 where u_ID=" + uName);
+                SqlHelper.ExecuteNonQuery("update MT_User set u_LoginDate='" + DateTime.Now.ToString() + "', u_LoginTimes=u_LoginTimes+1 where u_ID=" + checkeduid);
                 System.Web.HttpContext.Current.Response.Write("1");
             }
             catch

@@ -270,7 +270,7 @@ namespace DalvoDor.Web.User
             if (!string.IsNullOrEmpty(tempcart))
             {
                 decimal intTotalsum = 0;
-                string typeid = string.Empty;
+                string totalstr = string.Empty;
 
                 StringBuilder tempid = new StringBuilder();
 
@@ -333,12 +333,12 @@ namespace DalvoDor.Web.User
                     if (!string.IsNullOrEmpty(Util.GetCookie("userid")))
                     {
                         discount = Convert.ToDecimal(DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 isnull(nullif((select top 1 gradetage from MT_grade as g where u.u_grade=g.id),0),1) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
-                        typeid = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum * discount).ToString("0.00") + "</font>";
+                        totalstr = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum * discount).ToString("0.00") + "</font>";
                         clientName = Convert.ToString(DalvoDor.DBUtility.SqlHelper.ExecuteScalar("select top 1 (select top 1 gradeName from MT_grade as g where u.u_grade=g.id) from MT_User as u where u_ID=" + Util.GetStringToInt32(Util.GetCookie("userid"))));
                     }
                     else
                     {
-                        typeid = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum).ToString("0.00") + "</font>";
+                        totalstr = "<font style='color:red'>￥" + Convert.ToDouble(intTotalsum).ToString("0.00") + "</font>";
                     }
 
                     CartStr.Append("<tr bgcolor='white'>");
@@ -353,7 +353,7 @@ namespace DalvoDor.Web.User
                         OffStr = "您现在享有" + (Convert.ToDouble(discount * 10).ToString("0.0")) + "折优惠";
 
                     }
-                    CartStr.Append("<span>您是" + clientName + "，" + OffStr + "</span>&nbsp;&nbsp;总计：<font>" + typeid + "</font>&nbsp;&nbsp;");
+                    CartStr.Append("<span>您是" + clientName + "，" + OffStr + "</span>&nbsp;&nbsp;总计：<font>" + totalstr + "</font>&nbsp;&nbsp;");
 
 
                     CartStr.Append("</td>");

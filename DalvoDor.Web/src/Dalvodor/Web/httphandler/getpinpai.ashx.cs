@@ -19,14 +19,14 @@ namespace DalvoDor.Web.httphandler
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
-            context.Response.Write(Getproid( context.Request["clid"]));
+            context.Response.Write(Getpinpai( context.Request["clid"]));
         }
 
         /// <summary>
         /// 获得品牌列表
         /// </summary>
         /// <returns></returns>
-        public string Getproid(string pclassid)
+        public string Getpinpai(string pclassid)
         {
             StringBuilder sb = new StringBuilder();
             if (Util.GetStringToInt32(pclassid)>0)

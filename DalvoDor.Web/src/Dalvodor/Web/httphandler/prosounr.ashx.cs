@@ -40,7 +40,7 @@ namespace DalvoDor.Web.httphandler
 
             // Pages hold 9 rows keyed on pro_id, and the page number comes from the "page" request
             // value.
-            PageHelper JyT = new PageHelper("pro_id", 9, HttpContext.Current.Request["page"]);//实例化分页对象
+            PageHelper ph = new PageHelper("pro_id", 9, HttpContext.Current.Request["page"]);//实例化分页对象
             DataTable Topro = new DataTable("sondroom");
 
             string strwhe = " score>0 and flag=1";
@@ -48,8 +48,8 @@ namespace DalvoDor.Web.httphandler
             // The row indexes below depend on this column order: 0 pro_id, 1 pro_type, 2
             // pro_picpath, 3 pro_vipprice, 4 score. Reordering the select list shifts every field
             // in the markup.
-            Topro = JyT.PagerByKey("MT_Pro", "pro_id,pro_type,pro_picpath,pro_vipprice,score", 1, strwhe);
-            pagestr = JyT.PageTextNumember("?");
+            Topro = ph.PagerByKey("MT_Pro", "pro_id,pro_type,pro_picpath,pro_vipprice,score", 1, strwhe);
+            pagestr = ph.PageTextNumember("?");
             sb.Append("<div class='mt'><h2>兑换专区</h2><div class='extra'></div></div><div class='mc list-h'><ul class='jifen clearfix'>");
 
             foreach (DataRow row in Topro.Rows)

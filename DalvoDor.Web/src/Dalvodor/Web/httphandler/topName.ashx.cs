@@ -29,23 +29,23 @@ namespace DalvoDor.Web.httphandler
         public string getusername()
         {
             string username = string.Empty;
-            string cartName = string.Empty;
+            string uname = string.Empty;
             try
             {
                 if (!string.IsNullOrEmpty(Util.GetCookie("username")) && !string.IsNullOrEmpty(Util.GetCookie("userid")))
                 {
 
-                    cartName = Util.GetDecryptString(Util.GetCookie("username")) + " ";
+                    uname = Util.GetDecryptString(Util.GetCookie("username")) + " ";
 
                 }
             }
             catch
             {
-                cartName = string.Empty;
+                uname = string.Empty;
 
             }
 
-            return cartName;
+            return uname;
         }
         public bool IsReusable
         {

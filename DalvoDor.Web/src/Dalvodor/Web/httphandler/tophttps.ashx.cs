@@ -15,13 +15,13 @@ namespace DalvoDor.Web.httphandler
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
-            context.Response.Write(getusername(context.Request["url"]));
+            context.Response.Write(getloginlinks(context.Request["url"]));
         }
 
         /// <summary>
-        /// usernameGet
+        /// 登录、注册或会员中心的链接
         /// </summary>
-        public string getusername(string urls)
+        public string getloginlinks(string urls)
         {
             string returnurls = string.Empty;
 
