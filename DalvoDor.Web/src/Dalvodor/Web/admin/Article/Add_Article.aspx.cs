@@ -128,8 +128,8 @@ namespace DalvoDor.Web.admin.Article
                 //绑定信息来源
                 artFrom_text.Text = _InitObj.WebName;
                 hits_text.Text = "1";
-                createDate_text.Text = DateTime.Now.ToShortDateString().ToString();
-                modiDate_text.Text = DateTime.Now.ToShortDateString().ToString();
+                createDate_text.Text = DateTime.Now.ToShortDateString();
+                modiDate_text.Text = DateTime.Now.ToShortDateString();
             }
             catch
             {

@@ -53,7 +53,7 @@ namespace DalvoDor.Web.admin.Class
             MT_ChannelClass mt_cc = new MT_ChannelClass();
             TBClass tc = mt_cc.GetSingleClassInfo(Class_ID);
             BLL.MT_Channel mycc = new BLL.MT_Channel();
-            string sqlstr = "Select MT_Name from MT_InforChannel where MT_ID=" + Util.GetStringToInt32(tc.Channel_ID.ToString());
+            string sqlstr = "Select MT_Name from MT_InforChannel where MT_ID=" + tc.Channel_ID;
             string channame = SqlHelper.ExecuteScalar(sqlstr).ToString();
             Class_Channel.Text = channame;
             channelBar = mycc.ChannelNavigation(tc.Channel_ID.ToString(), "class");

@@ -109,7 +109,7 @@ namespace DalvoDor.Web.admin.Counter
             //获取带分页的表格
             Pager p = new Pager("", 20, Request["page"]);
             //获取总数量
-            ds = SqlHelper.ExecuteDataTable(sqlTable, new SqlParameter("@dataUp", Convert.ToString(Request["dataUp"])), new SqlParameter("@datadow", Convert.ToString(Request["datadow"])));
+            ds = SqlHelper.ExecuteDataTable(sqlTable, new SqlParameter("@dataUp", Request["dataUp"]), new SqlParameter("@datadow", Request["datadow"]));
             DataColumn cl = new DataColumn("row_number", Type.GetType("System.Int32"));
             ds.Columns.Add(cl);
             int rownum = 0;

@@ -87,7 +87,7 @@ namespace DalvoDor.Web.admin.InforChannel
 
         protected void submit_Click(object sender, EventArgs e)
         {
-            string channelName= ddlChannelName.Text;//频道名称
+            string channelId= ddlChannelName.Text;//频道ID
             string type = ddlType.Text;//模板类型
 
           
@@ -104,13 +104,13 @@ namespace DalvoDor.Web.admin.InforChannel
                       new SqlParameter("@type",SqlDbType.Int),
                       new SqlParameter("@Content",SqlDbType.NText)
                                  };
-                ps[0].Value = Util.GetStringToInt32(channelName);
+                ps[0].Value = Util.GetStringToInt32(channelId);
                 ps[1].Value =Util.GetStringToInt32(type);
                 ps[2].Value = content;
                 try
                 {
                     if (DalvoDor.DBUtility.SqlHelper.ExecuteNonQuery(DalvoDor.DBUtility.SqlHelper.ConnectionStringLocalTransaction, System.Data.CommandType.Text, Sql,ps) > 0)
-                        ClientScript.RegisterStartupScript(GetType(), "OK", "alert('修改频道模板成功');location.href='ChannelTemplates.aspx?id=" + channelName + "';", true);
+                        ClientScript.RegisterStartupScript(GetType(), "OK", "alert('修改频道模板成功');location.href='ChannelTemplates.aspx?id=" + channelId + "';", true);
                     else
                         ClientScript.RegisterStartupScript(GetType(), "OK", "alert('修改频道模板失败');", true);
                 }
@@ -130,11 +130,11 @@ namespace DalvoDor.Web.admin.InforChannel
                       new SqlParameter("@type",SqlDbType.Int),
                       new SqlParameter("@Content",SqlDbType.NText)
                                  };
-                    ps[0].Value = Util.GetStringToInt32(channelName);
+                    ps[0].Value = Util.GetStringToInt32(channelId);
                     ps[1].Value = Util.GetStringToInt32(type);
                     ps[2].Value = content;
                     if (DalvoDor.DBUtility.SqlHelper.ExecuteNonQuery(DalvoDor.DBUtility.SqlHelper.ConnectionStringLocalTransaction, System.Data.CommandType.Text, Sql,ps) > 0)
-                        ClientScript.RegisterStartupScript(GetType(), "OK", "alert('添加频道模板成功');location.href='ChannelTemplates.aspx?id=" + channelName + "';", true);
+                        ClientScript.RegisterStartupScript(GetType(), "OK", "alert('添加频道模板成功');location.href='ChannelTemplates.aspx?id=" + channelId + "';", true);
                     else
                         ClientScript.RegisterStartupScript(GetType(), "OK", "alert('添加频道模板失败');", true);
                 }

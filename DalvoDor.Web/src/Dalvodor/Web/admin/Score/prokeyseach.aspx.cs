@@ -54,16 +54,16 @@ namespace DalvoDor.Web.admin.Score
         /// </summary>
         protected void modiBtn_Click(object sender, EventArgs e)
         {
-            string vipAddScore = string.Empty;
-            int Score = 0;
+            string prokey = string.Empty;
+            int number = 0;
             try
             {
-                vipAddScore = Util.ClearUnSafeString(vipprice.Text);
+                prokey = Util.ClearUnSafeString(vipprice.Text);
             }
             catch { }
             try
             {
-                Score = Util.GetStringToInt32(price.Text);
+                number = Util.GetStringToInt32(price.Text);
             }
             catch { }
             // The keyword parameter is sized to 10 characters, so longer text is cut to fit that
@@ -71,8 +71,8 @@ namespace DalvoDor.Web.admin.Score
             SqlParameter[] para = { new SqlParameter("@prokey", SqlDbType.NVarChar, 10),
                                   new SqlParameter("@Number", SqlDbType.Int)
                                   };
-            para[0].Value = vipAddScore;
-            para[1].Value = Score;
+            para[0].Value = prokey;
+            para[1].Value = number;
 
             if (Util.GetStringToInt32(Request["id"]) > 0)
             {

@@ -128,8 +128,8 @@ namespace DalvoDor.Web.admin.about
                 {
                     SqlParameter p_fileName = new SqlParameter("@aboutname", SqlDbType.NVarChar, 50);
                     p_fileName.Value = fileName;
-                    int itscEncryptKey = System.Convert.ToInt32(SqlHelper.ExecuteScalar(CommandType.Text, "select top 1 id from MT_about where aboutname=@aboutname and id<>" + id, p_fileName));
-                    if (itscEncryptKey > 0)
+                    int existid = System.Convert.ToInt32(SqlHelper.ExecuteScalar(CommandType.Text, "select top 1 id from MT_about where aboutname=@aboutname and id<>" + id, p_fileName));
+                    if (existid > 0)
                     {
                         return true;
                     }
